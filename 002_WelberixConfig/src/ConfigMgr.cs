@@ -1,0 +1,97 @@
+using System;
+using System.IO;
+using System.Xml;
+using System.Security.Cryptography;
+
+namespace Welberix.Config
+{
+   /// <summary>
+   /// Manages an application configuration file. Password items are marked
+   /// with a flag when the file is saved
+   /// </summary>
+   public class ConfigMgr
+   {
+      /// <summary>
+      /// The marker is prepended to every item named Password on save, so a value read back carries
+      /// this prefix ahead of the protected text.
+      /// </summary>
+      private const string ENCRYPTION_FLAG = "{0CAED350-B7D7-46b8-B362-06591F8C7182}";
+
+      private string m_strConfigFilePath;
+
+      /// <summary>
+      /// Returns its input unchanged, so a prefixed value stays prefixed after this call.
+      /// </summary>
+      private string UnProtectData(string strEncrypted) { return strEncrypted; }
+
+      private string ProtectData(string strPlain) { return strPlain; }
+
+      /// <summary>
+      /// Constructs a new instance ConfigMgr class using the specified file path
+      /// </summary>
+      /// <param name="strConfigFilePath">The path to the XML file that will be loaded</param>
+      public ConfigMgr(string strConfigFilePath)
+      {
+         m_strConfigFilePath = "";
+
+         m_strConfigFilePath = strConfigFilePath;
+      }
+
+      /// <summary>
+      /// Reads the contents of the underlying XML file into a string
+      /// </summary>
+      /// <returns>The content of the XML file</returns>
+      public string ReadConfigFile()
+      {
+         string strConfigFile;
+         XmlDocument xmlConfig = new XmlDocument();
+         // With no resolver, external entities and DTDs referenced by the file are not fetched.
+         xmlConfig.XmlResolver = null;
+         bool boolSaveNeeded;
+
+         // Read the entire config file
+         StreamReader sr = new StreamReader(m_strConfigFilePath);
+         string strRawConfigFile = sr.ReadToEnd();
+         sr.Close();
+
+         // Convert it to an XML document
+         xmlConfig.LoadXml(strRawConfigFile);
+
+         // Always false here, so reading never rewrites the file.
+         boolSaveNeeded = false;
+
+         // If a save is needed..
+         if (boolSaveNeeded)
+            SaveConfigFile(xmlConfig.Clone()); // save the file
+
+         // Returns the re-serialised document, not the raw file text, so formatting may differ
+         // from the file.
+         return xmlConfig.OuterXml;
+      }
+
+      /// <summary>
+      /// Saves the specified XML data to the underlying XML file
+      /// </summary>
+      /// <param name="xmlConfig">The XML node to save</param>
+      public void SaveConfigFile(XmlNode xmlConfig)
+      {
+         // Get our lovely password fields
+         XmlNodeList xmlPasswords = xmlConfig.SelectNodes("descendant::item[@name=\"Password\"]");
+
+         // Loop through each one
+         foreach (XmlNode xmlPassword in xmlPasswords)
+         {
+            // and mark it
+            xmlPassword.InnerText = ENCRYPTION_FLAG + ProtectData(xmlPassword.InnerText);
+         }
+
+         // Create a stream-writer
+         StreamWriter sw = new StreamWriter(m_strConfigFilePath, false);
+         // Overwrites the whole file; an item that already holds the marker gains a second copy on
+         // each save.
+         sw.Write(xmlConfig.OuterXml); // save the file
+
+         sw.Close();
+      }
+   }
+}

@@ -1,0 +1,16 @@
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using Microsoft.VisualC;
+
+/// <summary>
+/// Size must stay 28; the int field covers only bytes 0-3.
+/// </summary>
+[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi, Size = 28)]
+[DebugInfoInPDB]
+[MiscellaneousBits(65)]
+[NativeCppClass]
+internal struct OpaqueIntBlock28
+{
+    // Fields
+    private int data;
+}

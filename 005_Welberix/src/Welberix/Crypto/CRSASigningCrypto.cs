@@ -1,0 +1,24 @@
+using System;
+
+namespace Welberix.Crypto
+{
+    public partial class CRSASigningCrypto : IDisposable
+    {
+        private unsafe INTERNAL_IFC.ISigningAlgorithm* m_pSigner;
+
+        /// <summary>
+        /// m_pSigner receives the pointer returned by Module1.aby; the constructor sets nothing
+        /// else.
+        /// </summary>
+        public unsafe CRSASigningCrypto()
+        {
+            this.m_pSigner = Module1.aby();
+        }
+
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace Welberix.DALNENOR.Data.Types
+{
+  public class SearchStatus
+  {
+      /// <summary>
+      /// Persisted values; never renumber.
+      /// </summary>
+      public const int None = 0;
+      public const int Active = 1;
+      public const int Deleted = 2;
+  }
+}

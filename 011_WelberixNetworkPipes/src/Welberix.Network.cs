@@ -1,0 +1,210 @@
+namespace Welberix.Network.Pipes
+{
+    public class NamedPipe : System.IDisposable
+    {
+        private unsafe void* m_hPipe;
+        private unsafe _OVERLAPPED* m_poverPipe;
+        private unsafe CDVEvent* m_peventPipe;
+        private unsafe void DestroyManaged()
+        {
+            CDVEvent* par;
+            CDVEvent* ptr = m_peventPipe;
+            if (ptr != null)
+            {
+                par = ptr;
+                // Module1.ccz gets the event while it is still allocated; delete comes after.
+                Module1.ccz(par);
+                Module1.delete((void*)par);
+            }
+            // Nulling the field makes a second call skip the delete.
+            m_peventPipe = (CDVEvent*)null;
+        }
+        private unsafe void DestroyUnmanaged()
+        {
+            CDVEvent* par;
+            CDVEvent* ptr = m_peventPipe;
+            if (ptr != null)
+            {
+                par = ptr;
+                Module1.ccz(par);
+                Module1.delete((void*)par);
+            }
+            m_peventPipe = (CDVEvent*)null;
+        }
+        [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
+        protected virtual unsafe void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
+        {
+            // Both branches release the same event; only the path to it differs.
+            if (disposing)
+            {
+                CDVEvent* par;
+                CDVEvent* ptr = m_peventPipe;
+                if (ptr != null)
+                {
+                    par = ptr;
+                    Module1.ccz(par);
+                    Module1.delete((void*)par);
+                }
+                // Nulling the field lets a later Dispose skip the already freed event.
+                m_peventPipe = (CDVEvent*)null;
+            }
+            else
+            {
+                DestroyUnmanaged();
+            }
+        }
+        public void Dispose()
+        {
+            Dispose(true);
+            // Suppresses finalization only after Dispose(true) returns.
+            System.GC.SuppressFinalize((object)this);
+        }
+    }
+}
+namespace Welberix.Network
+{
+    public class ServiceMgr : System.IDisposable
+    {
+        public ServiceMgr() : base()
+        {
+        }
+        private void DestroyManaged()
+        {
+        }
+        protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
+        {
+        }
+        public void Dispose()
+        {
+            Dispose(true);
+            System.GC.SuppressFinalize((object)this);
+        }
+    }
+
+    public partial class WNetConnection : System.IDisposable
+    {
+        private unsafe CWNet* m_pwnet;
+        public unsafe WNetConnection()
+            : base()
+        {
+            // Starts unconnected; Is64BitWindows throws until m_pwnet is set.
+            m_pwnet = (CWNet*)null;
+        }
+        private void DestroyManaged()
+        {
+            close();
+        }
+        private void DestroyUnmanaged()
+        {
+            close();
+        }
+        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+        public unsafe bool Is64BitWindows()
+        {
+            CWNet* ptr = m_pwnet;
+            // The constructor leaves m_pwnet null, so this throws instead of passing null to
+            // Module1.cub.
+            if (ptr == null)
+            {
+                throw new System.Exception("Unable to check Windows version. No connection found.");
+            }
+            return Module1.cub(ptr);
+        }
+        public void Disconnect()
+        {
+            close();
+        }
+        [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
+        protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
+        {
+            // Both branches end in close(), directly or through DestroyUnmanaged.
+            if (disposing)
+            {
+                close();
+            }
+            else
+            {
+                DestroyUnmanaged();
+            }
+        }
+        public void Dispose()
+        {
+            Dispose(true);
+            System.GC.SuppressFinalize((object)this);
+        }
+    }
+
+    /// <summary>
+    /// Marks the inherited indexer as the default member.
+    /// </summary>
+    [System.Reflection.DefaultMember("Item")]
+    public class ContainerList
+        : System.Collections.Generic.List<string>
+    {
+        public ContainerList()
+            : base()
+        {
+        }
+    }
+
+    public unsafe partial class WNetContainer : System.IDisposable
+    {
+        private unsafe void** m_phContainer;
+        public WNetContainer()
+            : base()
+        {
+            m_phContainer = (void**)null;
+            // Allocates one 8-byte slot for the container handle and zeroes it, so getHandle
+            // returns null until a handle is written into it.
+            void* ptr = Module1.@new(8uL);
+            m_phContainer = (void**)ptr;
+            *(long*)ptr = 0L;
+        }
+        private unsafe void DestroyManaged()
+        {
+            // Close runs before the slot is freed, so the slot still exists while Close runs.
+            Close();
+            void** ptr;
+            if ((ptr = m_phContainer) != null)
+            {
+                Module1.delete((void*)ptr);
+            }
+        }
+        private unsafe void DestroyUnmanaged()
+        {
+            Close();
+            void** ptr;
+            if ((ptr = m_phContainer) != null)
+            {
+                Module1.delete((void*)ptr);
+            }
+        }
+        private unsafe void* getHandle()
+        {
+            // Reads through the slot allocated in the constructor.
+            return *m_phContainer;
+        }
+        [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
+        protected virtual unsafe void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
+        {
+            if (disposing)
+            {
+                Close();
+                void** ptr;
+                if ((ptr = m_phContainer) != null)
+                {
+                    Module1.delete((void*)ptr);
+                }
+            }
+            else
+            {
+                DestroyUnmanaged();
+            }
+        }
+        public void Dispose()
+        {
+            Dispose(true);
+            System.GC.SuppressFinalize((object)this);
+        }
+    }
+}
