@@ -108,8 +108,8 @@ namespace Welberix.Config
          {
             // get the folder
             FileInfo myFI = new FileInfo(strAssemblyPath);
-            // A backslash is joined by hand, so the file must sit in the assembly's own folder.
-            string strFilename = myFI.DirectoryName + @"\" + strConfigFile;
+            // The file must sit in the assembly's own folder.
+            string strFilename = Path.Combine(myFI.DirectoryName, strConfigFile);
 
             if (File.Exists(strFilename))
             {

@@ -2,7 +2,7 @@ using System;
 
 namespace Welberix.DALNENOR.Shared
 {
-    class Version
+    public class Version
     {
         /// <summary>
         /// This always returns the fixed library version number, 3.
