@@ -1,6 +1,6 @@
 namespace Welberix.Network.Pipes
 {
-    public class NamedPipe : System.IDisposable
+    public partial class NamedPipe : System.IDisposable
     {
         private unsafe void* m_hPipe;
         private unsafe _OVERLAPPED* m_poverPipe;
