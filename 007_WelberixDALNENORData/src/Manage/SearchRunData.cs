@@ -2,11 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlServerCe;
-using Welberix.DAL;
 using Welberix.DALNENOR.Data.Types;
-using Welberix.DALNENOR.Data.Manage.SqlDB;
 using Welberix.DALNENOR.Data.DSSearchRunTableAdapters;
-using Welberix.PubSub;
 
 namespace Welberix.DALNENOR.Data.Manage
 {
@@ -56,12 +53,12 @@ namespace Welberix.DALNENOR.Data.Manage
                 listCmds.AddRange(deleteSearchRunCmds(nSearchRunId, nDeleteHistoryType));
             Private.Util.execUpdate(listCmds.ToArray());
             // Listeners are told after the update so they reload SearchRun data.
-            Welberix.PubSub.UpdateNotificationMgr.dataTableChanged("SearchRun");
+            UpdateNotificationMgr.dataTableChanged("SearchRun");
         }
         public void deleteAllSearchRuns(int nSearchId, int nDeleteHistoryType) // delete all the results for this search id
         {
             Private.Util.execUpdate(deleteAllSearchRunCmds(nSearchId, nDeleteHistoryType).ToArray());
-            Welberix.PubSub.UpdateNotificationMgr.dataTableChanged("SearchRun");
+            UpdateNotificationMgr.dataTableChanged("SearchRun");
         }
         /// <summary>
         /// Builds the commands without executing them, so a caller can combine them with other
@@ -92,10 +89,10 @@ namespace Welberix.DALNENOR.Data.Manage
             foreach (DSSearchComputer.SearchComputerRow row in tableSearchComputer)
                 listCmds.AddRange(mgrSearchComputer.deleteSearchComputerCmds(row.SearchComputerId, nDeleteHistoryType));
 
-            // With the History delete type the run row is kept and only marked Deleted, so it
+            // With the All delete type the run row is kept and only marked Deleted, so it
             // drops out of active use but its record survives. Any other type removes just the
             // per-computer data and leaves the run status unchanged.
-            if (nDeleteHistoryType == (int)SearchRunHistoryType.History)
+            if (nDeleteHistoryType == (int)DeleteHistoryType.All)
                 listCmds.Add(string.Format("UPDATE SearchRun SET SearchRunStatusCd={0} WHERE SearchRunId={1}",
                     (int)SearchRunStatus.Deleted, nSearchRunId));
 
@@ -118,7 +115,7 @@ namespace Welberix.DALNENOR.Data.Manage
             rowSearchRun.SearchId = nSearchId;
             rowSearchRun.SearchRunStartDt = DateTime.Now;
             rowSearchRun.SearchRunCriteriaDs = strSearchCriteria;
-            rowSearchRun.SearchRunStatusCd = (int)SearchRunStatus.Queued;
+            rowSearchRun.SearchRunStatusCd = (int)SearchRunStatus.Starting;
             rowSearchRun.SearchRunTypeCd = nSearchRunType;
 
             tableRun.AddSearchRunRow(rowSearchRun);
@@ -198,7 +195,7 @@ namespace Welberix.DALNENOR.Data.Manage
             return m_adaptSearchRunHistory.GetActiveSearchRun();
         }
         /// <summary>
-        /// Queued and executing History runs are marked Abandoned with the current time as their
+        /// Starting and running Auto runs are marked Abandoned with the current time as their
         /// end date. Runs of other types are left as they are.
         /// </summary>
         public void abandonActiveSearches()
@@ -207,7 +204,7 @@ namespace Welberix.DALNENOR.Data.Manage
                 "  WHERE SearchRun.SearchRunStatusCd IN ({2}, {3} )" +
                 "  AND SearchRun.SearchRunTypeCd = {4}";
             strCmd = string.Format(strCmd, (int)SearchRunStatus.Abandoned,
-                DateTime.Now, (int)SearchRunStatus.Queued, (int)SearchRunStatus.Executing, (int)SearchRunHistoryType.History);
+                DateTime.Now, (int)SearchRunStatus.Starting, (int)SearchRunStatus.Running, (int)SearchRunType.Auto);
 
             Private.Util.execUpdate(strCmd);
         }

@@ -1,0 +1,75 @@
+using System;
+using System.Collections;
+using System.Data;
+
+namespace Welberix.DALNENOR.Data
+{
+    /// <summary>
+    /// Typed DataSet: saved searches.
+    /// </summary>
+    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
+    public partial class DSSearch : DataSet
+    {
+        public DSSearch()
+        {
+            DataSetName = "DSSearch";
+            Tables.Add(new SearchDataTable());
+        }
+
+        public SearchDataTable Search => (SearchDataTable)Tables["Search"];
+
+        public partial class SearchDataTable : DataTable, IEnumerable
+        {
+            public SearchDataTable() : base("Search")
+            {
+                PrimaryKey = new[] { Columns.Add("SearchId", typeof(int)) };
+                Columns.Add("SearchNm", typeof(string));
+                Columns.Add("SearchCriteriaDs", typeof(string));
+                Columns.Add("TransportTypeCd", typeof(int));
+                Columns.Add("SearchUserNm", typeof(string));
+                Columns.Add("SearchStatusCd", typeof(int)).DefaultValue = Types.SearchStatus.Active;
+            }
+
+            public SearchRow this[int index] => (SearchRow)Rows[index];
+            public IEnumerator GetEnumerator() => Rows.GetEnumerator();
+            protected override DataTable CreateInstance() => new SearchDataTable();
+            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) => new SearchRow(builder);
+            protected override Type GetRowType() => typeof(SearchRow);
+        }
+
+        public partial class SearchRow : DataRow
+        {
+            internal SearchRow(DataRowBuilder rb) : base(rb) { }
+
+            public int SearchId { get => (int)this["SearchId"]; set => this["SearchId"] = value; }
+            public string SearchNm { get => (string)this["SearchNm"]; set => this["SearchNm"] = value; }
+            public string SearchCriteriaDs { get => (string)this["SearchCriteriaDs"]; set => this["SearchCriteriaDs"] = value; }
+            public int TransportTypeCd { get => (int)this["TransportTypeCd"]; set => this["TransportTypeCd"] = value; }
+            public string SearchUserNm { get => (string)this["SearchUserNm"]; set => this["SearchUserNm"] = value; }
+            public bool IsSearchUserNmNull() => IsNull("SearchUserNm");
+        }
+    }
+}
+
+namespace Welberix.DALNENOR.Data.DSSearchTableAdapters
+{
+    internal class SearchTableAdapter : DbTableAdapter
+    {
+        private const string Select = "SELECT SearchId, SearchNm, SearchCriteriaDs, TransportTypeCd, SearchUserNm, SearchStatusCd FROM Search";
+
+        public SearchTableAdapter()
+            : base("Search", 1, "SearchId", "SearchNm", "SearchCriteriaDs", "TransportTypeCd", "SearchUserNm", "SearchStatusCd")
+        {
+        }
+
+        public DSSearch.SearchDataTable GetSearch(int SearchId) =>
+            getData(new DSSearch.SearchDataTable(), Select + " WHERE SearchId = @p0", SearchId);
+
+        /// <summary>
+        /// Searches not deleted whose name is LIKE the pattern.
+        /// </summary>
+        public DSSearch.SearchDataTable GetSearchByName(string SearchNm) =>
+            getData(new DSSearch.SearchDataTable(), Select + " WHERE SearchNm LIKE @p0 AND SearchStatusCd <> @p1 ORDER BY SearchNm",
+                SearchNm, Types.SearchStatus.Deleted);
+    }
+}

@@ -1,0 +1,103 @@
+using System;
+using System.Collections;
+using System.Data;
+
+namespace Welberix.DALNENOR.Data
+{
+    /// <summary>
+    /// Typed DataSet: the targets of saved searches.
+    /// </summary>
+    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
+    public partial class DSSearchTarget : DataSet
+    {
+        public DSSearchTarget()
+        {
+            DataSetName = "DSSearchTarget";
+            Tables.Add(new TargetDataTable());
+        }
+
+        public partial class TargetDataTable : DataTable, IEnumerable
+        {
+            public TargetDataTable() : base("Target")
+            {
+                PrimaryKey = new[] { Columns.Add("TargetId", typeof(int)) };
+                Columns.Add("TargetNm", typeof(string));
+                Columns.Add("TargetTypeCd", typeof(int));
+                Columns.Add("TargetStatusCd", typeof(int));
+                Columns.Add("TargetGroupStatusCd", typeof(int)).DefaultValue = Types.TargetGroupStatus.None;
+            }
+
+            public TargetRow this[int index] => (TargetRow)Rows[index];
+            public TargetRow NewTargetRow() => (TargetRow)NewRow();
+            public void AddTargetRow(TargetRow row) => Rows.Add(row);
+            public TargetRow FindByTargetId(int TargetId) => (TargetRow)Rows.Find(TargetId);
+            public IEnumerator GetEnumerator() => Rows.GetEnumerator();
+            protected override DataTable CreateInstance() => new TargetDataTable();
+            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) => new TargetRow(builder);
+            protected override Type GetRowType() => typeof(TargetRow);
+        }
+
+        /// <summary>
+        /// The targets of a search with its groups resolved: each row also names its group (TargetGroupId) and
+        /// the look-in locations it overrides ("" when none).
+        /// </summary>
+        public partial class ResolvedTargetDataTable : TargetDataTable
+        {
+            public ResolvedTargetDataTable()
+            {
+                Columns.Add("TargetGroupId", typeof(int));
+                Columns.Add("ResolvedTargetLookInDs", typeof(string)).DefaultValue = "";
+            }
+
+            public DataColumn columnResolvedTargetLookInDs => Columns["ResolvedTargetLookInDs"];
+            protected override DataTable CreateInstance() => new ResolvedTargetDataTable();
+        }
+
+        public partial class TargetRow : DataRow
+        {
+            internal TargetRow(DataRowBuilder rb) : base(rb) { }
+
+            public int TargetId { get => (int)this["TargetId"]; set => this["TargetId"] = value; }
+            public string TargetNm { get => (string)this["TargetNm"]; set => this["TargetNm"] = value; }
+            public int TargetTypeCd { get => (int)this["TargetTypeCd"]; set => this["TargetTypeCd"] = value; }
+            public int TargetStatusCd { get => (int)this["TargetStatusCd"]; set => this["TargetStatusCd"] = value; }
+            public int TargetGroupStatusCd { get => (int)this["TargetGroupStatusCd"]; set => this["TargetGroupStatusCd"] = value; }
+        }
+    }
+}
+
+namespace Welberix.DALNENOR.Data.DSSearchTargetTableAdapters
+{
+    /// <summary>
+    /// Writes rows of a search (SearchId) into one group (TargetGroupId), both given by setValue.
+    /// </summary>
+    internal class TargetTableAdapter : DbTableAdapter
+    {
+        private const string TopLevelGroup = "SELECT TargetId FROM Target WHERE SearchId = @p0 AND TargetGroupId IS NULL";
+
+        public TargetTableAdapter()
+            : base("Target", 1, "TargetId", "=SearchId", "=TargetGroupId", "TargetNm", "TargetTypeCd", "TargetStatusCd", "TargetGroupStatusCd")
+        {
+        }
+
+        /// <summary>
+        /// The search's top-level group, or null when it has none.
+        /// </summary>
+        public object GetTopLevelGroupId(int SearchId) => scalar(TopLevelGroup, SearchId);
+
+        public DSSearchTarget.TargetDataTable GetSearchTarget(int SearchId) =>
+            getData(new DSSearchTarget.TargetDataTable(), "SELECT TargetId, TargetNm, TargetTypeCd, TargetStatusCd, TargetGroupStatusCd FROM Target" +
+                " WHERE TargetGroupId IN (" + TopLevelGroup + ") ORDER BY TargetId", SearchId);
+
+        /// <summary>
+        /// The top-level group of the search and, level by level, the rows of each group in it, leaving out
+        /// deleted rows.
+        /// </summary>
+        public DSSearchTarget.ResolvedTargetDataTable GetResolvedTarget(int SearchId) =>
+            getData(new DSSearchTarget.ResolvedTargetDataTable(), "WITH RECURSIVE Resolved (TargetId) AS (" + TopLevelGroup +
+                " UNION SELECT t.TargetId FROM Target t INNER JOIN Resolved r ON t.TargetGroupId = r.TargetId WHERE t.TargetStatusCd <> @p1)" +
+                " SELECT t.TargetId, t.TargetNm, t.TargetTypeCd, t.TargetStatusCd, t.TargetGroupStatusCd, t.TargetGroupId," +
+                " IFNULL(t.TargetLookInDs, '') AS ResolvedTargetLookInDs FROM Target t INNER JOIN Resolved r ON r.TargetId = t.TargetId ORDER BY t.TargetId",
+                SearchId, Types.TargetStatus.Deleted);
+    }
+}
