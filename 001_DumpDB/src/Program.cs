@@ -1,11 +1,11 @@
 using System;
 using System.Linq;
 using Welberix.DALNENOR.Shared;
-using Welberix.DALNENOR.Data.DSSearchRun;
+using static Welberix.DALNENOR.Data.DSSearchRun;
 using System.Text.RegularExpressions;
 using Welberix.DALNENOR.Data.Manage;
 using System.IO;
-using Welberix.DALNENOR.Data.DSSearch;
+using static Welberix.DALNENOR.Data.DSSearch;
 using Welberix.DALNENOR.Core;
 using Welberix.DALNENOR.Data.Types;
 
@@ -138,7 +138,7 @@ namespace DumpDB
             exportFormat.IncludeComputer = true;
             exportFormat.IncludeContents = true;
             exportFormat.IncludeFileName = true;
-            exportFormat.FormatType = ExportFormatType.TEXT;
+            exportFormat.FormatType = ExportFormatType.Text;
 
             if (cmdLine.isFlagged("format"))
             {
@@ -168,13 +168,13 @@ namespace DumpDB
                     case "text":
 
                         // Export as TEXT
-                        exportFormat.FormatType = ExportFormatType.TEXT;
+                        exportFormat.FormatType = ExportFormatType.Text;
                         break;
 
                     case "cvs":
 
                         // Export as CVS
-                        exportFormat.FormatType = ExportFormatType.CVS;
+                        exportFormat.FormatType = ExportFormatType.CSV;
                         break;
 
                     case "custom":

@@ -8,7 +8,7 @@ using Welberix.Crypto;
 using Welberix.DALNENOR.Data;
 using Welberix.DALNENOR.Data.Manage;
 using Welberix.DALNENOR.Data.Types;
-using Welberix.DALNENOR.Data.DSLog;
+using static Welberix.DALNENOR.Data.DSLog;
 using Welberix.DALNENOR.Shared;
 using Welberix.DALNENOR.Core.WelberixErrorReporting;
 
@@ -68,7 +68,7 @@ namespace Welberix.DALNENOR.Core
             // Cancelling the dialog cancels the request and shows no status.
             if( progress.ShowDialog() == DialogResult.Cancel )
             {
-                webErrorReport.CancelAsync( null );
+                webErrorReport.CancelAsync( state );
                 return;
             }
             MessageBox.Show( state.m_strMsg, "Error Report Status" );

@@ -161,11 +161,11 @@ namespace Welberix.DALNENOR.Core
                         return "csv";
                     case ExportFormatType.Text:
                         return "txt";
-                    case ExportFormatType.Tab:
+                    case ExportFormatType.TabSeparated:
                         return "txt";
                     case ExportFormatType.HTML:
                         return "html";
-                    case ExportFormatType.FLEXML:
+                    case ExportFormatType.XML:
                         return "xml";
                     default:
                         throw new Exception("Unexpected format type");
@@ -196,7 +196,7 @@ namespace Welberix.DALNENOR.Core
                     case ExportFormatType.Text:
                         stylesheet = Transforms.SeparatorTransform;
                         break;
-                    case ExportFormatType.Tab:
+                    case ExportFormatType.TabSeparated:
                         stylesheet = Transforms.SeparatorTransform;
                         break;
                     case ExportFormatType.HTML:
@@ -242,7 +242,7 @@ namespace Welberix.DALNENOR.Core
                     xslArgList.AddParam("separator", "", " ");
                     xslArgList.AddParam("separatepath", "", boolToString(false));
                     break;
-                case ExportFormatType.Tab:
+                case ExportFormatType.TabSeparated:
                     xslArgList.AddParam("separator", "", "\t");
                     xslArgList.AddParam("separatepath", "", boolToString(true));
                     break;

@@ -209,7 +209,7 @@ namespace Welberix.DALNENOR.Core
 
         public void formatExportXml(Stream streamXml, Stream streamOutput, ExportFormat format)
         {
-            if (format.StandardFormat == true && format.FormatType == ExportFormatType.FLEXML)
+            if (format.StandardFormat == true && format.FormatType == ExportFormatType.XML)
             {
                 // Native XML needs no transform; the generated document is copied as is.
                 FileMgr.copyStream(streamXml, streamOutput, true);

@@ -60,6 +60,15 @@ namespace Welberix.DALNENOR.Core.Client
             }
         }
 
+        public byte[] PrivateKey
+        {
+            get
+            {
+                // The private half of PublicKey, stored beside it; used to sign commands.
+                return m_dataConfig.getConfigBinary( Constant.Config_PrivateKey );
+            }
+        }
+
         public int Port
         {
             get

@@ -7,10 +7,9 @@ using System.Text.RegularExpressions;
 using System.IO;
 
 using Welberix.DALNENOR.Data;
-using Welberix.DALNENOR.Data.DSSearchComputer;
-using Welberix.DALNENOR.Data.DSSearchTarget;
-using Welberix.DALNENOR.Data.DSSearchRun;
-using Welberix.DALNENOR.Data.Summary;
+using static Welberix.DALNENOR.Data.DSSearchComputer;
+using static Welberix.DALNENOR.Data.DSSearchTarget;
+using static Welberix.DALNENOR.Data.DSSearchRun;
 using Welberix.DALNENOR.Data.Manage;
 using Welberix.DALNENOR.Data.Types;
 using Welberix.Search.Core;
