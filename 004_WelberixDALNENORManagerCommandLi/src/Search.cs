@@ -202,11 +202,11 @@ namespace Welberix.DALNENOR.Manager.CommandLine
                     }
                 case "auto":
                     {
-                        return TransportType.Automatic;
+                        return TransportType.AutoPipeService;
                     }
                 case "manual":
                     {
-                        return TransportType.Manual;
+                        return TransportType.ManualSocket;
                     }
                 default:
                     {
@@ -357,12 +357,12 @@ namespace Welberix.DALNENOR.Manager.CommandLine
                     -999 - tableTarget.Rows.Count
                 );
                 rowTarget.TargetNm = strAdd;
-                rowTarget.TargetStatusCd = (int)TargetStatusType.Active;
+                rowTarget.TargetStatusCd = (int)TargetStatus.Active;
                 rowTarget.TargetTypeCd = nTargetType;
                 // Set through the indexer, likely so the column can be set without the typed
                 // setter's own checks.
                 rowTarget["TargetGroupId"] = nTopLevelGroup;
-                rowTarget.TargetGroupStatusCd = (int)TargetGroupStatusType.LoadAllTargets;
+                rowTarget.TargetGroupStatusCd = (int)TargetGroupStatus.Private;
 
                 ( (DSSearchTarget.TargetDataTable)tableTarget ).AddTargetRow(
                     rowTarget
@@ -404,10 +404,10 @@ namespace Welberix.DALNENOR.Manager.CommandLine
                 out nTopLevelGroup
             );
 
-            addTarget(cmdLine, "addtarget", tableTarget, (int)TargetType.Computer, nTopLevelGroup);
+            addTarget(cmdLine, "addtarget", tableTarget, (int)TargetType.HostName, nTopLevelGroup);
             addTarget(cmdLine, "addtargetiprange", tableTarget, (int)TargetType.IPRange, nTopLevelGroup);
-            addTarget(cmdLine, "addtargetfile", tableTarget, (int)TargetType.TargetFile, nTopLevelGroup);
-            addTarget(cmdLine, "addtargetnetgroup", tableTarget, (int)TargetType.NetworkGroup, nTopLevelGroup);
+            addTarget(cmdLine, "addtargetfile", tableTarget, (int)TargetType.FileList, nTopLevelGroup);
+            addTarget(cmdLine, "addtargetnetgroup", tableTarget, (int)TargetType.NetContainer, nTopLevelGroup);
 
             return tableTarget;
         }

@@ -3,7 +3,7 @@ using System;
 using Welberix.Agent.Common;
 using Welberix.DALNENOR.Core;
 using Welberix.DALNENOR.Data;
-using Welberix.DALNENOR.Data.DSSearchComputer;
+using static Welberix.DALNENOR.Data.DSSearchComputer;
 using Welberix.DALNENOR.Data.Manage;
 using Welberix.DALNENOR.Data.Types;
 using Welberix.Network;

@@ -5,8 +5,8 @@ using System.Threading;
 using Welberix.Agent.Common;
 using Welberix.DALNENOR.Core;
 using Welberix.DALNENOR.Data;
-using Welberix.DALNENOR.Data.DSSearchComputer;
-using Welberix.DALNENOR.Data.DSSearchRun;
+using static Welberix.DALNENOR.Data.DSSearchComputer;
+using static Welberix.DALNENOR.Data.DSSearchRun;
 using Welberix.Network;
 using Welberix.DALNENOR.Shared;
 

@@ -11,6 +11,7 @@ using Welberix.DALNENOR.Data.Manage;
 using Welberix.DALNENOR.Data.Types;
 using Welberix.DALNENOR.Shared;
 using Welberix.Search.Core;
+using Welberix.Network;
 
 namespace Welberix.DALNENOR.Monitor.Command
 {

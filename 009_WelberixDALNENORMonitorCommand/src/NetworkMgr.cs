@@ -6,6 +6,8 @@ using System.Threading;
 using Welberix.DALNENOR;
 using Welberix.DALNENOR.Core;
 using Welberix.DALNENOR.Shared;
+using Welberix.Network;
+using Welberix.Agent.Common;
 
 namespace Welberix.DALNENOR.Monitor.Command
 {
