@@ -20,7 +20,7 @@ namespace Welberix.Tests.Crypto
                 Assert.True(rsa.SetPublicKey(s_key.ExportCspBlob(false)));
                 Assert.True(rsa.Encrypt(new MemoryStream(s_payload), s_payload.Length, msEnc));
             }
-            Assert.Equal(3 * 128, msEnc.Length);   // 300 bytes need three 1024-bit blocks
+            Assert.Equal(4 * 128, msEnc.Length);   // 300 bytes need four 1024-bit OAEP blocks
             msEnc.Position = 0;
             return msEnc;
         }

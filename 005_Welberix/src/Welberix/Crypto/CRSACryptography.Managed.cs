@@ -23,7 +23,7 @@ namespace Welberix.Crypto
         }
 
         /// <summary>
-        /// PKCS#1 v1.5, one key-sized block per (key size - 11) bytes of input.
+        /// OAEP padding (a wrong key fails to decrypt), one key-sized block per (key size - 42) bytes of input.
         /// </summary>
         public bool Encrypt(Stream src, int len, Stream dst)
         {
@@ -32,13 +32,13 @@ namespace Welberix.Crypto
                 using (RSACryptoServiceProvider rsa = loadKey(m_byteKey))
                 {
                     byte[] data = readData(src, len);
-                    int nChunk = rsa.KeySize / 8 - 11;
+                    int nChunk = rsa.KeySize / 8 - 42;
                     int nOffset = 0;
                     do
                     {
                         byte[] chunk = new byte[Math.Min(nChunk, len - nOffset)];
                         Buffer.BlockCopy(data, nOffset, chunk, 0, chunk.Length);
-                        byte[] block = rsa.Encrypt(chunk, false);
+                        byte[] block = rsa.Encrypt(chunk, true);
                         dst.Write(block, 0, block.Length);
                         nOffset += chunk.Length;
                     } while (nOffset < len);
@@ -66,7 +66,7 @@ namespace Welberix.Crypto
                     {
                         byte[] block = new byte[nBlock];
                         Buffer.BlockCopy(data, nOffset, block, 0, nBlock);
-                        byte[] plain = rsa.Decrypt(block, false);
+                        byte[] plain = rsa.Decrypt(block, true);
                         msOut.Write(plain, 0, plain.Length);
                     }
                     msOut.WriteTo(dst);
