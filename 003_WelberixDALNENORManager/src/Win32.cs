@@ -35,14 +35,23 @@ namespace Welberix.DALNENOR.Manager
         /// <summary>
         /// When Icon is requested, the returned icon handle must be freed with DestroyIcon.
         /// </summary>
-        [DllImport("shell32.dll")]
-        public static extern IntPtr SHGetFileInfo(
+        [DllImport("shell32.dll", EntryPoint = "SHGetFileInfo")]
+        private static extern IntPtr shGetFileInfo(
             string pszPath,
             uint dwFileAttributes,
             ref SHFILEINFO psfi,
             uint cbSizeFileInfo,
             SHGFI uFlags
             );
+        /// <summary>
+        /// Off Windows there is no shell32: no handle is returned, so callers use their generic icon.
+        /// </summary>
+        public static IntPtr SHGetFileInfo(string pszPath, uint dwFileAttributes, ref SHFILEINFO psfi, uint cbSizeFileInfo, SHGFI uFlags)
+        {
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+                return IntPtr.Zero;
+            return shGetFileInfo(pszPath, dwFileAttributes, ref psfi, cbSizeFileInfo, uFlags);
+        }
         [DllImport("user32.dll", CharSet = CharSet.Auto)]
         public extern static bool DestroyIcon(IntPtr handle);
         /// <summary>

@@ -5,6 +5,7 @@ using System.Text.RegularExpressions;
 using TSWizards;
 
 using Welberix.DALNENOR.Shared;
+using Welberix.DALNENOR.Data.Types;
 
 namespace Welberix.DALNENOR.Manager.gui.ClientConfigWiz
 {
@@ -148,10 +149,10 @@ namespace Welberix.DALNENOR.Manager.gui.ClientConfigWiz
             if (!e.Cancel)
             {
                 ClientConfig cfg = getConfig();
-                if (radioAll.Checked) cfg.ServerIP.Type = (int)ClientConfig.SearchServerIPSet.IPType.ALL;
-                if (radioSpecific.Checked) cfg.ServerIP.Type = (int)ClientConfig.SearchServerIPSet.IPType.SINGLE;
-                if (radioRange.Checked) cfg.ServerIP.Type = (int)ClientConfig.SearchServerIPSet.IPType.RANGE;
-                if (radioRegExp.Checked) cfg.ServerIP.Type = (int)ClientConfig.SearchServerIPSet.IPType.REGEXP;
+                if (radioAll.Checked) cfg.ServerIP.Type = (int)IPAddressValidationType.All;
+                if (radioSpecific.Checked) cfg.ServerIP.Type = (int)IPAddressValidationType.Specific;
+                if (radioRange.Checked) cfg.ServerIP.Type = (int)IPAddressValidationType.Range;
+                if (radioRegExp.Checked) cfg.ServerIP.Type = (int)IPAddressValidationType.Regexp;
 
                 // All four text values are saved whatever option is chosen, so entries for other
                 // options are kept.
@@ -161,7 +162,7 @@ namespace Welberix.DALNENOR.Manager.gui.ClientConfigWiz
                 cfg.ServerIP.RegexIP = textRegExp.Text;
             }
             else
-                if (e.Direction == BaseWizard.StepDirection.Next)
+                if (e.Direction == BaseWizard.StepDirection.Forward)
                     MessageBox.Show("Please correct errors.", "Invalid IP value");
         }
 
@@ -216,10 +217,10 @@ namespace Welberix.DALNENOR.Manager.gui.ClientConfigWiz
         private void ServerIP_Load(object sender, EventArgs e)
         {
             ClientConfig cfg = getConfig();
-            radioAll.Checked = (cfg.ServerIP.Type == (int)ClientConfig.SearchServerIPSet.IPType.ALL);
-            radioSpecific.Checked = (cfg.ServerIP.Type == (int)ClientConfig.SearchServerIPSet.IPType.SINGLE);
-            radioRange.Checked = (cfg.ServerIP.Type == (int)ClientConfig.SearchServerIPSet.IPType.RANGE);
-            radioRegExp.Checked = (cfg.ServerIP.Type == (int)ClientConfig.SearchServerIPSet.IPType.REGEXP);
+            radioAll.Checked = (cfg.ServerIP.Type == (int)IPAddressValidationType.All);
+            radioSpecific.Checked = (cfg.ServerIP.Type == (int)IPAddressValidationType.Specific);
+            radioRange.Checked = (cfg.ServerIP.Type == (int)IPAddressValidationType.Range);
+            radioRegExp.Checked = (cfg.ServerIP.Type == (int)IPAddressValidationType.Regexp);
 
             textSpecific.Text = cfg.ServerIP.SpecificIP;
             textRangeStart.Text = cfg.ServerIP.RangeStartIP;

@@ -105,6 +105,8 @@ namespace Welberix.DALNENOR.Manager.gui.SearchRunAction
             else
                strOutPath = Path.Combine(strOutPath, mgrRemote.RemoteComputer); // Add remote comni name
 
+            // A rooted path (/dir) would make Path.Combine drop the destination, so it is made relative.
+            strPath = strPath.TrimStart('/');
             // Append the from path
             strOutPath = Path.Combine(strOutPath, strPath);
             // Creates every missing folder and does nothing if they already exist.

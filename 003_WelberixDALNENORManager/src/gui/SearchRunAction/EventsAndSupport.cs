@@ -5,7 +5,6 @@ using System.Xml;
 using Welberix.DALNENOR.Core;
 using Welberix.DALNENOR.Shared;
 using Welberix.DALNENOR.Data;
-using Welberix.DALNENOR.Data.Search;
 using Welberix.DALNENOR.Data.Manage;
 using Welberix.DALNENOR.Manager.gui.SearchDefinition;
 using Welberix.DALNENOR.Core.Client;

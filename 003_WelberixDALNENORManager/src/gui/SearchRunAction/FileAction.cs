@@ -126,7 +126,7 @@ namespace Welberix.DALNENOR.Manager.gui.SearchRunAction
          SearchComputerId = rowComputer.SearchComputerId;
          SearchComputerNm = rowComputer.SearchComputerNm;
          m_nTransportType = rowComputer.TransportTypeCd;
-         // An empty list makes getShareName index past the end when the transport is Ultra; a
+         // An empty list makes getShareName index past the end when the transport is AdminShare; a
          // non-empty list is expected.
          m_listFileIds = listFileIds;
       }
@@ -212,7 +212,7 @@ namespace Welberix.DALNENOR.Manager.gui.SearchRunAction
 
 
       /// <summary>
-      /// Only the Ultra transport paths carry their own share, and the first file's path is taken
+      /// Only the AdminShare transport paths carry their own share, and the first file's path is taken
       /// as the share for all files on the computer.
       /// </summary>
       private string getShareName()
@@ -223,11 +223,11 @@ namespace Welberix.DALNENOR.Manager.gui.SearchRunAction
          TransportType tt = (TransportType)m_nTransportType;
          switch (tt)
          {
-            case TransportType.Fast:
-            case TransportType.Buffered:
+            case TransportType.ManualSocket:
+            case TransportType.AutoPipeService:
 
                return "";
-            case TransportType.Ultra:
+            case TransportType.AdminShare:
 
                row = null;
                if (m_listFileIds == null)
@@ -267,11 +267,11 @@ namespace Welberix.DALNENOR.Manager.gui.SearchRunAction
          string strFile = "";
          switch ((TransportType)m_nTransportType)
          {
-            case TransportType.Ultra: // UNC based, the path already holds \\computer\share
+            case TransportType.AdminShare: // UNC based, the path already holds \\computer\share
                strFile = Path.Combine(rowFile.SearchComputerFilePathNm, rowFile.SearchComputerFileNm);
                break;
-            case TransportType.Fast:  // Path based, e.g. \\computer\C$\Path\name
-            case TransportType.Buffered:  // Path based
+            case TransportType.ManualSocket:  // Path based, e.g. \\computer\C$\Path\name
+            case TransportType.AutoPipeService:  // Path based
                // Turns a drive path into its admin share, e.g. C:\Data with name x.txt gives
                // \\pc1\C$\Data\x.txt.
                string strPath = Path.Combine(rowFile.SearchComputerFilePathNm.Replace(':', '$'), rowFile.SearchComputerFileNm);

@@ -25,10 +25,10 @@ namespace Welberix.DALNENOR.Manager.gui.SearchRunUI
         {
             BindingList<ComboBoxItem<ExportFormatType>> bl = new BindingList<ComboBoxItem<ExportFormatType>>();
             bl.Add(new ComboBoxItem<ExportFormatType>("Text", ExportFormatType.Text));
-            bl.Add(new ComboBoxItem<ExportFormatType>("Comma separated (CSV)", ExportFormatType.Csv));
-            bl.Add(new ComboBoxItem<ExportFormatType>("Tab separated", ExportFormatType.Tab));
-            bl.Add(new ComboBoxItem<ExportFormatType>("XML", ExportFormatType.Xml));
-            bl.Add(new ComboBoxItem<ExportFormatType>("HTML", ExportFormatType.Html));
+            bl.Add(new ComboBoxItem<ExportFormatType>("Comma separated (CSV)", ExportFormatType.CSV));
+            bl.Add(new ComboBoxItem<ExportFormatType>("Tab separated", ExportFormatType.TabSeparated));
+            bl.Add(new ComboBoxItem<ExportFormatType>("XML", ExportFormatType.XML));
+            bl.Add(new ComboBoxItem<ExportFormatType>("HTML", ExportFormatType.HTML));
 
             this.comboFormat.DataSource = bl;
             this.comboFormat.DisplayMember = "Name";

@@ -72,7 +72,7 @@ namespace Welberix.DALNENOR.Manager.gui.TargetControl
           {
             loadTypes();
             m_tableTarget = m_dataTarget.getSearchTarget( m_nSearchId );
-            bindingTargetType.DataSource = m_tableTarget;
+            bindingTarget.DataSource = m_tableTarget;
           }
         }
       }
@@ -119,6 +119,10 @@ namespace Welberix.DALNENOR.Manager.gui.TargetControl
       endEdit();
 
       ValidateChildren();
+      // Mono's DataGridView never raises RowValidating, so each row is checked here as well.
+      foreach (DataGridViewRow row in gridTargetList.Rows)
+        if (!row.IsNewRow)
+          gridTargetList_RowValidating(gridTargetList, new DataGridViewCellCancelEventArgs(1, row.Index));
 
       // Validity is read from each row's ErrorText, which only RowValidating sets.
       foreach (DataGridViewRow row in gridTargetList.Rows)

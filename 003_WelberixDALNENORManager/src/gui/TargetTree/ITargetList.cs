@@ -1,0 +1,10 @@
+namespace Welberix.DALNENOR.Manager.gui.TargetTree
+{
+    /// <summary>
+    /// A list of targets with one selected; NoId when none is.
+    /// </summary>
+    public interface ITargetList
+    {
+        int SelectedTargetId { get; }
+    }
+}
