@@ -150,12 +150,15 @@ namespace Welberix.DALNENOR.Core
 
             foreach (XmlNode nodeActivity in listActivity)
             {
-                // The name is encoded before being placed in the XPath literal so a double quote
-                // cannot end the string.
-                string strActivityName = System.Net.WebUtility.HtmlEncode(nodeActivity.Attributes["name"].Value);
+                // The name is compared as a value, not put into an XPath literal, so quotes or & in
+                // it still match.
+                string strActivityName = nodeActivity.Attributes["name"].Value;
 
                 // Matching activities are merged; unseen ones are appended whole.
-                XmlNode nodeMaster = xmlMaster.SelectSingleNode("//activity[@name=\"" + strActivityName + "\"]");
+                XmlNode nodeMaster = null;
+                foreach (XmlNode nodeFind in xmlMaster.SelectNodes("//activity"))
+                    if (nodeMaster == null && nodeFind.Attributes["name"].Value == strActivityName)
+                        nodeMaster = nodeFind;
                 if (nodeMaster == null)
                 {
                     //add new activity to end of master log.
