@@ -3,11 +3,12 @@ using System.IO;
 using BkGnd = Welberix.DALNENOR.Monitor;
 using System.Threading;
 using Welberix.DALNENOR.Shared;
+using Welberix.DALNENOR.Data;
 using Welberix.DALNENOR.Data.Manage;
 using Welberix.DALNENOR.Data.Types;
 using Welberix.Search.Core;
-using Welberix.DALNENOR.Data.DSSearch;
-using Welberix.DALNENOR.Data.DSSearchTarget;
+using static Welberix.DALNENOR.Data.DSSearch;
+using static Welberix.DALNENOR.Data.DSSearchTarget;
 using Welberix.DALNENOR.Core;
 using Welberix.DALNENOR.Core.Client;
 namespace Welberix.DALNENOR.External {
@@ -120,7 +121,7 @@ namespace Welberix.DALNENOR.External {
 		/// </summary>
 		public void ExportResults(string strFile,string strXSLTransform) {
 			ExportFormat format=new ExportFormat();
-			format.FormatType=Welberix.DALNENOR.Data.Types.ExportFormatType.Standard;
+			format.FormatType=Welberix.DALNENOR.Data.Types.ExportFormatType.None;
 			format.StandardFormat=false;
 			format.CustomTransform=strXSLTransform;
 			exportResults(strFile,format);

@@ -1,6 +1,6 @@
 using Welberix.DALNENOR.Data.Manage;
-using Welberix.DALNENOR.Data.DSSearchTarget;
-using Welberix.DALNENOR.Data.DSSearch;
+using static Welberix.DALNENOR.Data.DSSearchTarget;
+using static Welberix.DALNENOR.Data.DSSearch;
 using Welberix.DALNENOR.Data.Types;
 using Welberix.DALNENOR.Shared;
 using Welberix.DALNENOR.Core;
