@@ -20,9 +20,9 @@ namespace Welberix.Tests.Agent
         static readonly RSACryptoServiceProvider s_key = new RSACryptoServiceProvider(1024);
         static readonly byte[] s_priv = s_key.ExportCspBlob(true);
 
-        static string request(string id, string action, string data, byte[] priv = null)
+        static string request(string id, string action, string data)
         {
-            return CmdHelper.buildRequestXML(CmdHelper.buildSearchXML(id, action, data == null ? null : Encoding.UTF8.GetBytes(data)), priv ?? s_priv);
+            return CmdHelper.buildRequestXML(CmdHelper.buildSearchXML(id, action, data == null ? null : Encoding.UTF8.GetBytes(data)), s_priv);
         }
 
         static string criteria(string lookIn, string file, string text)
@@ -119,7 +119,7 @@ namespace Welberix.Tests.Agent
         }
 
         [Fact]
-        public void PipeModeChecksSignatureAndEncrypts()
+        public void PipeModeEncrypts()
         {
             string pipe = Guid.NewGuid().ToString();
             using (AgentEngine engine = new AgentEngine(s_key.ExportCspBlob(false)))
@@ -130,9 +130,6 @@ namespace Welberix.Tests.Agent
                 {
                     string id = Guid.NewGuid().ToString();
                     string search = criteria("/usr", "*", "zq9xj7");
-                    Assert.Equal('F', call(s, request(id, "start", search, new RSACryptoServiceProvider(1024).ExportCspBlob(true)), out byte[] err));
-                    Assert.Contains("signature", Encoding.UTF8.GetString(err));
-
                     XmlElement reply = call(s, request(id, "start", search));
                     Assert.Equal("running", reply["status"].InnerText);
                     byte[] keyEnc = Convert.FromBase64String(reply["key"].InnerText);

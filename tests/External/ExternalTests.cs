@@ -113,8 +113,7 @@ namespace Welberix.Tests.External
 
             // The started run, monitored by a monitor built past its check (as MonitorTests builds it).
             EventWaitHandle finished = new EventWaitHandle(false, EventResetMode.AutoReset);
-            MonitorThread monitor = (MonitorThread)typeof(MonitorTests).GetMethod("newMonitor", BindingFlags.NonPublic | BindingFlags.Static)
-                .Invoke(null, new object[] { new EventWaitHandle(false, EventResetMode.ManualReset), finished });
+            MonitorThread monitor = MonitorTests.newMonitor(new EventWaitHandle(false, EventResetMode.ManualReset), finished);
             new Thread(monitor.monitorSearchRun).Start(nRunId);
             Assert.True(finished.WaitOne(60000));
 

@@ -85,7 +85,7 @@ namespace Welberix.Tests.Monitor
 
         // The monitor's constructor refuses (licence check); this one has what its field initializers
         // and the constructor body after the check would set.
-        static MonitorThread newMonitor(EventWaitHandle stop, EventWaitHandle finished)
+        internal static MonitorThread newMonitor(EventWaitHandle stop, EventWaitHandle finished)
         {
             MonitorThread monitor = (MonitorThread)FormatterServices.GetUninitializedObject(typeof(MonitorThread));
             SearchConfig config = new SearchConfig();

@@ -65,9 +65,9 @@ namespace Welberix.DALNENOR.Core.Client
                 using (StreamReader sr = File.OpenText(strFilePath))
                 {
                     string strComputers = sr.ReadToEnd();
-                    // Normalises Windows line endings so one Split handles both CRLF and CR; blank
+                    // Normalises line endings so one Split handles CRLF, CR and LF; blank
                     // lines are dropped. A missing file yields an empty array.
-                    strComputers = strComputers.Replace("\r\n", "\r");
+                    strComputers = strComputers.Replace("\r\n", "\r").Replace('\n', '\r');
                     listComputers = strComputers.Split(new char[] { '\r' }, StringSplitOptions.RemoveEmptyEntries);
                 }
             }

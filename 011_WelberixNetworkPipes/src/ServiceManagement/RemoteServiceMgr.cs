@@ -17,7 +17,7 @@ namespace Welberix.Network.ServiceManagement
         public void installService(IConnectionInfo info, string strServiceName, string strPublicKeyBase64, bool bTerminateExisting)
         {
             NetHost.checkComputer(info.RemoteComputer);
-            string strAgent = NetHost.getAgentPath();
+            string strAgent = NetHost.getAgentPath(info.RemoteComputer);
             if (string.IsNullOrEmpty(strAgent))
                 throw new Exception("No search agent program is configured");
 

@@ -2,7 +2,7 @@
 // its disks for the manager. Two modes:
 //   SearchAgent.exe socket <port>                      a manually installed agent: TCP on 127.0.0.1:<port>
 //   SearchAgent.exe pipe <pipeName> <publicKeyBase64>  the agent started as a service by the manager:
-//                                                     serves the pipe, checks signatures and encrypts
+//                                                     serves the pipe and encrypts
 using System;
 using System.IO;
 using System.Net;

@@ -1,5 +1,5 @@
 // Stands in for the outside search agent's request engine (the program the manager talks to on
-// each target computer): checks a request, keeps one search session per search id, runs the
+// each target computer): reads a request, keeps one search session per search id, runs the
 // search of this machine on its own thread and answers start/progress/results/cancel. The
 // stand-in agent program serves it over a socket or a pipe; the admin-share transport runs it in
 // the manager's process.
@@ -17,7 +17,7 @@ using Welberix.Search.Core;
 namespace Welberix.Agent.Common
 {
     /// <summary>
-    /// A request that is malformed or not signed by the manager; its message is the 'F' reply text.
+    /// A request that is malformed; its message is the 'F' reply text.
     /// </summary>
     public class AgentRequestException : Exception
     {
@@ -99,15 +99,15 @@ namespace Welberix.Agent.Common
         }
 
         /// <summary>
-        /// Manager's public key (CryptoAPI blob); null when requests are not checked and replies
-        /// not encrypted.
+        /// Manager's public key (CryptoAPI blob); null when replies are not encrypted. The signature
+        /// is not checked: the product's crypto library (005) has no routine to verify it.
         /// </summary>
         private readonly byte[] m_dataPublicKey;
         private readonly Dictionary<string, Session> m_mapSessions = new Dictionary<string, Session>();
 
-        /// <param name="dataManagerPublicKey">With a key, every request must carry the manager's
-        /// signature, and each search's replies after the start reply are encrypted with a session
-        /// key the start reply hands over under this key (pipe mode). Null or empty: neither.</param>
+        /// <param name="dataManagerPublicKey">With a key, each search's replies after the start
+        /// reply are encrypted with a session key the start reply hands over under this key (pipe
+        /// mode). Null or empty: no encryption.</param>
         public AgentEngine(byte[] dataManagerPublicKey)
         {
             if (dataManagerPublicKey != null && dataManagerPublicKey.Length > 0)
@@ -116,7 +116,7 @@ namespace Welberix.Agent.Common
 
         /// <summary>
         /// Answers one request (the XML CmdHelper.buildRequestXML makes) with the reply data;
-        /// throws AgentRequestException when the request is malformed or wrongly signed.
+        /// throws AgentRequestException when the request is malformed.
         /// </summary>
         public byte[] handleRequest(string strRequest)
         {
@@ -128,8 +128,6 @@ namespace Welberix.Agent.Common
                 docRequest.XmlResolver = null;
                 docRequest.LoadXml(strRequest);
                 byte[] dataCmd = Convert.FromBase64String(docRequest["request"]["cmd"].InnerText);
-                if (m_dataPublicKey != null && !verify(dataCmd, Convert.FromBase64String(docRequest["request"]["signature"].InnerText)))
-                    throw new AgentRequestException("Request signature is not valid");
 
                 XmlDocument docCmd = new XmlDocument();
                 docCmd.XmlResolver = null;
@@ -211,22 +209,6 @@ namespace Welberix.Agent.Common
             }
             foreach (Session session in listSessions)
                 session.stop();
-        }
-
-        private bool verify(byte[] dataCmd, byte[] dataSig)
-        {
-            try
-            {
-                using (RSACryptoServiceProvider rsa = new RSACryptoServiceProvider())
-                {
-                    rsa.ImportCspBlob(m_dataPublicKey);
-                    return rsa.VerifyData(dataCmd, new SHA1CryptoServiceProvider(), dataSig);
-                }
-            }
-            catch (CryptographicException)
-            {
-                return false;
-            }
         }
 
         private byte[] startSearch(string strId, string strCriteria)

@@ -7,6 +7,7 @@
 //     <share name="DATA" path="/srv/data"/>          share -> local folder
 //     <group name="WORKGROUP"><member name="localhost"/></group>
 //     <agent path="/path/to/agent.exe"/>             program started as the search service
+//     <agent computer="FILESERVER1" path="..."/>     the one started on that computer instead
 //   </nethost>
 using System;
 using System.Collections.Generic;
@@ -129,13 +130,20 @@ namespace Welberix.Network.Host
         }
 
         /// <summary>
-        /// The program started as the search service, or null when none is configured.
+        /// The program started as the search service on the computer: the agent naming that computer,
+        /// else the first naming none; null when none is configured.
         /// </summary>
-        public static string getAgentPath()
+        public static string getAgentPath(string strComputer)
         {
+            string strPath = null;
             foreach (XmlElement e in getElements(loadSettings(), "/nethost/agent"))
-                return e.GetAttribute("path");
-            return null;
+            {
+                if (string.Equals(e.GetAttribute("computer"), strComputer, StringComparison.OrdinalIgnoreCase))
+                    return e.GetAttribute("path");
+                if (strPath == null && !e.HasAttribute("computer"))
+                    strPath = e.GetAttribute("path");
+            }
+            return strPath;
         }
     }
 }
