@@ -23,45 +23,17 @@ using Xunit;
 namespace Welberix.Tests.External
 {
     [Collection("Database")]
-    public class ExternalTests : IDisposable
+    public class ExternalTests : SearchTestBase
     {
-        readonly string m_dir = Path.Combine(Path.GetTempPath(), "welberix-external-" + Guid.NewGuid().ToString("N"));
-        readonly ProgramInit m_init;
-        readonly TcpListener m_listener = new TcpListener(IPAddress.Loopback, 0);
-
-        // Keys, the agent's port and a quick progress rate in the config; saved searches "Docs"
-        // (transport auto, target localhost) and two named "Twin".
+        // Besides "Docs", two saved searches named "Twin".
         public ExternalTests()
         {
-            Directory.CreateDirectory(Path.Combine(m_dir, "files", "sub"));
-            File.WriteAllText(Path.Combine(m_dir, "files", "a.txt"), "say hello\n");
-            File.WriteAllText(Path.Combine(m_dir, "files", "b.txt"), "nothing\n");
-            File.WriteAllText(Path.Combine(m_dir, "files", "sub", "c.txt"), "hello again\n");
-            DB.setDBLocation(Path.Combine(m_dir, "test.sdf"));
-            m_init = new ProgramInit();
-            m_listener.Start();
-            RSACryptoServiceProvider rsa = new RSACryptoServiceProvider(1024);
-            UpdateMgr upd = new UpdateMgr();
-            ApplicationConfigData config = new ApplicationConfigData();
-            config.updateConfig(Constant.Config_PublicKey, rsa.ExportCspBlob(false), upd);
-            config.updateConfig(Constant.Config_PrivateKey, rsa.ExportCspBlob(true), upd);
-            config.updateConfig(Constant.Config_Port, ((IPEndPoint)m_listener.LocalEndpoint).Port, upd);
-            config.updateConfig(Constant.Config_ProgressChecksPerMinute, 600, upd);
             DSSearch.SearchDataTable tableSearch = new DSSearch.SearchDataTable();
-            foreach (string strName in new[] { "Docs", "Twin", "Twin" })
-                tableSearch.Rows.Add(-tableSearch.Rows.Count, strName, new SearchCriteria { LookIn = "/nowhere", FileName = "*.doc" }.SaveXML(), (int)TransportType.AutoPipeService);
+            foreach (string strName in new[] { "Twin", "Twin" })
+                tableSearch.Rows.Add(-tableSearch.Rows.Count, strName, "", (int)TransportType.AutoPipeService);
+            UpdateMgr upd = new UpdateMgr();
             new SearchData().update(tableSearch, upd);
-            DSSearchTarget.TargetDataTable tableTarget = new DSSearchTarget.TargetDataTable();
-            tableTarget.Rows.Add(0, "localhost", TargetType.HostName, TargetStatus.Active);
-            new SearchTargetData().update(tableTarget, upd, tableSearch[0].SearchId);
             upd.update();
-        }
-
-        public void Dispose()
-        {
-            m_listener.Stop();
-            m_init.Dispose();
-            Directory.Delete(m_dir, true);
         }
 
         [Fact]
@@ -75,19 +47,7 @@ namespace Welberix.Tests.External
         [Fact]
         public void RunSearchStartsRunWithEditsAndExportsItOnceMonitored()
         {
-            AgentEngine engine = new AgentEngine(null);
-            new Thread(() =>
-            {
-                try
-                {
-                    while (true)
-                    {
-                        TcpClient client = m_listener.AcceptTcpClient();
-                        new Thread(() => { using (client) AgentServer.serve(engine, client.GetStream()); }) { IsBackground = true }.Start();
-                    }
-                }
-                catch (Exception) { }   // the listener stopped
-            }) { IsBackground = true }.Start();
+            serveAgent();
 
             string strFiles = Path.Combine(m_dir, "files"), strOut = Path.Combine(m_dir, "out");
             ExtSearch search = new ExtSearch();

@@ -27,50 +27,8 @@ using Xunit;
 namespace Welberix.Tests.Monitor
 {
     [Collection("Database")]
-    public class MonitorTests : IDisposable
+    public class MonitorTests : SearchTestBase
     {
-        readonly string m_dir = Path.Combine(Path.GetTempPath(), "welberix-monitor-" + Guid.NewGuid().ToString("N"));
-        readonly ProgramInit m_init;
-        readonly TcpListener m_listener = new TcpListener(IPAddress.Loopback, 0);
-        readonly int m_nSearchId;
-
-        // A fresh database holding the keys, the agent's port, a quick progress rate and the saved
-        // search "Docs" (transport auto, target localhost), as the manager would have stored them.
-        public MonitorTests()
-        {
-            Directory.CreateDirectory(Path.Combine(m_dir, "files", "sub"));
-            File.WriteAllText(Path.Combine(m_dir, "files", "a.txt"), "say hello\n");
-            File.WriteAllText(Path.Combine(m_dir, "files", "b.txt"), "nothing\n");
-            File.WriteAllText(Path.Combine(m_dir, "files", "sub", "c.txt"), "hello again\n");
-            DB.setDBLocation(Path.Combine(m_dir, "test.sdf"));
-            m_init = new ProgramInit();
-            m_listener.Start();
-            ErrorMgr.clearLog();
-
-            RSACryptoServiceProvider rsa = new RSACryptoServiceProvider(1024);
-            UpdateMgr upd = new UpdateMgr();
-            ApplicationConfigData config = new ApplicationConfigData();
-            config.updateConfig(Constant.Config_PublicKey, rsa.ExportCspBlob(false), upd);
-            config.updateConfig(Constant.Config_PrivateKey, rsa.ExportCspBlob(true), upd);
-            config.updateConfig(Constant.Config_Port, ((IPEndPoint)m_listener.LocalEndpoint).Port, upd);
-            config.updateConfig(Constant.Config_ProgressChecksPerMinute, 600, upd);
-            DSSearch.SearchDataTable tableSearch = new DSSearch.SearchDataTable();
-            tableSearch.Rows.Add(0, "Docs", new SearchCriteria { LookIn = "/nowhere", FileName = "*.doc" }.SaveXML(), (int)TransportType.AutoPipeService);
-            new SearchData().update(tableSearch, upd);
-            m_nSearchId = tableSearch[0].SearchId;
-            DSSearchTarget.TargetDataTable tableTarget = new DSSearchTarget.TargetDataTable();
-            tableTarget.Rows.Add(0, "localhost", TargetType.HostName, TargetStatus.Active);
-            new SearchTargetData().update(tableTarget, upd, m_nSearchId);
-            upd.update();
-        }
-
-        public void Dispose()
-        {
-            m_listener.Stop();
-            m_init.Dispose();
-            Directory.Delete(m_dir, true);
-        }
-
         static object call(object target, string method, params object[] args)
         {
             try
@@ -132,19 +90,7 @@ namespace Welberix.Tests.Monitor
         [Fact]
         public void FlnsearchRunsSavedSearchOverSocket()
         {
-            AgentEngine engine = new AgentEngine(null);
-            new Thread(() =>
-            {
-                try
-                {
-                    while (true)
-                    {
-                        TcpClient client = m_listener.AcceptTcpClient();
-                        new Thread(() => { using (client) AgentServer.serve(engine, client.GetStream()); }) { IsBackground = true }.Start();
-                    }
-                }
-                catch (Exception) { }   // the listener stopped
-            }) { IsBackground = true }.Start();
+            serveAgent();
 
             string strFiles = Path.Combine(m_dir, "files");
             int nRunId = runFlnsearch(out string strOutput, "/search:Docs", "/file:*.txt", "/fileexpr:dos", "/containing:hello", "/lookin:" + strFiles,
