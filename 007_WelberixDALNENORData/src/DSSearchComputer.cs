@@ -148,6 +148,8 @@ namespace Welberix.DALNENOR.Data.DSSearchComputerTableAdapters
         {
         }
 
+        protected override bool CheckConcurrency { get { return true; } }
+
         public DSSearchComputer.SearchComputerDataTable GetSearchComputer(int SearchComputerId) =>
             getData(new DSSearchComputer.SearchComputerDataTable(), Select + " WHERE SearchComputerId = @p0", SearchComputerId);
 

@@ -8,7 +8,8 @@ namespace Welberix.DALNENOR.Data
 {
     /// <summary>
     /// What the table adapters share: the connection, the data adapter of one table with INSERT, UPDATE and
-    /// DELETE built from its columns (the first nKeys columns are the key; a column written "=Name" is not in
+    /// DELETE built from its columns (the first nKeys columns find the row, or all of them where the adapter
+    /// checks concurrency; a column written "=Name" is not in
     /// the DataTable and takes the value given by setValue), and queries whose values are passed as @p0, @p1,
     /// ... A query-only adapter names no table.
     /// </summary>
@@ -40,6 +41,12 @@ namespace Welberix.DALNENOR.Data
         /// "INSERT OR REPLACE" makes inserting a row whose key exists replace it.
         /// </summary>
         protected virtual string InsertVerb { get { return "INSERT"; } }
+        /// <summary>
+        /// True makes UPDATE and DELETE find the row by the original value of every column (optimistic
+        /// concurrency): a row changed in the database since it was read is not saved, and Update throws
+        /// DBConcurrencyException.
+        /// </summary>
+        protected virtual bool CheckConcurrency { get { return false; } }
 
         public DbConnection Connection
         {
@@ -74,28 +81,28 @@ namespace Welberix.DALNENOR.Data
             m_adapter = createAdapter();
             if (m_strTable == null)
                 return;
-            string[] listKeys = new string[m_nKeys];
-            Array.Copy(m_listColumns, listKeys, m_nKeys);
-            string strWhere = " WHERE " + string.Join(" AND ", Array.ConvertAll(listKeys, c => c + " = @Original_" + c));
+            string[] listKeys = new string[CheckConcurrency ? m_listColumns.Length : m_nKeys];
+            Array.Copy(m_listColumns, listKeys, listKeys.Length);
+            string strWhere = " WHERE " + string.Join(" AND ", Array.ConvertAll(listKeys, c => c + " IS @Original_" + c));
             m_adapter.InsertCommand = command(string.Format("{0} INTO {1} ({2}) VALUES (@{3})", InsertVerb, m_strTable,
-                string.Join(", ", m_listColumns), string.Join(", @", m_listColumns)), true, false);
+                string.Join(", ", m_listColumns), string.Join(", @", m_listColumns)), true, 0);
             m_adapter.UpdateCommand = command("UPDATE " + m_strTable + " SET " +
-                string.Join(", ", Array.ConvertAll(m_listColumns, c => c + " = @" + c)) + strWhere, true, true);
-            m_adapter.DeleteCommand = command("DELETE FROM " + m_strTable + strWhere, false, true);
+                string.Join(", ", Array.ConvertAll(m_listColumns, c => c + " = @" + c)) + strWhere, true, listKeys.Length);
+            m_adapter.DeleteCommand = command("DELETE FROM " + m_strTable + strWhere, false, listKeys.Length);
         }
 
         /// <summary>
-        /// A command whose parameters take, when bColumns, the row's current values and, when bKeys, the
-        /// original key values.
+        /// A command whose parameters take, when bColumns, the row's current values, then the original values
+        /// of the first nOriginals columns.
         /// </summary>
-        private DbCommand command(string strSql, bool bColumns, bool bKeys)
+        private DbCommand command(string strSql, bool bColumns, int nOriginals)
         {
             DbCommand cmd = createCommand();
             cmd.CommandText = strSql;
             cmd.Connection = m_connection;
             for (int i = 0; bColumns && i < m_listColumns.Length; i++)
                 addParameter(cmd, "@" + m_listColumns[i], m_listSourceColumns[i], DataRowVersion.Current);
-            for (int i = 0; bKeys && i < m_nKeys; i++)
+            for (int i = 0; i < nOriginals; i++)
                 addParameter(cmd, "@Original_" + m_listColumns[i], m_listColumns[i], DataRowVersion.Original);
             return cmd;
         }

@@ -5,8 +5,8 @@ namespace Welberix.Network
 {
     /// <summary>
     /// The link to one computer's agent. A session runs from the command that is first in a session
-    /// to the one that is last; between commands the connection stays open unless a command fails,
-    /// and the next command then reconnects.
+    /// to the one that is last; between commands the connection stays open unless a command fails or
+    /// is cancelled, and the next command then reconnects.
     /// </summary>
     abstract class Transport
     {
@@ -63,10 +63,16 @@ namespace Welberix.Network
 
         /// <summary>
         /// Starts the session for its first command and connects when not connected; returns the
-        /// computer's end point.
+        /// computer's end point. After a cancelled command it connects anew, so the rest of that
+        /// command's reply is not read as this one's.
         /// </summary>
         public string connect()
         {
+            if (m_bCmdCancelled && m_bConnected)
+            {
+                m_bConnected = false;
+                disconnectSession();
+            }
             m_bCmdCancelled = false;
             if (!m_bSessionStarted && m_cmdCurrent != null && m_cmdCurrent.isFirstCmdInSession())
             {

@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -169,6 +170,19 @@ namespace Welberix.Tests.Data
             Assert.False(dataConfig.getConfigBoolean(Constant.Config_DebugMode, true));
             Assert.Equal(new byte[] { 9 }, dataConfig.getConfigBinary(Constant.Config_PublicKey));
             Assert.Equal("*.doc", dataHistory.getHistoryItem(Constant.FileNameHistory));
+        }
+
+        [Fact]
+        public void ComputerRowChangedSinceReadIsNotSaved()
+        {
+            int nComputerId = addComputer(addRun(addSearch("Race"), DateTime.Now, SearchRunStatus.Running), SearchComputerStatus.Running);
+            SearchComputerData data = new SearchComputerData();
+            DSSearchComputer.SearchComputerDataTable table = data.getSearchComputer(nComputerId);
+            data.cancelSearchComputer(nComputerId);
+            table[0].SearchComputerStatusCd = SearchComputerStatus.WaitingForProgress;
+
+            Assert.Throws<DBConcurrencyException>(() => data.update(table));
+            Assert.Equal(SearchComputerStatus.CancelRequest, data.getSearchComputer(nComputerId)[0].SearchComputerStatusCd);
         }
 
         [Fact]

@@ -9,6 +9,7 @@ using System.Runtime.Serialization;
 using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
+using System.Xml;
 using Welberix.Agent.Common;
 using Welberix.DALNENOR.Core;
 using Welberix.DALNENOR.Core.Client;
@@ -134,6 +135,37 @@ namespace Welberix.Tests.Monitor
             Assert.Equal(SearchComputerStatus.Error, row.SearchComputerStatusCd);
             Assert.Matches("^Start search failed: .+", row.SearchComputerDs);
             Assert.DoesNotContain("Search start", strOutput);   // /info:none attaches no handlers
+        }
+
+        [Fact]
+        public void CancelWhileProgressReplyInFlightEndsCancelled()
+        {
+            ManualResetEvent eventHeld = new ManualResetEvent(false);
+            AgentEngine engine = serveAgent(eventHeld);
+            string strFiles = Path.Combine(m_dir, "many");
+            Directory.CreateDirectory(strFiles);
+            for (int i = 0; i < 1500; i++)
+                File.WriteAllText(Path.Combine(strFiles, i + ".txt"), "hello");
+            DSSearchTarget.ResolvedTargetDataTable tableTargets = new DSSearchTarget.ResolvedTargetDataTable();
+            tableTargets.Rows.Add(1, "", TargetType.TargetGroup, TargetStatus.Active, TargetGroupStatus.Private, null, "");
+            tableTargets.Rows.Add(2, "127.0.0.1", TargetType.HostName, TargetStatus.Active, 0, 1, "");
+            int nRunId = new SearchMgr().startManualSearch(m_nSearchId, new SearchCriteria { LookIn = strFiles, FileName = "*.txt", ContainingText = "hello" }.SaveXML(),
+                (int)TransportType.ManualSocket, tableTargets, false, "", "");
+            EventWaitHandle finished = new EventWaitHandle(false, EventResetMode.AutoReset);
+            new Thread(newMonitor(new EventWaitHandle(false, EventResetMode.ManualReset), finished).monitorSearchRun).Start(nRunId);
+
+            Assert.True(eventHeld.WaitOne(30000));
+            DSSearchComputer.ComputerSummaryRow row = new SearchComputerData().getSearchComputerSummary(nRunId)[0];
+            new SearchMgr().cancelSearchComputer(nRunId, row.SearchComputerId);
+            Assert.True(finished.WaitOne(60000));
+
+            row = new SearchComputerData().getSearchComputerSummary(nRunId)[0];
+            Assert.Equal(new object[] { SearchComputerStatus.Cancelled, "Search cancelled" }, new object[] { row.SearchComputerStatusCd, row.SearchComputerDs });
+            // The cancel reached the agent, which stopped the search and ended its session.
+            string strProgress = CmdHelper.buildRequestXML(CmdHelper.buildSearchXML(row.SearchComputerGUIDDs, "progress", null), new SearchConfig().PrivateKey);
+            XmlDocument docReply = new XmlDocument();
+            docReply.LoadXml(Encoding.UTF8.GetString(engine.handleRequest(strProgress)));
+            Assert.Equal("unknown", docReply["response"]["search"]["status"].InnerText);
         }
 
         [Fact]

@@ -60,8 +60,10 @@ namespace Welberix.Tests.Monitor
             Directory.Delete(m_dir, true);
         }
 
-        // The stand-in agent's engine answering every connection to m_listener until it stops.
-        protected void serveAgent()
+        // The stand-in agent's engine answering every connection to m_listener until it stops; with
+        // eventHeld, the first connection's second reply (the first progress reply) is held after its
+        // first 100 bytes for 5 s, and eventHeld set meanwhile.
+        protected AgentEngine serveAgent(ManualResetEvent eventHeld = null)
         {
             AgentEngine engine = new AgentEngine(null);
             new Thread(() =>
@@ -71,11 +73,50 @@ namespace Welberix.Tests.Monitor
                     while (true)
                     {
                         TcpClient client = m_listener.AcceptTcpClient();
-                        new Thread(() => { using (client) AgentServer.serve(engine, client.GetStream()); }) { IsBackground = true }.Start();
+                        Stream stream = eventHeld == null ? (Stream)client.GetStream() : new HoldingStream(client.GetStream(), eventHeld);
+                        eventHeld = null;
+                        new Thread(() => { using (client) AgentServer.serve(engine, stream); }) { IsBackground = true }.Start();
                     }
                 }
                 catch (Exception) { }   // the listener stopped
             }) { IsBackground = true }.Start();
+            return engine;
+        }
+
+        class HoldingStream : Stream
+        {
+            readonly Stream m_inner;
+            readonly ManualResetEvent m_eventHeld;
+            int m_nWrites;
+
+            public HoldingStream(Stream inner, ManualResetEvent eventHeld)
+            {
+                m_inner = inner;
+                m_eventHeld = eventHeld;
+            }
+
+            public override void Write(byte[] buffer, int offset, int count)
+            {
+                if (++m_nWrites == 2)
+                {
+                    m_inner.Write(buffer, offset, 100);
+                    m_eventHeld.Set();
+                    Thread.Sleep(5000);
+                    offset += 100;
+                    count -= 100;
+                }
+                m_inner.Write(buffer, offset, count);
+            }
+
+            public override int Read(byte[] buffer, int offset, int count) { return m_inner.Read(buffer, offset, count); }
+            public override void Flush() { m_inner.Flush(); }
+            public override bool CanRead { get { return true; } }
+            public override bool CanWrite { get { return true; } }
+            public override bool CanSeek { get { return false; } }
+            public override long Length { get { throw new NotSupportedException(); } }
+            public override long Position { get { throw new NotSupportedException(); } set { throw new NotSupportedException(); } }
+            public override long Seek(long offset, SeekOrigin origin) { throw new NotSupportedException(); }
+            public override void SetLength(long value) { throw new NotSupportedException(); }
         }
     }
 }

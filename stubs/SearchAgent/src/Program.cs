@@ -26,30 +26,47 @@ namespace Welberix.SearchAgent
                 listener.Start();
                 Console.WriteLine("Search agent listening on 127.0.0.1:{0}", nPort);
                 while (true)
-                {
-                    TcpClient client = listener.AcceptTcpClient();
-                    Thread thread = new Thread(() =>
-                    {
-                        using (client)
-                            AgentServer.serve(engine, client.GetStream());
-                    });
-                    thread.IsBackground = true;
-                    thread.Start();
-                }
+                    new Connection(engine, listener.AcceptTcpClient().GetStream()).start();
             }
             if (args.Length >= 2 && args[0] == "pipe")
             {
                 byte[] dataKey = args.Length > 2 ? Convert.FromBase64String(args[2]) : null;
                 AgentEngine engine = new AgentEngine(dataKey);
                 while (true)
-                {
-                    using (Stream stream = PipeHost.acceptClient(args[1]))
-                        AgentServer.serve(engine, stream);
-                }
+                    new Connection(engine, PipeHost.acceptClient(args[1])).start();
             }
             Console.Error.WriteLine("Usage: SearchAgent.exe socket <port>");
             Console.Error.WriteLine("       SearchAgent.exe pipe <pipeName> <publicKeyBase64>");
             return 1;
+        }
+    }
+
+    /// <summary>
+    /// One connection, served on a thread of its own so that the next is taken meanwhile: a
+    /// manager that gives up on a reply connects anew while the old reply is still being written.
+    /// </summary>
+    class Connection
+    {
+        private AgentEngine m_engine;
+        private Stream m_stream;
+
+        public Connection(AgentEngine engine, Stream stream)
+        {
+            m_engine = engine;
+            m_stream = stream;
+        }
+
+        public void start()
+        {
+            Thread thread = new Thread(new ThreadStart(serve));
+            thread.IsBackground = true;
+            thread.Start();
+        }
+
+        private void serve()
+        {
+            using (m_stream)
+                AgentServer.serve(m_engine, m_stream);
         }
     }
 }

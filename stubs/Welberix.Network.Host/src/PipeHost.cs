@@ -27,12 +27,13 @@ namespace Welberix.Network.Host
         }
 
         /// <summary>
-        /// Server end: waits for one client on the pipe and returns the connected stream; dispose it
-        /// and call again to serve the next client.
+        /// Server end: waits for one client on the pipe and returns the connected stream; call again,
+        /// while it is still served, to take the next client.
         /// </summary>
         public static Stream acceptClient(string strPipe)
         {
-            NamedPipeServerStream pipe = new NamedPipeServerStream(strPipe, PipeDirection.InOut, 1, PipeTransmissionMode.Byte, PipeOptions.Asynchronous);
+            NamedPipeServerStream pipe = new NamedPipeServerStream(strPipe, PipeDirection.InOut, NamedPipeServerStream.MaxAllowedServerInstances,
+                PipeTransmissionMode.Byte, PipeOptions.Asynchronous);
             try
             {
                 pipe.WaitForConnection();
