@@ -27,8 +27,9 @@ namespace Welberix.DALNENOR.External {
 			if (tableSearch.Rows.Count > 1)
 				throw new Exception("Search name is not unique");
 			m_rowSearch=tableSearch[0];
-			//invalidate criteria so it is loaded again
+			//invalidate criteria and targets so they are loaded again
 			m_criteria=null;
+			m_targets=null;
 		}
 		private DSSearch.SearchRow m_rowSearch;
 		private SearchCriteria m_criteria;

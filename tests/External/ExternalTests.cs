@@ -52,6 +52,8 @@ namespace Welberix.Tests.External
             string strFiles = Path.Combine(m_dir, "files"), strOut = Path.Combine(m_dir, "out");
             ExtSearch search = new ExtSearch();
             search.Load("Docs");
+            search.Targets.Add("stale");   // dropped by the next Load
+            search.Load("Docs");
             Assert.Equal("Search has not been run", Assert.ThrowsAny<Exception>(() => search.ExportResults(strOut, ExportFormatType.CSV)).Message);
             search.Criteria.FileName = "*.txt";
             search.Criteria.ContainingText = "hello";

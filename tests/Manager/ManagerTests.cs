@@ -65,14 +65,18 @@ namespace Welberix.Tests.Manager
         }
 
         [Fact]
-        public void InvalidLocationKeepsCriteriaFormOpen()
+        public void InvalidLocationKeepsCriteriaFormOpenFromAnyTab()
         {
             SearchCriteriaWrapper criteria = new SearchCriteriaWrapper();
             using (Form form = show(new SearchCriteria(criteria, false)))
             {
                 find<ComboBox>(form, "comboLocation").Text = "nowhere";
+                TabControl tabs = find<TabControl>(form, "tabCriteria");
+                tabs.SelectedIndex = 1;
+                Application.DoEvents();
                 find<Button>(form, "buttonOK").PerformClick();
                 Assert.Equal(DialogResult.None, form.DialogResult);
+                Assert.Equal(0, tabs.SelectedIndex);
             }
             Assert.Equal("", criteria.LookIn);
         }

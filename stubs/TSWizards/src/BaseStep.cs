@@ -56,7 +56,8 @@ namespace TSWizards
     }
 
     /// <summary>
-    /// A step with a description line at its top, already among its controls.
+    /// A step with a description label already among its controls. The label is not shown: the
+    /// wizard shows StepTitle and StepDescription in its header, above the step's own controls.
     /// </summary>
     public class BaseInteriorStep : BaseStep
     {
@@ -66,8 +67,7 @@ namespace TSWizards
         {
             Description = new Label();
             Description.Name = "Description";
-            Description.Dock = DockStyle.Top;
-            Description.Height = 30;
+            Description.Visible = false;
             Controls.Add(Description);
         }
     }

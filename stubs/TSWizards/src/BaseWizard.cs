@@ -6,9 +6,10 @@ using System.Windows.Forms;
 namespace TSWizards
 {
     /// <summary>
-    /// Shows one registered step at a time. Next asks the step to validate (Forward) and moves to
-    /// its NextStep, or finishes with DialogResult.OK when NextStep is not registered; Back asks
-    /// it to validate (Back) and moves to its PreviousStep when registered.
+    /// Shows one registered step at a time, under a header with the step's title and description.
+    /// Next asks the step to validate (Forward) and moves to its NextStep, or finishes with
+    /// DialogResult.OK when NextStep is not registered; Back asks it to validate (Back) and moves
+    /// to its PreviousStep when registered.
     /// </summary>
     public class BaseWizard : Form
     {
@@ -17,16 +18,19 @@ namespace TSWizards
         private Dictionary<string, BaseStep> m_mapSteps = new Dictionary<string, BaseStep>();
         private Panel m_panelSteps = new Panel();
         private Label m_labelTitle = new Label();
+        private Label m_labelDescription = new Label();
         private Button m_buttonBack = new Button();
         private Button m_buttonNext = new Button();
         private Button m_buttonCancel = new Button();
 
         public BaseWizard()
         {
-            ClientSize = new Size(520, 340);
+            ClientSize = new Size(520, 370);
             m_labelTitle.Dock = DockStyle.Top;
-            m_labelTitle.Height = 28;
+            m_labelTitle.Height = 24;
             m_labelTitle.Font = new Font(Font, FontStyle.Bold);
+            m_labelDescription.Dock = DockStyle.Top;
+            m_labelDescription.Height = 34;
             m_panelSteps.Dock = DockStyle.Fill;
             Panel panelButtons = new Panel();
             panelButtons.Dock = DockStyle.Bottom;
@@ -41,6 +45,7 @@ namespace TSWizards
             m_buttonCancel.Click += delegate { DialogResult = DialogResult.Cancel; };
             panelButtons.Controls.AddRange(new Control[] { m_buttonBack, m_buttonNext, m_buttonCancel });
             Controls.Add(m_panelSteps);
+            Controls.Add(m_labelDescription);
             Controls.Add(m_labelTitle);
             Controls.Add(panelButtons);
         }
@@ -99,6 +104,7 @@ namespace TSWizards
             m_stepCurrent = step;
             step.Visible = true;
             m_labelTitle.Text = step.StepTitle;
+            m_labelDescription.Text = step.StepDescription;
             m_buttonBack.Enabled = isStep(step.PreviousStep);
             m_buttonNext.Text = isStep(step.NextStep) ? "Next >" : "Finish";
             step.raiseShowStep();

@@ -207,6 +207,7 @@ namespace Welberix.DALNENOR.Manager.gui.CriteriaTab
             this.buttonClearAll.TabIndex = 21;
             this.buttonClearAll.Text = "Clear All";
             this.buttonClearAll.UseVisualStyleBackColor = true;
+            this.buttonClearAll.Click += new System.EventHandler(this.buttonClearAll_Click);
             // 
             // checkUseAttributes
             // 

@@ -129,5 +129,16 @@ namespace Welberix.DALNENOR.Manager.gui.CriteriaTab
         {
             enableControls();
         }
+
+        /// <summary>
+        /// Sets every attribute back to "--", so that none of them limits the search.
+        /// </summary>
+        private void buttonClearAll_Click(object sender, EventArgs e)
+        {
+            ComboBox[] listCombos = { comboArchive, comboCompressed, comboEncrypted, comboFolder, comboHidden,
+                comboOffline, comboReadOnly, comboSparse, comboSystem };
+            foreach (ComboBox combo in listCombos)
+                combo.SelectedValue = AttributeState.DontCare;
+        }
     }
 }

@@ -5,7 +5,7 @@ namespace Welberix.DALNENOR.Manager.gui.CriteriaTab
 {
     /// <summary>
     /// Edits a search's criteria on tabs (Main, Attributes). The tabs read and write the criteria
-    /// given here; OK checks every tab and then applies each one to it.
+    /// given here; OK checks every tab, each as it is shown, and then applies each one to it.
     /// </summary>
     public class SearchCriteria : Form
     {
@@ -45,12 +45,11 @@ namespace Welberix.DALNENOR.Manager.gui.CriteriaTab
             CriteriaControl[] listControls = { controlMain, controlAttributes };
             foreach (CriteriaControl control in listControls)
             {
+                // Each tab is shown while it is checked, as its checks cover the visible fields; the
+                // tab whose field holds an error stays shown.
+                tabCriteria.SelectedTab = (TabPage)control.Parent;
                 if (!control.validate())
-                {
-                    // Shows the tab whose field holds the error.
-                    tabCriteria.SelectedTab = (TabPage)control.Parent;
                     return;
-                }
             }
             foreach (CriteriaControl control in listControls)
             {
