@@ -29,25 +29,48 @@ namespace Welberix.DALNENOR.Data
                 Columns.Add("LogStatus", typeof(string));
             }
 
-            public LogRow NewLogRow() => (LogRow)NewRow();
-            public void AddLogRow(LogRow row) => Rows.Add(row);
-            public IEnumerator GetEnumerator() => Rows.GetEnumerator();
-            protected override DataTable CreateInstance() => new LogDataTable();
-            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) => new LogRow(builder);
-            protected override Type GetRowType() => typeof(LogRow);
+            public LogRow NewLogRow()
+            {
+                return (LogRow)NewRow();
+            }
+
+            public void AddLogRow(LogRow row)
+            {
+                Rows.Add(row);
+            }
+
+            public IEnumerator GetEnumerator()
+            {
+                return Rows.GetEnumerator();
+            }
+
+            protected override DataTable CreateInstance()
+            {
+                return new LogDataTable();
+            }
+
+            protected override DataRow NewRowFromBuilder(DataRowBuilder builder)
+            {
+                return new LogRow(builder);
+            }
+
+            protected override Type GetRowType()
+            {
+                return typeof(LogRow);
+            }
         }
 
         public partial class LogRow : DataRow
         {
             internal LogRow(DataRowBuilder rb) : base(rb) { }
 
-            public int LogId { get => (int)this["LogId"]; set => this["LogId"] = value; }
-            public DateTime LogDt { get => (DateTime)this["LogDt"]; set => this["LogDt"] = value; }
-            public string OriginalLogMsg { get => (string)this["OriginalLogMsg"]; set => this["OriginalLogMsg"] = value; }
-            public string LogMsg { get => (string)this["LogMsg"]; set => this["LogMsg"] = value; }
-            public string LogActivity { get => (string)this["LogActivity"]; set => this["LogActivity"] = value; }
-            public int UniqueId { get => (int)this["UniqueId"]; set => this["UniqueId"] = value; }
-            public string LogStatus { get => (string)this["LogStatus"]; set => this["LogStatus"] = value; }
+            public int LogId { get { return (int)this["LogId"]; } set { this["LogId"] = value; } }
+            public DateTime LogDt { get { return (DateTime)this["LogDt"]; } set { this["LogDt"] = value; } }
+            public string OriginalLogMsg { get { return (string)this["OriginalLogMsg"]; } set { this["OriginalLogMsg"] = value; } }
+            public string LogMsg { get { return (string)this["LogMsg"]; } set { this["LogMsg"] = value; } }
+            public string LogActivity { get { return (string)this["LogActivity"]; } set { this["LogActivity"] = value; } }
+            public int UniqueId { get { return (int)this["UniqueId"]; } set { this["UniqueId"] = value; } }
+            public string LogStatus { get { return (string)this["LogStatus"]; } set { this["LogStatus"] = value; } }
         }
     }
 }

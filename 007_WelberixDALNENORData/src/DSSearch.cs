@@ -16,7 +16,7 @@ namespace Welberix.DALNENOR.Data
             Tables.Add(new SearchDataTable());
         }
 
-        public SearchDataTable Search => (SearchDataTable)Tables["Search"];
+        public SearchDataTable Search { get { return (SearchDataTable)Tables["Search"]; } }
 
         public partial class SearchDataTable : DataTable, IEnumerable
         {
@@ -30,23 +30,43 @@ namespace Welberix.DALNENOR.Data
                 Columns.Add("SearchStatusCd", typeof(int)).DefaultValue = Types.SearchStatus.Active;
             }
 
-            public SearchRow this[int index] => (SearchRow)Rows[index];
-            public IEnumerator GetEnumerator() => Rows.GetEnumerator();
-            protected override DataTable CreateInstance() => new SearchDataTable();
-            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) => new SearchRow(builder);
-            protected override Type GetRowType() => typeof(SearchRow);
+            public SearchRow this[int index] { get { return (SearchRow)Rows[index]; } }
+
+            public IEnumerator GetEnumerator()
+            {
+                return Rows.GetEnumerator();
+            }
+
+            protected override DataTable CreateInstance()
+            {
+                return new SearchDataTable();
+            }
+
+            protected override DataRow NewRowFromBuilder(DataRowBuilder builder)
+            {
+                return new SearchRow(builder);
+            }
+
+            protected override Type GetRowType()
+            {
+                return typeof(SearchRow);
+            }
         }
 
         public partial class SearchRow : DataRow
         {
             internal SearchRow(DataRowBuilder rb) : base(rb) { }
 
-            public int SearchId { get => (int)this["SearchId"]; set => this["SearchId"] = value; }
-            public string SearchNm { get => (string)this["SearchNm"]; set => this["SearchNm"] = value; }
-            public string SearchCriteriaDs { get => (string)this["SearchCriteriaDs"]; set => this["SearchCriteriaDs"] = value; }
-            public int TransportTypeCd { get => (int)this["TransportTypeCd"]; set => this["TransportTypeCd"] = value; }
-            public string SearchUserNm { get => (string)this["SearchUserNm"]; set => this["SearchUserNm"] = value; }
-            public bool IsSearchUserNmNull() => IsNull("SearchUserNm");
+            public int SearchId { get { return (int)this["SearchId"]; } set { this["SearchId"] = value; } }
+            public string SearchNm { get { return (string)this["SearchNm"]; } set { this["SearchNm"] = value; } }
+            public string SearchCriteriaDs { get { return (string)this["SearchCriteriaDs"]; } set { this["SearchCriteriaDs"] = value; } }
+            public int TransportTypeCd { get { return (int)this["TransportTypeCd"]; } set { this["TransportTypeCd"] = value; } }
+            public string SearchUserNm { get { return (string)this["SearchUserNm"]; } set { this["SearchUserNm"] = value; } }
+
+            public bool IsSearchUserNmNull()
+            {
+                return IsNull("SearchUserNm");
+            }
         }
     }
 }
@@ -62,14 +82,18 @@ namespace Welberix.DALNENOR.Data.DSSearchTableAdapters
         {
         }
 
-        public DSSearch.SearchDataTable GetSearch(int SearchId) =>
-            getData(new DSSearch.SearchDataTable(), Select + " WHERE SearchId = @p0", SearchId);
+        public DSSearch.SearchDataTable GetSearch(int SearchId)
+        {
+            return getData(new DSSearch.SearchDataTable(), Select + " WHERE SearchId = @p0", SearchId);
+        }
 
         /// <summary>
         /// Searches not deleted whose name is LIKE the pattern.
         /// </summary>
-        public DSSearch.SearchDataTable GetSearchByName(string SearchNm) =>
-            getData(new DSSearch.SearchDataTable(), Select + " WHERE SearchNm LIKE @p0 AND SearchStatusCd <> @p1 ORDER BY SearchNm",
+        public DSSearch.SearchDataTable GetSearchByName(string SearchNm)
+        {
+            return getData(new DSSearch.SearchDataTable(), Select + " WHERE SearchNm LIKE @p0 AND SearchStatusCd <> @p1 ORDER BY SearchNm",
                 SearchNm, Types.SearchStatus.Deleted);
+        }
     }
 }

@@ -42,11 +42,27 @@ namespace Welberix.DALNENOR.Data
                 Columns.Add("SearchComputerProgressDt", typeof(DateTime));
             }
 
-            public SearchComputerRow this[int index] => (SearchComputerRow)Rows[index];
-            public IEnumerator GetEnumerator() => Rows.GetEnumerator();
-            protected override DataTable CreateInstance() => new SearchComputerDataTable();
-            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) => new SearchComputerRow(builder);
-            protected override Type GetRowType() => typeof(SearchComputerRow);
+            public SearchComputerRow this[int index] { get { return (SearchComputerRow)Rows[index]; } }
+
+            public IEnumerator GetEnumerator()
+            {
+                return Rows.GetEnumerator();
+            }
+
+            protected override DataTable CreateInstance()
+            {
+                return new SearchComputerDataTable();
+            }
+
+            protected override DataRow NewRowFromBuilder(DataRowBuilder builder)
+            {
+                return new SearchComputerRow(builder);
+            }
+
+            protected override Type GetRowType()
+            {
+                return typeof(SearchComputerRow);
+            }
 
             /// <summary>
             /// Adds a computer to the run: a new row with a placeholder id (real ids are given when it is
@@ -73,20 +89,20 @@ namespace Welberix.DALNENOR.Data
         {
             internal SearchComputerRow(DataRowBuilder rb) : base(rb) { }
 
-            public int SearchComputerId { get => (int)this["SearchComputerId"]; set => this["SearchComputerId"] = value; }
-            public int SearchRunId { get => (int)this["SearchRunId"]; set => this["SearchRunId"] = value; }
-            public string SearchComputerNm { get => (string)this["SearchComputerNm"]; set => this["SearchComputerNm"] = value; }
-            public string SearchComputerDs { get => (string)this["SearchComputerDs"]; set => this["SearchComputerDs"] = value; }
-            public string SearchComputerGUIDDs { get => (string)this["SearchComputerGUIDDs"]; set => this["SearchComputerGUIDDs"] = value; }
-            public string SearchComputerIPAddressDs { get => (string)this["SearchComputerIPAddressDs"]; set => this["SearchComputerIPAddressDs"] = value; }
-            public int SearchComputerStatusCd { get => (int)this["SearchComputerStatusCd"]; set => this["SearchComputerStatusCd"] = value; }
-            public DateTime SearchComputerProgressDt { get => (DateTime)this["SearchComputerProgressDt"]; set => this["SearchComputerProgressDt"] = value; }
-            public string SearchComputerResponsiveIn { get => (string)this["SearchComputerResponsiveIn"]; set => this["SearchComputerResponsiveIn"] = value; }
-            public string SearchComputerLogHasErrorsIn { get => (string)this["SearchComputerLogHasErrorsIn"]; set => this["SearchComputerLogHasErrorsIn"] = value; }
-            public int TransportTypeCd { get => (int)this["TransportTypeCd"]; set => this["TransportTypeCd"] = value; }
-            public int SearchComputerTotalFileCountNr { get => (int)this["SearchComputerTotalFileCountNr"]; set => this["SearchComputerTotalFileCountNr"] = value; }
-            public int SearchComputerTotalFileHitNr { get => (int)this["SearchComputerTotalFileHitNr"]; set => this["SearchComputerTotalFileHitNr"] = value; }
-            public long SearchComputerTotalFileSizeNr { get => (long)this["SearchComputerTotalFileSizeNr"]; set => this["SearchComputerTotalFileSizeNr"] = value; }
+            public int SearchComputerId { get { return (int)this["SearchComputerId"]; } set { this["SearchComputerId"] = value; } }
+            public int SearchRunId { get { return (int)this["SearchRunId"]; } set { this["SearchRunId"] = value; } }
+            public string SearchComputerNm { get { return (string)this["SearchComputerNm"]; } set { this["SearchComputerNm"] = value; } }
+            public string SearchComputerDs { get { return (string)this["SearchComputerDs"]; } set { this["SearchComputerDs"] = value; } }
+            public string SearchComputerGUIDDs { get { return (string)this["SearchComputerGUIDDs"]; } set { this["SearchComputerGUIDDs"] = value; } }
+            public string SearchComputerIPAddressDs { get { return (string)this["SearchComputerIPAddressDs"]; } set { this["SearchComputerIPAddressDs"] = value; } }
+            public int SearchComputerStatusCd { get { return (int)this["SearchComputerStatusCd"]; } set { this["SearchComputerStatusCd"] = value; } }
+            public DateTime SearchComputerProgressDt { get { return (DateTime)this["SearchComputerProgressDt"]; } set { this["SearchComputerProgressDt"] = value; } }
+            public string SearchComputerResponsiveIn { get { return (string)this["SearchComputerResponsiveIn"]; } set { this["SearchComputerResponsiveIn"] = value; } }
+            public string SearchComputerLogHasErrorsIn { get { return (string)this["SearchComputerLogHasErrorsIn"]; } set { this["SearchComputerLogHasErrorsIn"] = value; } }
+            public int TransportTypeCd { get { return (int)this["TransportTypeCd"]; } set { this["TransportTypeCd"] = value; } }
+            public int SearchComputerTotalFileCountNr { get { return (int)this["SearchComputerTotalFileCountNr"]; } set { this["SearchComputerTotalFileCountNr"] = value; } }
+            public int SearchComputerTotalFileHitNr { get { return (int)this["SearchComputerTotalFileHitNr"]; } set { this["SearchComputerTotalFileHitNr"] = value; } }
+            public long SearchComputerTotalFileSizeNr { get { return (long)this["SearchComputerTotalFileSizeNr"]; } set { this["SearchComputerTotalFileSizeNr"] = value; } }
         }
 
         /// <summary>
@@ -104,30 +120,46 @@ namespace Welberix.DALNENOR.Data
                 Columns.Add("SearchComputerProgressDt", typeof(DateTime));
             }
 
-            public ComputerSummaryRow this[int index] => (ComputerSummaryRow)Rows[index];
-            public IEnumerator GetEnumerator() => Rows.GetEnumerator();
-            protected override DataTable CreateInstance() => new ComputerSummaryDataTable();
-            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) => new ComputerSummaryRow(builder);
-            protected override Type GetRowType() => typeof(ComputerSummaryRow);
+            public ComputerSummaryRow this[int index] { get { return (ComputerSummaryRow)Rows[index]; } }
+
+            public IEnumerator GetEnumerator()
+            {
+                return Rows.GetEnumerator();
+            }
+
+            protected override DataTable CreateInstance()
+            {
+                return new ComputerSummaryDataTable();
+            }
+
+            protected override DataRow NewRowFromBuilder(DataRowBuilder builder)
+            {
+                return new ComputerSummaryRow(builder);
+            }
+
+            protected override Type GetRowType()
+            {
+                return typeof(ComputerSummaryRow);
+            }
         }
 
         public partial class ComputerSummaryRow : DataRow
         {
             internal ComputerSummaryRow(DataRowBuilder rb) : base(rb) { }
 
-            public int SearchComputerId => (int)this["SearchComputerId"];
-            public int SearchRunId => (int)this["SearchRunId"];
-            public string SearchComputerNm => (string)this["SearchComputerNm"];
-            public string SearchComputerDs => (string)this["SearchComputerDs"];
-            public string SearchComputerGUIDDs => (string)this["SearchComputerGUIDDs"];
-            public int SearchComputerStatusCd => (int)this["SearchComputerStatusCd"];
-            public string SearchComputerStatusShortDs => (string)this["SearchComputerStatusShortDs"];
-            public DateTime SearchComputerProgressDt => (DateTime)this["SearchComputerProgressDt"];
-            public int SearchComputerProgressCurrentNr => (int)this["SearchComputerProgressCurrentNr"];
-            public int SearchComputerProgressTotalNr => (int)this["SearchComputerProgressTotalNr"];
-            public int SearchComputerTotalFileCountNr => (int)this["SearchComputerTotalFileCountNr"];
-            public int SearchComputerTotalFileHitNr => (int)this["SearchComputerTotalFileHitNr"];
-            public int TransportTypeCd => (int)this["TransportTypeCd"];
+            public int SearchComputerId { get { return (int)this["SearchComputerId"]; } }
+            public int SearchRunId { get { return (int)this["SearchRunId"]; } }
+            public string SearchComputerNm { get { return (string)this["SearchComputerNm"]; } }
+            public string SearchComputerDs { get { return (string)this["SearchComputerDs"]; } }
+            public string SearchComputerGUIDDs { get { return (string)this["SearchComputerGUIDDs"]; } }
+            public int SearchComputerStatusCd { get { return (int)this["SearchComputerStatusCd"]; } }
+            public string SearchComputerStatusShortDs { get { return (string)this["SearchComputerStatusShortDs"]; } }
+            public DateTime SearchComputerProgressDt { get { return (DateTime)this["SearchComputerProgressDt"]; } }
+            public int SearchComputerProgressCurrentNr { get { return (int)this["SearchComputerProgressCurrentNr"]; } }
+            public int SearchComputerProgressTotalNr { get { return (int)this["SearchComputerProgressTotalNr"]; } }
+            public int SearchComputerTotalFileCountNr { get { return (int)this["SearchComputerTotalFileCountNr"]; } }
+            public int SearchComputerTotalFileHitNr { get { return (int)this["SearchComputerTotalFileHitNr"]; } }
+            public int TransportTypeCd { get { return (int)this["TransportTypeCd"]; } }
         }
     }
 }
@@ -150,25 +182,33 @@ namespace Welberix.DALNENOR.Data.DSSearchComputerTableAdapters
 
         protected override bool CheckConcurrency { get { return true; } }
 
-        public DSSearchComputer.SearchComputerDataTable GetSearchComputer(int SearchComputerId) =>
-            getData(new DSSearchComputer.SearchComputerDataTable(), Select + " WHERE SearchComputerId = @p0", SearchComputerId);
+        public DSSearchComputer.SearchComputerDataTable GetSearchComputer(int SearchComputerId)
+        {
+            return getData(new DSSearchComputer.SearchComputerDataTable(), Select + " WHERE SearchComputerId = @p0", SearchComputerId);
+        }
 
-        public DSSearchComputer.SearchComputerDataTable GetSearchComputerByRunId(int SearchRunId) =>
-            getData(new DSSearchComputer.SearchComputerDataTable(), Select + " WHERE SearchRunId = @p0 ORDER BY SearchComputerId", SearchRunId);
+        public DSSearchComputer.SearchComputerDataTable GetSearchComputerByRunId(int SearchRunId)
+        {
+            return getData(new DSSearchComputer.SearchComputerDataTable(), Select + " WHERE SearchRunId = @p0 ORDER BY SearchComputerId", SearchRunId);
+        }
 
-        public DSSearchComputer.ComputerSummaryDataTable GetComputerSummary(int SearchRunId) =>
-            getData(new DSSearchComputer.ComputerSummaryDataTable(),
+        public DSSearchComputer.ComputerSummaryDataTable GetComputerSummary(int SearchRunId)
+        {
+            return getData(new DSSearchComputer.ComputerSummaryDataTable(),
                 "SELECT c.SearchComputerId, c.SearchRunId, c.SearchComputerNm, c.SearchComputerDs, c.SearchComputerGUIDDs, c.SearchComputerStatusCd," +
                 " s.SearchComputerStatusShortDs, c.SearchComputerProgressDt, c.SearchComputerProgressCurrentNr, c.SearchComputerProgressTotalNr," +
                 " c.SearchComputerTotalFileCountNr, c.SearchComputerTotalFileHitNr, c.SearchComputerResponsiveIn, c.TransportTypeCd FROM SearchComputer c" +
                 " LEFT JOIN SearchComputerStatus s ON s.SearchComputerStatusCd = c.SearchComputerStatusCd WHERE c.SearchRunId = @p0 ORDER BY c.SearchComputerId",
                 SearchRunId);
+        }
 
         /// <summary>
         /// Sets the status of the computers (those with the id in column strIdColumn) that are in one of the given statuses.
         /// </summary>
-        public int UpdateStatus(string strIdColumn, int nId, int nNewStatus, int[] listOldStatus) =>
-            execute("UPDATE SearchComputer SET SearchComputerStatusCd = @p1 WHERE " + strIdColumn + " = @p0 AND SearchComputerStatusCd IN (" +
+        public int UpdateStatus(string strIdColumn, int nId, int nNewStatus, int[] listOldStatus)
+        {
+            return execute("UPDATE SearchComputer SET SearchComputerStatusCd = @p1 WHERE " + strIdColumn + " = @p0 AND SearchComputerStatusCd IN (" +
                 Types.Util.getFilterString(listOldStatus) + ")", nId, nNewStatus);
+        }
     }
 }

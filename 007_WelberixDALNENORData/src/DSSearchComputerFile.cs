@@ -16,7 +16,7 @@ namespace Welberix.DALNENOR.Data
             Tables.Add(new SearchComputerFileDataTable());
         }
 
-        public SearchComputerFileDataTable SearchComputerFile => (SearchComputerFileDataTable)Tables["SearchComputerFile"];
+        public SearchComputerFileDataTable SearchComputerFile { get { return (SearchComputerFileDataTable)Tables["SearchComputerFile"]; } }
 
         public partial class SearchComputerFileDataTable : DataTable, IEnumerable
         {
@@ -38,29 +38,53 @@ namespace Welberix.DALNENOR.Data
                 Columns.Add("ComputeFileSizeKB", typeof(long), "SearchComputerFileSizeNr / 1024");
             }
 
-            public SearchComputerFileRow this[int index] => (SearchComputerFileRow)Rows[index];
-            public SearchComputerFileRow NewSearchComputerFileRow() => (SearchComputerFileRow)NewRow();
-            public void AddSearchComputerFileRow(SearchComputerFileRow row) => Rows.Add(row);
-            public IEnumerator GetEnumerator() => Rows.GetEnumerator();
-            protected override DataTable CreateInstance() => new SearchComputerFileDataTable();
-            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) => new SearchComputerFileRow(builder);
-            protected override Type GetRowType() => typeof(SearchComputerFileRow);
+            public SearchComputerFileRow this[int index] { get { return (SearchComputerFileRow)Rows[index]; } }
+
+            public SearchComputerFileRow NewSearchComputerFileRow()
+            {
+                return (SearchComputerFileRow)NewRow();
+            }
+
+            public void AddSearchComputerFileRow(SearchComputerFileRow row)
+            {
+                Rows.Add(row);
+            }
+
+            public IEnumerator GetEnumerator()
+            {
+                return Rows.GetEnumerator();
+            }
+
+            protected override DataTable CreateInstance()
+            {
+                return new SearchComputerFileDataTable();
+            }
+
+            protected override DataRow NewRowFromBuilder(DataRowBuilder builder)
+            {
+                return new SearchComputerFileRow(builder);
+            }
+
+            protected override Type GetRowType()
+            {
+                return typeof(SearchComputerFileRow);
+            }
         }
 
         public partial class SearchComputerFileRow : DataRow
         {
             internal SearchComputerFileRow(DataRowBuilder rb) : base(rb) { }
 
-            public int SearchComputerFileId { get => (int)this["SearchComputerFileId"]; set => this["SearchComputerFileId"] = value; }
-            public string SearchComputerFileNm { get => (string)this["SearchComputerFileNm"]; set => this["SearchComputerFileNm"] = value; }
-            public string SearchComputerFilePathNm { get => (string)this["SearchComputerFilePathNm"]; set => this["SearchComputerFilePathNm"] = value; }
-            public string SearchComputerFileTypeDs { get => (string)this["SearchComputerFileTypeDs"]; set => this["SearchComputerFileTypeDs"] = value; }
-            public string SearchComputerFileFolderIn { get => (string)this["SearchComputerFileFolderIn"]; set => this["SearchComputerFileFolderIn"] = value; }
-            public DateTime SearchComputerFileModifiedDt { get => (DateTime)this["SearchComputerFileModifiedDt"]; set => this["SearchComputerFileModifiedDt"] = value; }
-            public int SearchComputerId { get => (int)this["SearchComputerId"]; set => this["SearchComputerId"] = value; }
-            public int SearchComputerFileHitCountNr { get => (int)this["SearchComputerFileHitCountNr"]; set => this["SearchComputerFileHitCountNr"] = value; }
-            public string SearchComputerFileDataDs { get => (string)this["SearchComputerFileDataDs"]; set => this["SearchComputerFileDataDs"] = value; }
-            public long SearchComputerFileSizeNr { get => (long)this["SearchComputerFileSizeNr"]; set => this["SearchComputerFileSizeNr"] = value; }
+            public int SearchComputerFileId { get { return (int)this["SearchComputerFileId"]; } set { this["SearchComputerFileId"] = value; } }
+            public string SearchComputerFileNm { get { return (string)this["SearchComputerFileNm"]; } set { this["SearchComputerFileNm"] = value; } }
+            public string SearchComputerFilePathNm { get { return (string)this["SearchComputerFilePathNm"]; } set { this["SearchComputerFilePathNm"] = value; } }
+            public string SearchComputerFileTypeDs { get { return (string)this["SearchComputerFileTypeDs"]; } set { this["SearchComputerFileTypeDs"] = value; } }
+            public string SearchComputerFileFolderIn { get { return (string)this["SearchComputerFileFolderIn"]; } set { this["SearchComputerFileFolderIn"] = value; } }
+            public DateTime SearchComputerFileModifiedDt { get { return (DateTime)this["SearchComputerFileModifiedDt"]; } set { this["SearchComputerFileModifiedDt"] = value; } }
+            public int SearchComputerId { get { return (int)this["SearchComputerId"]; } set { this["SearchComputerId"] = value; } }
+            public int SearchComputerFileHitCountNr { get { return (int)this["SearchComputerFileHitCountNr"]; } set { this["SearchComputerFileHitCountNr"] = value; } }
+            public string SearchComputerFileDataDs { get { return (string)this["SearchComputerFileDataDs"]; } set { this["SearchComputerFileDataDs"] = value; } }
+            public long SearchComputerFileSizeNr { get { return (long)this["SearchComputerFileSizeNr"]; } set { this["SearchComputerFileSizeNr"] = value; } }
         }
     }
 }

@@ -27,14 +27,42 @@ namespace Welberix.DALNENOR.Data
                 Columns.Add("TargetGroupStatusCd", typeof(int)).DefaultValue = Types.TargetGroupStatus.None;
             }
 
-            public TargetRow this[int index] => (TargetRow)Rows[index];
-            public TargetRow NewTargetRow() => (TargetRow)NewRow();
-            public void AddTargetRow(TargetRow row) => Rows.Add(row);
-            public TargetRow FindByTargetId(int TargetId) => (TargetRow)Rows.Find(TargetId);
-            public IEnumerator GetEnumerator() => Rows.GetEnumerator();
-            protected override DataTable CreateInstance() => new TargetDataTable();
-            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) => new TargetRow(builder);
-            protected override Type GetRowType() => typeof(TargetRow);
+            public TargetRow this[int index] { get { return (TargetRow)Rows[index]; } }
+
+            public TargetRow NewTargetRow()
+            {
+                return (TargetRow)NewRow();
+            }
+
+            public void AddTargetRow(TargetRow row)
+            {
+                Rows.Add(row);
+            }
+
+            public TargetRow FindByTargetId(int TargetId)
+            {
+                return (TargetRow)Rows.Find(TargetId);
+            }
+
+            public IEnumerator GetEnumerator()
+            {
+                return Rows.GetEnumerator();
+            }
+
+            protected override DataTable CreateInstance()
+            {
+                return new TargetDataTable();
+            }
+
+            protected override DataRow NewRowFromBuilder(DataRowBuilder builder)
+            {
+                return new TargetRow(builder);
+            }
+
+            protected override Type GetRowType()
+            {
+                return typeof(TargetRow);
+            }
         }
 
         /// <summary>
@@ -49,19 +77,23 @@ namespace Welberix.DALNENOR.Data
                 Columns.Add("ResolvedTargetLookInDs", typeof(string)).DefaultValue = "";
             }
 
-            public DataColumn columnResolvedTargetLookInDs => Columns["ResolvedTargetLookInDs"];
-            protected override DataTable CreateInstance() => new ResolvedTargetDataTable();
+            public DataColumn columnResolvedTargetLookInDs { get { return Columns["ResolvedTargetLookInDs"]; } }
+
+            protected override DataTable CreateInstance()
+            {
+                return new ResolvedTargetDataTable();
+            }
         }
 
         public partial class TargetRow : DataRow
         {
             internal TargetRow(DataRowBuilder rb) : base(rb) { }
 
-            public int TargetId { get => (int)this["TargetId"]; set => this["TargetId"] = value; }
-            public string TargetNm { get => (string)this["TargetNm"]; set => this["TargetNm"] = value; }
-            public int TargetTypeCd { get => (int)this["TargetTypeCd"]; set => this["TargetTypeCd"] = value; }
-            public int TargetStatusCd { get => (int)this["TargetStatusCd"]; set => this["TargetStatusCd"] = value; }
-            public int TargetGroupStatusCd { get => (int)this["TargetGroupStatusCd"]; set => this["TargetGroupStatusCd"] = value; }
+            public int TargetId { get { return (int)this["TargetId"]; } set { this["TargetId"] = value; } }
+            public string TargetNm { get { return (string)this["TargetNm"]; } set { this["TargetNm"] = value; } }
+            public int TargetTypeCd { get { return (int)this["TargetTypeCd"]; } set { this["TargetTypeCd"] = value; } }
+            public int TargetStatusCd { get { return (int)this["TargetStatusCd"]; } set { this["TargetStatusCd"] = value; } }
+            public int TargetGroupStatusCd { get { return (int)this["TargetGroupStatusCd"]; } set { this["TargetGroupStatusCd"] = value; } }
         }
     }
 }
@@ -83,21 +115,28 @@ namespace Welberix.DALNENOR.Data.DSSearchTargetTableAdapters
         /// <summary>
         /// The search's top-level group, or null when it has none.
         /// </summary>
-        public object GetTopLevelGroupId(int SearchId) => scalar(TopLevelGroup, SearchId);
+        public object GetTopLevelGroupId(int SearchId)
+        {
+            return scalar(TopLevelGroup, SearchId);
+        }
 
-        public DSSearchTarget.TargetDataTable GetSearchTarget(int SearchId) =>
-            getData(new DSSearchTarget.TargetDataTable(), "SELECT TargetId, TargetNm, TargetTypeCd, TargetStatusCd, TargetGroupStatusCd FROM Target" +
+        public DSSearchTarget.TargetDataTable GetSearchTarget(int SearchId)
+        {
+            return getData(new DSSearchTarget.TargetDataTable(), "SELECT TargetId, TargetNm, TargetTypeCd, TargetStatusCd, TargetGroupStatusCd FROM Target" +
                 " WHERE TargetGroupId IN (" + TopLevelGroup + ") ORDER BY TargetId", SearchId);
+        }
 
         /// <summary>
         /// The top-level group of the search and, level by level, the rows of each group in it, leaving out
         /// deleted rows.
         /// </summary>
-        public DSSearchTarget.ResolvedTargetDataTable GetResolvedTarget(int SearchId) =>
-            getData(new DSSearchTarget.ResolvedTargetDataTable(), "WITH RECURSIVE Resolved (TargetId) AS (" + TopLevelGroup +
+        public DSSearchTarget.ResolvedTargetDataTable GetResolvedTarget(int SearchId)
+        {
+            return getData(new DSSearchTarget.ResolvedTargetDataTable(), "WITH RECURSIVE Resolved (TargetId) AS (" + TopLevelGroup +
                 " UNION SELECT t.TargetId FROM Target t INNER JOIN Resolved r ON t.TargetGroupId = r.TargetId WHERE t.TargetStatusCd <> @p1)" +
                 " SELECT t.TargetId, t.TargetNm, t.TargetTypeCd, t.TargetStatusCd, t.TargetGroupStatusCd, t.TargetGroupId," +
                 " IFNULL(t.TargetLookInDs, '') AS ResolvedTargetLookInDs FROM Target t INNER JOIN Resolved r ON r.TargetId = t.TargetId ORDER BY t.TargetId",
                 SearchId, Types.TargetStatus.Deleted);
+        }
     }
 }

@@ -24,19 +24,38 @@ namespace Welberix.DALNENOR.Data
                 Columns.Add("TargetTypeShortDs", typeof(string));
             }
 
-            public TargetTypeRow FindByTargetTypeCd(int TargetTypeCd) => (TargetTypeRow)Rows.Find(TargetTypeCd);
-            public IEnumerator GetEnumerator() => Rows.GetEnumerator();
-            protected override DataTable CreateInstance() => new TargetTypeDataTable();
-            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) => new TargetTypeRow(builder);
-            protected override Type GetRowType() => typeof(TargetTypeRow);
+            public TargetTypeRow FindByTargetTypeCd(int TargetTypeCd)
+            {
+                return (TargetTypeRow)Rows.Find(TargetTypeCd);
+            }
+
+            public IEnumerator GetEnumerator()
+            {
+                return Rows.GetEnumerator();
+            }
+
+            protected override DataTable CreateInstance()
+            {
+                return new TargetTypeDataTable();
+            }
+
+            protected override DataRow NewRowFromBuilder(DataRowBuilder builder)
+            {
+                return new TargetTypeRow(builder);
+            }
+
+            protected override Type GetRowType()
+            {
+                return typeof(TargetTypeRow);
+            }
         }
 
         public partial class TargetTypeRow : DataRow
         {
             internal TargetTypeRow(DataRowBuilder rb) : base(rb) { }
 
-            public int TargetTypeCd => (int)this["TargetTypeCd"];
-            public string TargetTypeShortDs => (string)this["TargetTypeShortDs"];
+            public int TargetTypeCd { get { return (int)this["TargetTypeCd"]; } }
+            public string TargetTypeShortDs { get { return (string)this["TargetTypeShortDs"]; } }
         }
     }
 }
@@ -45,7 +64,9 @@ namespace Welberix.DALNENOR.Data.DSTargetTypeTableAdapters
 {
     internal class TargetTypeTableAdapter : DbTableAdapter
     {
-        public DSTargetType.TargetTypeDataTable GetData() =>
-            getData(new DSTargetType.TargetTypeDataTable(), "SELECT TargetTypeCd, TargetTypeShortDs FROM TargetType ORDER BY TargetTypeCd");
+        public DSTargetType.TargetTypeDataTable GetData()
+        {
+            return getData(new DSTargetType.TargetTypeDataTable(), "SELECT TargetTypeCd, TargetTypeShortDs FROM TargetType ORDER BY TargetTypeCd");
+        }
     }
 }

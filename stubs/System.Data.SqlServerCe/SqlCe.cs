@@ -25,11 +25,11 @@ namespace System.Data.SqlServerCe
             get { return m_strConn; }
             set { m_strConn = value ?? ""; m_strFile = getFile(m_strConn); }
         }
-        public override string DataSource => m_strFile;
-        public override string Database => "";
-        public override string ServerVersion => m_conn != null ? m_conn.ServerVersion : "";
-        public override ConnectionState State => m_conn != null ? m_conn.State : ConnectionState.Closed;
-        internal SqliteConnection Inner => m_conn;
+        public override string DataSource { get { return m_strFile; } }
+        public override string Database { get { return ""; } }
+        public override string ServerVersion { get { return m_conn != null ? m_conn.ServerVersion : ""; } }
+        public override ConnectionState State { get { return m_conn != null ? m_conn.State : ConnectionState.Closed; } }
+        internal SqliteConnection Inner { get { return m_conn; } }
 
         // Like SQL Server Compact, opening needs an existing file (SqlCeEngine.CreateDatabase makes one).
         public override void Open()
@@ -44,10 +44,27 @@ namespace System.Data.SqlServerCe
             m_conn = null;
         }
         public override void ChangeDatabase(string strDatabase) { throw new NotSupportedException(); }
-        public new SqlCeTransaction BeginTransaction() => (SqlCeTransaction)BeginDbTransaction(IsolationLevel.Unspecified);
-        protected override DbTransaction BeginDbTransaction(IsolationLevel level) => new SqlCeTransaction(this, m_conn.BeginTransaction(level));
-        public new SqlCeCommand CreateCommand() => new SqlCeCommand(null, this);
-        protected override DbCommand CreateDbCommand() => CreateCommand();
+
+        public new SqlCeTransaction BeginTransaction()
+        {
+            return (SqlCeTransaction)BeginDbTransaction(IsolationLevel.Unspecified);
+        }
+
+        protected override DbTransaction BeginDbTransaction(IsolationLevel level)
+        {
+            return new SqlCeTransaction(this, m_conn.BeginTransaction(level));
+        }
+
+        public new SqlCeCommand CreateCommand()
+        {
+            return new SqlCeCommand(null, this);
+        }
+
+        protected override DbCommand CreateDbCommand()
+        {
+            return CreateCommand();
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing) Close();
@@ -67,8 +84,11 @@ namespace System.Data.SqlServerCe
             }
             return strFile;
         }
-        internal static string sqliteConnString(string strFile, bool bFailIfMissing) =>
-            new SqliteConnectionStringBuilder { DataSource = strFile, FailIfMissing = bFailIfMissing }.ToString();
+
+        internal static string sqliteConnString(string strFile, bool bFailIfMissing)
+        {
+            return new SqliteConnectionStringBuilder { DataSource = strFile, FailIfMissing = bFailIfMissing }.ToString();
+        }
     }
 
     public sealed class SqlCeTransaction : DbTransaction
@@ -77,9 +97,9 @@ namespace System.Data.SqlServerCe
         internal readonly SqliteTransaction Inner;
 
         internal SqlCeTransaction(SqlCeConnection conn, SqliteTransaction trans) { m_conn = conn; Inner = trans; }
-        public new SqlCeConnection Connection => m_conn;
-        protected override DbConnection DbConnection => m_conn;
-        public override IsolationLevel IsolationLevel => Inner.IsolationLevel;
+        public new SqlCeConnection Connection { get { return m_conn; } }
+        protected override DbConnection DbConnection { get { return m_conn; } }
+        public override IsolationLevel IsolationLevel { get { return Inner.IsolationLevel; } }
         public override void Commit() { Inner.Commit(); }
         public override void Rollback() { Inner.Rollback(); }
         protected override void Dispose(bool disposing)
@@ -108,10 +128,18 @@ namespace System.Data.SqlServerCe
         protected override DbConnection DbConnection { get { return m_conn; } set { m_conn = (SqlCeConnection)value; } }
         public new SqlCeTransaction Transaction { get { return m_trans; } set { m_trans = value; } }
         protected override DbTransaction DbTransaction { get { return m_trans; } set { m_trans = (SqlCeTransaction)value; } }
-        public new SqlCeParameterCollection Parameters => m_params;
-        protected override DbParameterCollection DbParameterCollection => m_params;
-        public new SqlCeParameter CreateParameter() => new SqlCeParameter();
-        protected override DbParameter CreateDbParameter() => CreateParameter();
+        public new SqlCeParameterCollection Parameters { get { return m_params; } }
+        protected override DbParameterCollection DbParameterCollection { get { return m_params; } }
+
+        public new SqlCeParameter CreateParameter()
+        {
+            return new SqlCeParameter();
+        }
+
+        protected override DbParameter CreateDbParameter()
+        {
+            return CreateParameter();
+        }
 
         public override void Cancel() { }
         public override void Prepare() { }
@@ -165,25 +193,56 @@ namespace System.Data.SqlServerCe
     {
         private readonly List<SqlCeParameter> m_list = new List<SqlCeParameter>();
 
-        public new SqlCeParameter this[int index] => m_list[index];
+        public new SqlCeParameter this[int index] { get { return m_list[index]; } }
         public SqlCeParameter Add(SqlCeParameter param) { m_list.Add(param); return param; }
         public override int Add(object value) { m_list.Add((SqlCeParameter)value); return m_list.Count - 1; }
         public override void AddRange(Array values) { foreach (object value in values) Add(value); }
         public override void Clear() { m_list.Clear(); }
-        public override bool Contains(object value) => m_list.Contains(value as SqlCeParameter);
-        public override bool Contains(string strName) => IndexOf(strName) >= 0;
+
+        public override bool Contains(object value)
+        {
+            return m_list.Contains(value as SqlCeParameter);
+        }
+
+        public override bool Contains(string strName)
+        {
+            return IndexOf(strName) >= 0;
+        }
+
         public override void CopyTo(Array array, int index) { ((ICollection)m_list).CopyTo(array, index); }
-        public override int Count => m_list.Count;
-        public override object SyncRoot => ((ICollection)m_list).SyncRoot;
-        public override IEnumerator GetEnumerator() => m_list.GetEnumerator();
-        public override int IndexOf(object value) => m_list.IndexOf(value as SqlCeParameter);
-        public override int IndexOf(string strName) => m_list.FindIndex(p => p.ParameterName == strName);
+        public override int Count { get { return m_list.Count; } }
+        public override object SyncRoot { get { return ((ICollection)m_list).SyncRoot; } }
+
+        public override IEnumerator GetEnumerator()
+        {
+            return m_list.GetEnumerator();
+        }
+
+        public override int IndexOf(object value)
+        {
+            return m_list.IndexOf(value as SqlCeParameter);
+        }
+
+        public override int IndexOf(string strName)
+        {
+            return m_list.FindIndex(p => p.ParameterName == strName);
+        }
+
         public override void Insert(int index, object value) { m_list.Insert(index, (SqlCeParameter)value); }
         public override void Remove(object value) { m_list.Remove(value as SqlCeParameter); }
         public override void RemoveAt(int index) { m_list.RemoveAt(index); }
         public override void RemoveAt(string strName) { m_list.RemoveAt(IndexOf(strName)); }
-        protected override DbParameter GetParameter(int index) => m_list[index];
-        protected override DbParameter GetParameter(string strName) => m_list[IndexOf(strName)];
+
+        protected override DbParameter GetParameter(int index)
+        {
+            return m_list[index];
+        }
+
+        protected override DbParameter GetParameter(string strName)
+        {
+            return m_list[IndexOf(strName)];
+        }
+
         protected override void SetParameter(int index, DbParameter value) { m_list[index] = (SqlCeParameter)value; }
         protected override void SetParameter(string strName, DbParameter value) { m_list[IndexOf(strName)] = (SqlCeParameter)value; }
     }

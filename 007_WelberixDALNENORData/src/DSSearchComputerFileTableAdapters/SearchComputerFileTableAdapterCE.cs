@@ -28,29 +28,75 @@ namespace Welberix.DALNENOR.Data.DSSearchComputerFileTableAdapters
         /// </summary>
         protected abstract string first(string strQuery);
 
-        public int Fill(DSSearchComputerFile.SearchComputerFileDataTable dataTable, int SearchComputerFileId) => fill(dataTable, ById, SearchComputerFileId);
-        public DSSearchComputerFile.SearchComputerFileDataTable GetSearchComputerFile(int SearchComputerFileId) =>
-            getData(new DSSearchComputerFile.SearchComputerFileDataTable(), ById, SearchComputerFileId);
-        public int FillBy(DSSearchComputerFile.SearchComputerFileDataTable dataTable, int SearchComputerId, int AfterFileId) =>
-            fill(dataTable, After, SearchComputerId, AfterFileId);
-        public DSSearchComputerFile.SearchComputerFileDataTable GetComputerFileList(int SearchComputerId, int AfterFileId) =>
-            getData(new DSSearchComputerFile.SearchComputerFileDataTable(), After, SearchComputerId, AfterFileId);
-        public DSSearchComputerFile.SearchComputerFileDataTable GetFirstSearchComputerFile(int SearchComputerId) =>
-            GetNextSearchComputerFile(SearchComputerId, int.MinValue);
-        public DSSearchComputerFile.SearchComputerFileDataTable GetNextSearchComputerFile(int SearchComputerId, int SearchComputerFileId) =>
-            getData(new DSSearchComputerFile.SearchComputerFileDataTable(), first(After), SearchComputerId, SearchComputerFileId);
+        public int Fill(DSSearchComputerFile.SearchComputerFileDataTable dataTable, int SearchComputerFileId)
+        {
+            return fill(dataTable, ById, SearchComputerFileId);
+        }
 
-        public int Update(DSSearchComputerFile.SearchComputerFileDataTable dataTable) => Adapter.Update(dataTable);
-        public int Update(DSSearchComputerFile dataSet) => Adapter.Update(dataSet, "SearchComputerFile");
-        public int Update(DataRow dataRow) => Adapter.Update(new[] { dataRow });
-        public int Update(DataRow[] dataRows) => Adapter.Update(dataRows);
-        public int Delete(int p1) => run(Adapter.DeleteCommand, p1);
-        public int Insert(int p1, string p2, string p3, string p4, string p5, DateTime p6, int p7, int p8, string p9, long p10) =>
-            run(Adapter.InsertCommand, p1, p2, p3, p4, p5, p6, p7, p8, p9, p10);
-        public int Update(int p1, string p2, string p3, string p4, string p5, DateTime p6, int p7, int p8, string p9, long p10, int p11) =>
-            run(Adapter.UpdateCommand, p1, p2, p3, p4, p5, p6, p7, p8, p9, p10, p11);
-        public int Update(string p2, string p3, string p4, string p5, DateTime p6, int p7, int p8, string p9, long p10, int p11) =>
-            run(Adapter.UpdateCommand, p11, p2, p3, p4, p5, p6, p7, p8, p9, p10, p11);
+        public DSSearchComputerFile.SearchComputerFileDataTable GetSearchComputerFile(int SearchComputerFileId)
+        {
+            return getData(new DSSearchComputerFile.SearchComputerFileDataTable(), ById, SearchComputerFileId);
+        }
+
+        public int FillBy(DSSearchComputerFile.SearchComputerFileDataTable dataTable, int SearchComputerId, int AfterFileId)
+        {
+            return fill(dataTable, After, SearchComputerId, AfterFileId);
+        }
+
+        public DSSearchComputerFile.SearchComputerFileDataTable GetComputerFileList(int SearchComputerId, int AfterFileId)
+        {
+            return getData(new DSSearchComputerFile.SearchComputerFileDataTable(), After, SearchComputerId, AfterFileId);
+        }
+
+        public DSSearchComputerFile.SearchComputerFileDataTable GetFirstSearchComputerFile(int SearchComputerId)
+        {
+            return GetNextSearchComputerFile(SearchComputerId, int.MinValue);
+        }
+
+        public DSSearchComputerFile.SearchComputerFileDataTable GetNextSearchComputerFile(int SearchComputerId, int SearchComputerFileId)
+        {
+            return getData(new DSSearchComputerFile.SearchComputerFileDataTable(), first(After), SearchComputerId, SearchComputerFileId);
+        }
+
+        public int Update(DSSearchComputerFile.SearchComputerFileDataTable dataTable)
+        {
+            return Adapter.Update(dataTable);
+        }
+
+        public int Update(DSSearchComputerFile dataSet)
+        {
+            return Adapter.Update(dataSet, "SearchComputerFile");
+        }
+
+        public int Update(DataRow dataRow)
+        {
+            return Adapter.Update(new[] { dataRow });
+        }
+
+        public int Update(DataRow[] dataRows)
+        {
+            return Adapter.Update(dataRows);
+        }
+
+        public int Delete(int p1)
+        {
+            return run(Adapter.DeleteCommand, p1);
+        }
+
+        public int Insert(int p1, string p2, string p3, string p4, string p5, DateTime p6, int p7, int p8, string p9, long p10)
+        {
+            return run(Adapter.InsertCommand, p1, p2, p3, p4, p5, p6, p7, p8, p9, p10);
+        }
+
+        public int Update(int p1, string p2, string p3, string p4, string p5, DateTime p6, int p7, int p8, string p9, long p10, int p11)
+        {
+            return run(Adapter.UpdateCommand, p1, p2, p3, p4, p5, p6, p7, p8, p9, p10, p11);
+        }
+
+        public int Update(string p2, string p3, string p4, string p5, DateTime p6, int p7, int p8, string p9, long p10, int p11)
+        {
+            return run(Adapter.UpdateCommand, p11, p2, p3, p4, p5, p6, p7, p8, p9, p10, p11);
+        }
     }
 
     /// <summary>
@@ -58,7 +104,10 @@ namespace Welberix.DALNENOR.Data.DSSearchComputerFileTableAdapters
     /// </summary>
     internal class SearchComputerFileTableAdapterCE : SearchComputerFileTableAdapterBase
     {
-        protected override string first(string strQuery) => strQuery + " LIMIT 1";
+        protected override string first(string strQuery)
+        {
+            return strQuery + " LIMIT 1";
+        }
     }
 
     /// <summary>
@@ -66,8 +115,19 @@ namespace Welberix.DALNENOR.Data.DSSearchComputerFileTableAdapters
     /// </summary>
     internal class SearchComputerFileTableAdapterCESQL : SearchComputerFileTableAdapterBase
     {
-        protected override DbDataAdapter createAdapter() => new SqlDataAdapter();
-        protected override DbCommand createCommand() => new SqlCommand();
-        protected override string first(string strQuery) => strQuery.Replace("SELECT ", "SELECT TOP 1 ");
+        protected override DbDataAdapter createAdapter()
+        {
+            return new SqlDataAdapter();
+        }
+
+        protected override DbCommand createCommand()
+        {
+            return new SqlCommand();
+        }
+
+        protected override string first(string strQuery)
+        {
+            return strQuery.Replace("SELECT ", "SELECT TOP 1 ");
+        }
     }
 }

@@ -24,8 +24,10 @@ namespace Welberix.DALNENOR.Data.Manage
 
             protected override string InsertVerb { get { return "INSERT OR REPLACE"; } }
 
-            public object GetValue(string strColumn, int nKey) =>
-                scalar("SELECT " + strColumn + " FROM ApplicationConfig WHERE ApplicationConfigId = @p0", nKey);
+            public object GetValue(string strColumn, int nKey)
+            {
+                return scalar("SELECT " + strColumn + " FROM ApplicationConfig WHERE ApplicationConfigId = @p0", nKey);
+            }
         }
 
         private ConfigTableAdapter m_adaptConfig;

@@ -21,8 +21,10 @@ namespace Welberix.DALNENOR.Data.Manage
 
             protected override string InsertVerb { get { return "INSERT OR REPLACE"; } }
 
-            public string GetValue(int nHistoryId) =>
-                scalar("SELECT ApplicationHistoryValueDs FROM ApplicationHistory WHERE ApplicationHistoryId = @p0", nHistoryId) as string;
+            public string GetValue(int nHistoryId)
+            {
+                return scalar("SELECT ApplicationHistoryValueDs FROM ApplicationHistory WHERE ApplicationHistoryId = @p0", nHistoryId) as string;
+            }
         }
 
         private HistoryTableAdapter m_adaptHistory;

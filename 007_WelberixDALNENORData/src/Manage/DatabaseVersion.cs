@@ -9,7 +9,10 @@ namespace Welberix.DALNENOR.Data.Manage
     {
         private class VersionTableAdapter : DbTableAdapter
         {
-            public object GetVersion() => scalar("SELECT DatabaseVersionNr FROM DatabaseVersion");
+            public object GetVersion()
+            {
+                return scalar("SELECT DatabaseVersionNr FROM DatabaseVersion");
+            }
         }
 
         public bool isDatabaseUpgraded()

@@ -25,9 +25,11 @@ namespace Welberix.DALNENOR.Data.Manage
 
             protected override string InsertVerb { get { return "INSERT OR REPLACE"; } }
 
-            public byte[] GetData(int nSearchComputerId, int nDataType) =>
-                scalar("SELECT SearchComputerDataDs FROM SearchComputerData WHERE SearchComputerId = @p0 AND SearchComputerDataTypeCd = @p1",
+            public byte[] GetData(int nSearchComputerId, int nDataType)
+            {
+                return scalar("SELECT SearchComputerDataDs FROM SearchComputerData WHERE SearchComputerId = @p0 AND SearchComputerDataTypeCd = @p1",
                     nSearchComputerId, nDataType) as byte[];
+            }
         }
 
         /// <summary>

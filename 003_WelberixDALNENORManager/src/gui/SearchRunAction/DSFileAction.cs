@@ -15,7 +15,7 @@ namespace Welberix.DALNENOR.Manager.gui.SearchRunAction
             Tables.Add(new FileStatusDataTable());
         }
 
-        public FileStatusDataTable FileStatus => (FileStatusDataTable)Tables["FileStatus"];
+        public FileStatusDataTable FileStatus { get { return (FileStatusDataTable)Tables["FileStatus"]; } }
 
         public partial class FileStatusDataTable : DataTable
         {
@@ -30,24 +30,43 @@ namespace Welberix.DALNENOR.Manager.gui.SearchRunAction
                 Columns.Add("FileDeletedIn", typeof(bool)).DefaultValue = false;
             }
 
-            public FileStatusRow NewFileStatusRow() => (FileStatusRow)NewRow();
-            public void AddFileStatusRow(FileStatusRow row) => Rows.Add(row);
-            protected override DataTable CreateInstance() => new FileStatusDataTable();
-            protected override DataRow NewRowFromBuilder(DataRowBuilder builder) => new FileStatusRow(builder);
-            protected override Type GetRowType() => typeof(FileStatusRow);
+            public FileStatusRow NewFileStatusRow()
+            {
+                return (FileStatusRow)NewRow();
+            }
+
+            public void AddFileStatusRow(FileStatusRow row)
+            {
+                Rows.Add(row);
+            }
+
+            protected override DataTable CreateInstance()
+            {
+                return new FileStatusDataTable();
+            }
+
+            protected override DataRow NewRowFromBuilder(DataRowBuilder builder)
+            {
+                return new FileStatusRow(builder);
+            }
+
+            protected override Type GetRowType()
+            {
+                return typeof(FileStatusRow);
+            }
         }
 
         public partial class FileStatusRow : DataRow
         {
             internal FileStatusRow(DataRowBuilder rb) : base(rb) { }
 
-            public int SearchComputerId { get => (int)this["SearchComputerId"]; set => this["SearchComputerId"] = value; }
-            public int SearchComputerFileId { get => (int)this["SearchComputerFileId"]; set => this["SearchComputerFileId"] = value; }
-            public string RemoteFileDs { get => (string)this["RemoteFileDs"]; set => this["RemoteFileDs"] = value; }
-            public string LocalFileDs { get => (string)this["LocalFileDs"]; set => this["LocalFileDs"] = value; }
-            public string MessageDs { get => (string)this["MessageDs"]; set => this["MessageDs"] = value; }
-            public bool FileCopiedIn { get => (bool)this["FileCopiedIn"]; set => this["FileCopiedIn"] = value; }
-            public bool FileDeletedIn { get => (bool)this["FileDeletedIn"]; set => this["FileDeletedIn"] = value; }
+            public int SearchComputerId { get { return (int)this["SearchComputerId"]; } set { this["SearchComputerId"] = value; } }
+            public int SearchComputerFileId { get { return (int)this["SearchComputerFileId"]; } set { this["SearchComputerFileId"] = value; } }
+            public string RemoteFileDs { get { return (string)this["RemoteFileDs"]; } set { this["RemoteFileDs"] = value; } }
+            public string LocalFileDs { get { return (string)this["LocalFileDs"]; } set { this["LocalFileDs"] = value; } }
+            public string MessageDs { get { return (string)this["MessageDs"]; } set { this["MessageDs"] = value; } }
+            public bool FileCopiedIn { get { return (bool)this["FileCopiedIn"]; } set { this["FileCopiedIn"] = value; } }
+            public bool FileDeletedIn { get { return (bool)this["FileDeletedIn"]; } set { this["FileDeletedIn"] = value; } }
         }
     }
 }
