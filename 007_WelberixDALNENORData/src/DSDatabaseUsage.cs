@@ -31,7 +31,7 @@ namespace Welberix.DALNENOR.Data
         /// </summary>
         private static void initUsage(DataTable table, string strKey, bool bZero, bool bFiles, bool bOther)
         {
-            table.PrimaryKey = new[] { table.Columns.Add(strKey, typeof(int)) };
+            table.PrimaryKey = new DataColumn[] { table.Columns.Add(strKey, typeof(int)) };
             if (bFiles)
             {
                 table.Columns.Add("FileCountNr", typeof(int));
@@ -48,7 +48,10 @@ namespace Welberix.DALNENOR.Data
 
         public partial class SearchUsageDataTable : DataTable, IEnumerable
         {
-            public SearchUsageDataTable() : base("SearchUsage") { initUsage(this, "SearchRunId", true, true, true); }
+            public SearchUsageDataTable() : base("SearchUsage")
+            {
+                initUsage(this, "SearchRunId", true, true, true);
+            }
 
             public IEnumerator GetEnumerator()
             {
@@ -84,7 +87,10 @@ namespace Welberix.DALNENOR.Data
 
         public partial class FileUsageDataTable : DataTable
         {
-            public FileUsageDataTable() : base("FileUsage") { initUsage(this, "SearchRunId", false, true, false); }
+            public FileUsageDataTable() : base("FileUsage")
+            {
+                initUsage(this, "SearchRunId", false, true, false);
+            }
 
             public FileUsageRow FindBySearchRunId(int SearchRunId)
             {
@@ -133,7 +139,10 @@ namespace Welberix.DALNENOR.Data
 
         public partial class OtherUsageDataTable : DataTable
         {
-            public OtherUsageDataTable() : base("OtherUsage") { initUsage(this, "SearchRunId", false, false, true); }
+            public OtherUsageDataTable() : base("OtherUsage")
+            {
+                initUsage(this, "SearchRunId", false, false, true);
+            }
 
             public OtherUsageRow FindBySearchRunId(int SearchRunId)
             {
@@ -170,7 +179,10 @@ namespace Welberix.DALNENOR.Data
 
         public partial class SearchRunUsageDataTable : DataTable, IEnumerable
         {
-            public SearchRunUsageDataTable() : base("SearchRunUsage") { initUsage(this, "SearchComputerId", true, true, false); }
+            public SearchRunUsageDataTable() : base("SearchRunUsage")
+            {
+                initUsage(this, "SearchComputerId", true, true, false);
+            }
 
             public IEnumerator GetEnumerator()
             {
@@ -205,7 +217,10 @@ namespace Welberix.DALNENOR.Data
 
         public partial class ComputerFileUsageDataTable : DataTable
         {
-            public ComputerFileUsageDataTable() : base("ComputerFileUsage") { initUsage(this, "SearchComputerId", false, true, false); }
+            public ComputerFileUsageDataTable() : base("ComputerFileUsage")
+            {
+                initUsage(this, "SearchComputerId", false, true, false);
+            }
 
             public ComputerFileUsageRow FindBySearchComputerId(int SearchComputerId)
             {

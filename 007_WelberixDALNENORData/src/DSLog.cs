@@ -10,12 +10,6 @@ namespace Welberix.DALNENOR.Data
     [global::System.ComponentModel.DesignerCategoryAttribute("code")]
     public partial class DSLog : DataSet
     {
-        public DSLog()
-        {
-            DataSetName = "DSLog";
-            Tables.Add(new LogDataTable());
-        }
-
         public partial class LogDataTable : DataTable, IEnumerable
         {
             public LogDataTable() : base("Log")

@@ -10,19 +10,11 @@ namespace Welberix.DALNENOR.Data
     [global::System.ComponentModel.DesignerCategoryAttribute("code")]
     public partial class DSSearch : DataSet
     {
-        public DSSearch()
-        {
-            DataSetName = "DSSearch";
-            Tables.Add(new SearchDataTable());
-        }
-
-        public SearchDataTable Search { get { return (SearchDataTable)Tables["Search"]; } }
-
         public partial class SearchDataTable : DataTable, IEnumerable
         {
             public SearchDataTable() : base("Search")
             {
-                PrimaryKey = new[] { Columns.Add("SearchId", typeof(int)) };
+                PrimaryKey = new DataColumn[] { Columns.Add("SearchId", typeof(int)) };
                 Columns.Add("SearchNm", typeof(string));
                 Columns.Add("SearchCriteriaDs", typeof(string));
                 Columns.Add("TransportTypeCd", typeof(int));

@@ -10,13 +10,6 @@ namespace Welberix.DALNENOR.Data
     [global::System.ComponentModel.DesignerCategoryAttribute("code")]
     public partial class DSSearchComputer : DataSet
     {
-        public DSSearchComputer()
-        {
-            DataSetName = "DSSearchComputer";
-            Tables.Add(new SearchComputerDataTable());
-            Tables.Add(new ComputerSummaryDataTable());
-        }
-
         private static void addColumns(DataTable table, Type type, params string[] listNames)
         {
             foreach (string strName in listNames)
@@ -32,7 +25,7 @@ namespace Welberix.DALNENOR.Data
                 colId.AutoIncrement = true;
                 colId.AutoIncrementSeed = -1;
                 colId.AutoIncrementStep = -1;
-                PrimaryKey = new[] { colId };
+                PrimaryKey = new DataColumn[] { colId };
                 addColumns(this, typeof(int), "SearchRunId", "SearchComputerStatusCd", "TransportTypeCd", "SearchComputerTotalFileCountNr",
                     "SearchComputerTotalFileHitNr", "SearchComputerProgressCurrentNr", "SearchComputerProgressTotalNr");
                 addColumns(this, typeof(string), "SearchComputerNm", "SearchComputerDs", "SearchComputerGUIDDs", "SearchComputerIPAddressDs",
@@ -112,7 +105,7 @@ namespace Welberix.DALNENOR.Data
         {
             public ComputerSummaryDataTable() : base("ComputerSummary")
             {
-                PrimaryKey = new[] { Columns.Add("SearchComputerId", typeof(int)) };
+                PrimaryKey = new DataColumn[] { Columns.Add("SearchComputerId", typeof(int)) };
                 addColumns(this, typeof(int), "SearchRunId", "SearchComputerStatusCd", "TransportTypeCd", "SearchComputerTotalFileCountNr",
                     "SearchComputerTotalFileHitNr", "SearchComputerProgressCurrentNr", "SearchComputerProgressTotalNr");
                 addColumns(this, typeof(string), "SearchComputerNm", "SearchComputerDs", "SearchComputerGUIDDs", "SearchComputerResponsiveIn",

@@ -27,8 +27,8 @@ namespace Welberix.DALNENOR.Data
                 colId.AutoIncrement = true;
                 colId.AutoIncrementSeed = -1;
                 colId.AutoIncrementStep = -1;
-                PrimaryKey = new[] { colId };
-                foreach (string strName in new[] { "SearchComputerFileNm", "SearchComputerFilePathNm", "SearchComputerFileTypeDs", "SearchComputerFileFolderIn" })
+                PrimaryKey = new DataColumn[] { colId };
+                foreach (string strName in new string[] { "SearchComputerFileNm", "SearchComputerFilePathNm", "SearchComputerFileTypeDs", "SearchComputerFileFolderIn" })
                     Columns.Add(strName, typeof(string));
                 Columns.Add("SearchComputerFileModifiedDt", typeof(DateTime));
                 Columns.Add("SearchComputerId", typeof(int));

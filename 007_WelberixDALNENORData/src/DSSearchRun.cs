@@ -24,7 +24,7 @@ namespace Welberix.DALNENOR.Data
         {
             public SearchRunDataTable() : base("SearchRun")
             {
-                PrimaryKey = new[] { Columns.Add("SearchRunId", typeof(int)) };
+                PrimaryKey = new DataColumn[] { Columns.Add("SearchRunId", typeof(int)) };
                 Columns.Add("SearchId", typeof(int));
                 Columns.Add("SearchRunStartDt", typeof(DateTime));
                 Columns.Add("SearchRunEndDt", typeof(DateTime));
@@ -83,7 +83,7 @@ namespace Welberix.DALNENOR.Data
         {
             public SearchRunHistoryDataTable() : base("SearchRunHistory")
             {
-                PrimaryKey = new[] { Columns.Add("SearchRunId", typeof(int)) };
+                PrimaryKey = new DataColumn[] { Columns.Add("SearchRunId", typeof(int)) };
                 Columns.Add("SearchRunStartDt", typeof(DateTime));
                 Columns.Add("TargetSuccessNr", typeof(int)).DefaultValue = 0;
                 Columns.Add("TargetErrorNr", typeof(int)).DefaultValue = 0;

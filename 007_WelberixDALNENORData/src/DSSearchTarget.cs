@@ -10,17 +10,11 @@ namespace Welberix.DALNENOR.Data
     [global::System.ComponentModel.DesignerCategoryAttribute("code")]
     public partial class DSSearchTarget : DataSet
     {
-        public DSSearchTarget()
-        {
-            DataSetName = "DSSearchTarget";
-            Tables.Add(new TargetDataTable());
-        }
-
         public partial class TargetDataTable : DataTable, IEnumerable
         {
             public TargetDataTable() : base("Target")
             {
-                PrimaryKey = new[] { Columns.Add("TargetId", typeof(int)) };
+                PrimaryKey = new DataColumn[] { Columns.Add("TargetId", typeof(int)) };
                 Columns.Add("TargetNm", typeof(string));
                 Columns.Add("TargetTypeCd", typeof(int));
                 Columns.Add("TargetStatusCd", typeof(int));

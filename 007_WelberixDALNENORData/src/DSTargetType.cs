@@ -20,7 +20,7 @@ namespace Welberix.DALNENOR.Data
         {
             public TargetTypeDataTable() : base("TargetType")
             {
-                PrimaryKey = new[] { Columns.Add("TargetTypeCd", typeof(int)) };
+                PrimaryKey = new DataColumn[] { Columns.Add("TargetTypeCd", typeof(int)) };
                 Columns.Add("TargetTypeShortDs", typeof(string));
             }
 

@@ -31,12 +31,25 @@ namespace Welberix.DALNENOR.Data
         {
             m_strTable = strTable;
             m_nKeys = nKeys;
-            m_listColumns = Array.ConvertAll(listColumns, c => c.TrimStart('='));
-            m_listSourceColumns = Array.ConvertAll(listColumns, c => c.StartsWith("=") ? "" : c);
+            m_listColumns = new string[listColumns.Length];
+            m_listSourceColumns = new string[listColumns.Length];
+            for (int i = 0; i < listColumns.Length; i++)
+            {
+                m_listColumns[i] = listColumns[i].TrimStart('=');
+                m_listSourceColumns[i] = listColumns[i].StartsWith("=") ? "" : listColumns[i];
+            }
         }
 
-        protected virtual DbDataAdapter createAdapter() { return new SqlCeDataAdapter(); }
-        protected virtual DbCommand createCommand() { return new SqlCeCommand(); }
+        protected virtual DbDataAdapter createAdapter()
+        {
+            return new SqlCeDataAdapter();
+        }
+
+        protected virtual DbCommand createCommand()
+        {
+            return new SqlCeCommand();
+        }
+
         /// <summary>
         /// "INSERT OR REPLACE" makes inserting a row whose key exists replace it.
         /// </summary>
@@ -55,7 +68,7 @@ namespace Welberix.DALNENOR.Data
             {
                 m_connection = value;
                 if (m_adapter != null)
-                    foreach (DbCommand cmd in new[] { m_adapter.InsertCommand, m_adapter.UpdateCommand, m_adapter.DeleteCommand })
+                    foreach (DbCommand cmd in new DbCommand[] { m_adapter.InsertCommand, m_adapter.UpdateCommand, m_adapter.DeleteCommand })
                         if (cmd != null)
                             cmd.Connection = value;
             }
@@ -83,12 +96,23 @@ namespace Welberix.DALNENOR.Data
                 return;
             string[] listKeys = new string[CheckConcurrency ? m_listColumns.Length : m_nKeys];
             Array.Copy(m_listColumns, listKeys, listKeys.Length);
-            string strWhere = " WHERE " + string.Join(" AND ", Array.ConvertAll(listKeys, c => c + " IS @Original_" + c));
+            string strWhere = " WHERE " + joinColumns(listKeys, "{0} IS @Original_{0}", " AND ");
             m_adapter.InsertCommand = command(string.Format("{0} INTO {1} ({2}) VALUES (@{3})", InsertVerb, m_strTable,
                 string.Join(", ", m_listColumns), string.Join(", @", m_listColumns)), true, 0);
             m_adapter.UpdateCommand = command("UPDATE " + m_strTable + " SET " +
-                string.Join(", ", Array.ConvertAll(m_listColumns, c => c + " = @" + c)) + strWhere, true, listKeys.Length);
+                joinColumns(m_listColumns, "{0} = @{0}", ", ") + strWhere, true, listKeys.Length);
             m_adapter.DeleteCommand = command("DELETE FROM " + m_strTable + strWhere, false, listKeys.Length);
+        }
+
+        /// <summary>
+        /// The format filled with each column's name, joined by strSeparator: e.g. "A = @A, B = @B".
+        /// </summary>
+        private static string joinColumns(string[] listColumns, string strFormat, string strSeparator)
+        {
+            string[] listParts = new string[listColumns.Length];
+            for (int i = 0; i < listColumns.Length; i++)
+                listParts[i] = string.Format(strFormat, listColumns[i]);
+            return string.Join(strSeparator, listParts);
         }
 
         /// <summary>

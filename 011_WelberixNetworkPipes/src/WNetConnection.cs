@@ -7,16 +7,12 @@ namespace Welberix.Network
     /// </summary>
     public partial class WNetConnection
     {
-        private string m_strRemoteName = null;
-
         /// <summary>
         /// Refuses a computer that cannot be reached and a share it does not offer.
         /// </summary>
         public void Connect(string strComputer, string strShare, string strUser, string strPassword)
         {
-            close();
             NetHost.getShareLocalPath(strComputer, strShare);
-            m_strRemoteName = string.Format(@"\\{0}\{1}", strComputer, strShare);
         }
 
         /// <summary>
@@ -27,9 +23,11 @@ namespace Welberix.Network
             return NetHost.getShareLocalPath(strComputer, strShare);
         }
 
+        /// <summary>
+        /// Nothing is held open: connecting only checks the computer and the share.
+        /// </summary>
         private void close()
         {
-            m_strRemoteName = null;
         }
     }
 }

@@ -31,7 +31,7 @@ namespace ErrorReportService
         public void start()
         {
             m_listener.Start();
-            Thread thread = new Thread(serve);
+            Thread thread = new Thread(new ThreadStart(serve));
             thread.IsBackground = true;
             thread.Start();
         }
@@ -51,11 +51,6 @@ namespace ErrorReportService
                 }
                 answer(context);
             }
-        }
-
-        public void stop()
-        {
-            m_listener.Close();
         }
 
         private void answer(HttpListenerContext context)

@@ -17,13 +17,19 @@ namespace System.Data.SqlServerCe
         private string m_strFile = "";
         private SqliteConnection m_conn;
 
-        public SqlCeConnection() { }
-        public SqlCeConnection(string strConn) { ConnectionString = strConn; }
+        public SqlCeConnection(string strConn)
+        {
+            ConnectionString = strConn;
+        }
 
         public override string ConnectionString
         {
             get { return m_strConn; }
-            set { m_strConn = value ?? ""; m_strFile = getFile(m_strConn); }
+            set
+            {
+                m_strConn = value ?? "";
+                m_strFile = getFile(m_strConn);
+            }
         }
         public override string DataSource { get { return m_strFile; } }
         public override string Database { get { return ""; } }
@@ -38,16 +44,17 @@ namespace System.Data.SqlServerCe
             conn.Open();
             m_conn = conn;
         }
+
         public override void Close()
         {
-            if (m_conn != null) m_conn.Dispose();
+            if (m_conn != null)
+                m_conn.Dispose();
             m_conn = null;
         }
-        public override void ChangeDatabase(string strDatabase) { throw new NotSupportedException(); }
 
-        public new SqlCeTransaction BeginTransaction()
+        public override void ChangeDatabase(string strDatabase)
         {
-            return (SqlCeTransaction)BeginDbTransaction(IsolationLevel.Unspecified);
+            throw new NotSupportedException();
         }
 
         protected override DbTransaction BeginDbTransaction(IsolationLevel level)
@@ -55,19 +62,15 @@ namespace System.Data.SqlServerCe
             return new SqlCeTransaction(this, m_conn.BeginTransaction(level));
         }
 
-        public new SqlCeCommand CreateCommand()
+        protected override DbCommand CreateDbCommand()
         {
             return new SqlCeCommand(null, this);
         }
 
-        protected override DbCommand CreateDbCommand()
-        {
-            return CreateCommand();
-        }
-
         protected override void Dispose(bool disposing)
         {
-            if (disposing) Close();
+            if (disposing)
+                Close();
             base.Dispose(disposing);
         }
 
@@ -96,15 +99,29 @@ namespace System.Data.SqlServerCe
         private readonly SqlCeConnection m_conn;
         internal readonly SqliteTransaction Inner;
 
-        internal SqlCeTransaction(SqlCeConnection conn, SqliteTransaction trans) { m_conn = conn; Inner = trans; }
-        public new SqlCeConnection Connection { get { return m_conn; } }
+        internal SqlCeTransaction(SqlCeConnection conn, SqliteTransaction trans)
+        {
+            m_conn = conn;
+            Inner = trans;
+        }
+
         protected override DbConnection DbConnection { get { return m_conn; } }
         public override IsolationLevel IsolationLevel { get { return Inner.IsolationLevel; } }
-        public override void Commit() { Inner.Commit(); }
-        public override void Rollback() { Inner.Rollback(); }
+
+        public override void Commit()
+        {
+            Inner.Commit();
+        }
+
+        public override void Rollback()
+        {
+            Inner.Rollback();
+        }
+
         protected override void Dispose(bool disposing)
         {
-            if (disposing) Inner.Dispose();
+            if (disposing)
+                Inner.Dispose();
             base.Dispose(disposing);
         }
     }
@@ -115,46 +132,87 @@ namespace System.Data.SqlServerCe
         private SqlCeTransaction m_trans;
         private SqliteCommand m_cmdReader;
         private readonly SqlCeParameterCollection m_params = new SqlCeParameterCollection();
+        private int m_nCommandTimeout = 30;
+        private CommandType m_typeCommand = CommandType.Text;
+        private UpdateRowSource m_sourceUpdatedRow = UpdateRowSource.None;
 
-        public SqlCeCommand() { }
-        public SqlCeCommand(string strText, SqlCeConnection conn) { CommandText = strText; m_conn = conn; }
+        public SqlCeCommand()
+        {
+        }
+
+        public SqlCeCommand(string strText, SqlCeConnection conn)
+        {
+            CommandText = strText;
+            m_conn = conn;
+        }
 
         public override string CommandText { get; set; }
-        public override int CommandTimeout { get; set; } = 30;
-        public override CommandType CommandType { get; set; } = CommandType.Text;
+        public override int CommandTimeout
+        {
+            get { return m_nCommandTimeout; }
+            set { m_nCommandTimeout = value; }
+        }
+        public override CommandType CommandType
+        {
+            get { return m_typeCommand; }
+            set { m_typeCommand = value; }
+        }
         public override bool DesignTimeVisible { get; set; }
-        public override UpdateRowSource UpdatedRowSource { get; set; } = UpdateRowSource.None;
-        public new SqlCeConnection Connection { get { return m_conn; } set { m_conn = value; } }
-        protected override DbConnection DbConnection { get { return m_conn; } set { m_conn = (SqlCeConnection)value; } }
-        public new SqlCeTransaction Transaction { get { return m_trans; } set { m_trans = value; } }
-        protected override DbTransaction DbTransaction { get { return m_trans; } set { m_trans = (SqlCeTransaction)value; } }
-        public new SqlCeParameterCollection Parameters { get { return m_params; } }
+        public override UpdateRowSource UpdatedRowSource
+        {
+            get { return m_sourceUpdatedRow; }
+            set { m_sourceUpdatedRow = value; }
+        }
+        protected override DbConnection DbConnection
+        {
+            get { return m_conn; }
+            set { m_conn = (SqlCeConnection)value; }
+        }
+        protected override DbTransaction DbTransaction
+        {
+            get { return m_trans; }
+            set { m_trans = (SqlCeTransaction)value; }
+        }
         protected override DbParameterCollection DbParameterCollection { get { return m_params; } }
 
-        public new SqlCeParameter CreateParameter()
+        protected override DbParameter CreateDbParameter()
         {
             return new SqlCeParameter();
         }
 
-        protected override DbParameter CreateDbParameter()
+        public override void Cancel()
         {
-            return CreateParameter();
         }
 
-        public override void Cancel() { }
-        public override void Prepare() { }
-        public override int ExecuteNonQuery() { using (SqliteCommand cmd = inner()) return cmd.ExecuteNonQuery(); }
-        public override object ExecuteScalar() { using (SqliteCommand cmd = inner()) return cmd.ExecuteScalar(); }
+        public override void Prepare()
+        {
+        }
+
+        public override int ExecuteNonQuery()
+        {
+            using (SqliteCommand cmd = inner())
+                return cmd.ExecuteNonQuery();
+        }
+
+        public override object ExecuteScalar()
+        {
+            using (SqliteCommand cmd = inner())
+                return cmd.ExecuteScalar();
+        }
+
         // The SQLite command stays with its reader until the next execution or Dispose.
         protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior)
         {
-            if (m_cmdReader != null) m_cmdReader.Dispose();
+            if (m_cmdReader != null)
+                m_cmdReader.Dispose();
             m_cmdReader = inner();
             return m_cmdReader.ExecuteReader(behavior);
         }
+
         protected override void Dispose(bool disposing)
         {
-            if (disposing && m_cmdReader != null) m_cmdReader.Dispose();
+            if (disposing && m_cmdReader != null)
+                m_cmdReader.Dispose();
             base.Dispose(disposing);
         }
 
@@ -174,30 +232,68 @@ namespace System.Data.SqlServerCe
 
     public sealed class SqlCeParameter : DbParameter
     {
-        public SqlCeParameter() { }
-        public SqlCeParameter(string strName, object value) { ParameterName = strName; Value = value; }
+        private DbType m_typeDb = DbType.Object;
+        private ParameterDirection m_direction = ParameterDirection.Input;
+        private string m_strParameterName = "";
+        private string m_strSourceColumn = "";
+        private DataRowVersion m_versionSource = DataRowVersion.Current;
 
-        public override DbType DbType { get; set; } = DbType.Object;
-        public override ParameterDirection Direction { get; set; } = ParameterDirection.Input;
+        public override DbType DbType
+        {
+            get { return m_typeDb; }
+            set { m_typeDb = value; }
+        }
+        public override ParameterDirection Direction
+        {
+            get { return m_direction; }
+            set { m_direction = value; }
+        }
         public override bool IsNullable { get; set; }
-        public override string ParameterName { get; set; } = "";
+        public override string ParameterName
+        {
+            get { return m_strParameterName; }
+            set { m_strParameterName = value; }
+        }
         public override int Size { get; set; }
-        public override string SourceColumn { get; set; } = "";
+        public override string SourceColumn
+        {
+            get { return m_strSourceColumn; }
+            set { m_strSourceColumn = value; }
+        }
         public override bool SourceColumnNullMapping { get; set; }
-        public override DataRowVersion SourceVersion { get; set; } = DataRowVersion.Current;
+        public override DataRowVersion SourceVersion
+        {
+            get { return m_versionSource; }
+            set { m_versionSource = value; }
+        }
         public override object Value { get; set; }
-        public override void ResetDbType() { DbType = DbType.Object; }
+
+        public override void ResetDbType()
+        {
+            DbType = DbType.Object;
+        }
     }
 
     public sealed class SqlCeParameterCollection : DbParameterCollection
     {
         private readonly List<SqlCeParameter> m_list = new List<SqlCeParameter>();
 
-        public new SqlCeParameter this[int index] { get { return m_list[index]; } }
-        public SqlCeParameter Add(SqlCeParameter param) { m_list.Add(param); return param; }
-        public override int Add(object value) { m_list.Add((SqlCeParameter)value); return m_list.Count - 1; }
-        public override void AddRange(Array values) { foreach (object value in values) Add(value); }
-        public override void Clear() { m_list.Clear(); }
+        public override int Add(object value)
+        {
+            m_list.Add((SqlCeParameter)value);
+            return m_list.Count - 1;
+        }
+
+        public override void AddRange(Array values)
+        {
+            foreach (object value in values)
+                Add(value);
+        }
+
+        public override void Clear()
+        {
+            m_list.Clear();
+        }
 
         public override bool Contains(object value)
         {
@@ -209,7 +305,11 @@ namespace System.Data.SqlServerCe
             return IndexOf(strName) >= 0;
         }
 
-        public override void CopyTo(Array array, int index) { ((ICollection)m_list).CopyTo(array, index); }
+        public override void CopyTo(Array array, int index)
+        {
+            ((ICollection)m_list).CopyTo(array, index);
+        }
+
         public override int Count { get { return m_list.Count; } }
         public override object SyncRoot { get { return ((ICollection)m_list).SyncRoot; } }
 
@@ -225,13 +325,33 @@ namespace System.Data.SqlServerCe
 
         public override int IndexOf(string strName)
         {
-            return m_list.FindIndex(p => p.ParameterName == strName);
+            for (int i = 0; i < m_list.Count; i++)
+            {
+                if (m_list[i].ParameterName == strName)
+                    return i;
+            }
+            return -1;
         }
 
-        public override void Insert(int index, object value) { m_list.Insert(index, (SqlCeParameter)value); }
-        public override void Remove(object value) { m_list.Remove(value as SqlCeParameter); }
-        public override void RemoveAt(int index) { m_list.RemoveAt(index); }
-        public override void RemoveAt(string strName) { m_list.RemoveAt(IndexOf(strName)); }
+        public override void Insert(int index, object value)
+        {
+            m_list.Insert(index, (SqlCeParameter)value);
+        }
+
+        public override void Remove(object value)
+        {
+            m_list.Remove(value as SqlCeParameter);
+        }
+
+        public override void RemoveAt(int index)
+        {
+            m_list.RemoveAt(index);
+        }
+
+        public override void RemoveAt(string strName)
+        {
+            m_list.RemoveAt(IndexOf(strName));
+        }
 
         protected override DbParameter GetParameter(int index)
         {
@@ -243,19 +363,29 @@ namespace System.Data.SqlServerCe
             return m_list[IndexOf(strName)];
         }
 
-        protected override void SetParameter(int index, DbParameter value) { m_list[index] = (SqlCeParameter)value; }
-        protected override void SetParameter(string strName, DbParameter value) { m_list[IndexOf(strName)] = (SqlCeParameter)value; }
+        protected override void SetParameter(int index, DbParameter value)
+        {
+            m_list[index] = (SqlCeParameter)value;
+        }
+
+        protected override void SetParameter(string strName, DbParameter value)
+        {
+            m_list[IndexOf(strName)] = (SqlCeParameter)value;
+        }
     }
 
     public sealed class SqlCeDataAdapter : DbDataAdapter
     {
     }
 
-    public sealed class SqlCeEngine : IDisposable
+    public sealed class SqlCeEngine
     {
         private readonly string m_strConn;
 
-        public SqlCeEngine(string strConn) { m_strConn = strConn; }
+        public SqlCeEngine(string strConn)
+        {
+            m_strConn = strConn;
+        }
 
         // Creates the empty database file; like SQL Server Compact, refuses when the file exists.
         public void CreateDatabase()
@@ -283,7 +413,5 @@ namespace System.Data.SqlServerCe
                     cmd.ExecuteNonQuery();
             }
         }
-
-        public void Dispose() { }
     }
 }

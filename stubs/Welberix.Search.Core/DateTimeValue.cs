@@ -26,23 +26,69 @@ namespace Welberix.Search.Core
 
     public class DateValue
     {
+        private DateTime m_dtAbsolute = DateTime.Today;
+        private readonly DateOffset m_dateOffset = new DateOffset();
+
         /// <summary>Today by default: a date picker refuses dates before 1753.</summary>
-        public DateTime Absolute { get; set; } = DateTime.Today;
+        public DateTime Absolute
+        {
+            get
+            {
+                return m_dtAbsolute;
+            }
+            set
+            {
+                m_dtAbsolute = value;
+            }
+        }
+
         public RelativeDateType RelativeDate { get; set; }
-        public DateOffset Offset { get; } = new DateOffset();
+
+        public DateOffset Offset
+        {
+            get
+            {
+                return m_dateOffset;
+            }
+        }
     }
 
     public class TimeValue
     {
+        private readonly TimeOffset m_timeOffset = new TimeOffset();
+
         public bool Active { get; set; }
         public DateTime Absolute { get; set; }
         public RelativeTimeType RelativeTime { get; set; }
-        public TimeOffset Offset { get; } = new TimeOffset();
+
+        public TimeOffset Offset
+        {
+            get
+            {
+                return m_timeOffset;
+            }
+        }
     }
 
     public class DateTimeValue
     {
-        public DateValue DatePart { get; } = new DateValue();
-        public TimeValue TimePart { get; } = new TimeValue();
+        private readonly DateValue m_datePart = new DateValue();
+        private readonly TimeValue m_timePart = new TimeValue();
+
+        public DateValue DatePart
+        {
+            get
+            {
+                return m_datePart;
+            }
+        }
+
+        public TimeValue TimePart
+        {
+            get
+            {
+                return m_timePart;
+            }
+        }
     }
 }

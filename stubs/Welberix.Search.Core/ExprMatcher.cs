@@ -69,7 +69,7 @@ namespace Welberix.Search.Core
 
         public bool isMatch(string strText)
         {
-            return eval(m_root, n => n.Term.IsMatch(strText));
+            return eval(m_root, false, strText);
         }
 
         public void reset()
@@ -100,17 +100,20 @@ namespace Welberix.Search.Core
         /// </summary>
         public bool isFound()
         {
-            return eval(m_root, n => n.Found);
+            return eval(m_root, true, null);
         }
 
-        private static bool eval(Node n, Func<Node, bool> termValue)
+        /// <summary>
+        /// A term's value is whether it was found (bFound) or else whether it matches strText.
+        /// </summary>
+        private static bool eval(Node n, bool bFound, string strText)
         {
             switch (n.Op)
             {
-                case '&': return eval(n.Left, termValue) && eval(n.Right, termValue);
-                case '|': return eval(n.Left, termValue) || eval(n.Right, termValue);
-                case '!': return !eval(n.Left, termValue);
-                default: return termValue(n);
+                case '&': return eval(n.Left, bFound, strText) && eval(n.Right, bFound, strText);
+                case '|': return eval(n.Left, bFound, strText) || eval(n.Right, bFound, strText);
+                case '!': return !eval(n.Left, bFound, strText);
+                default: return bFound ? n.Found : n.Term.IsMatch(strText);
             }
         }
 

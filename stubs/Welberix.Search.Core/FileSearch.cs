@@ -38,7 +38,6 @@ namespace Welberix.Search.Core
         private readonly List<string> m_listResults = new List<string>();
         private readonly List<string> m_listErrors = new List<string>();
         private volatile bool m_bCancel;
-        private volatile bool m_bFinished;
         private volatile int m_nRootCount;
         private volatile int m_nRootsDone;
         private long m_nFilesSearched;
@@ -67,18 +66,66 @@ namespace Welberix.Search.Core
             }
         }
 
-        public bool Finished { get { return m_bFinished; } }
-        public bool Cancelled { get { return m_bCancel; } }
+        public bool Cancelled
+        {
+            get
+            {
+                return m_bCancel;
+            }
+        }
+
         /// <summary>Number of roots to search, known once Run has started.</summary>
-        public int RootCount { get { return m_nRootCount; } }
-        public int RootsDone { get { return m_nRootsDone; } }
+        public int RootCount
+        {
+            get
+            {
+                return m_nRootCount;
+            }
+        }
+
+        public int RootsDone
+        {
+            get
+            {
+                return m_nRootsDone;
+            }
+        }
+
         /// <summary>Files and folders looked at.</summary>
-        public long FilesSearched { get { return Interlocked.Read(ref m_nFilesSearched); } }
+        public long FilesSearched
+        {
+            get
+            {
+                return Interlocked.Read(ref m_nFilesSearched);
+            }
+        }
+
         /// <summary>Sum of the hits of the files found.</summary>
-        public long HitCount { get { return Interlocked.Read(ref m_nHits); } }
+        public long HitCount
+        {
+            get
+            {
+                return Interlocked.Read(ref m_nHits);
+            }
+        }
+
         /// <summary>Sum of the sizes in bytes of the files found.</summary>
-        public long TotalSize { get { return Interlocked.Read(ref m_nSize); } }
-        public int FileCount { get { lock (m_listResults) return m_listResults.Count; } }
+        public long TotalSize
+        {
+            get
+            {
+                return Interlocked.Read(ref m_nSize);
+            }
+        }
+
+        public int FileCount
+        {
+            get
+            {
+                lock (m_listResults)
+                    return m_listResults.Count;
+            }
+        }
 
         /// <summary>Makes Run return soon; what was found stays.</summary>
         public void Cancel()
@@ -100,27 +147,20 @@ namespace Welberix.Search.Core
                 return m_listErrors.GetRange(nFrom, m_listErrors.Count - nFrom);
         }
 
-        /// <summary>Searches to the end or until Cancel; sets Finished when it returns.</summary>
+        /// <summary>Searches to the end or until Cancel.</summary>
         public void Run()
         {
-            try
+            List<string> listRoots = getRoots();
+            m_nRootCount = listRoots.Count;
+            foreach (string strRoot in listRoots)
             {
-                List<string> listRoots = getRoots();
-                m_nRootCount = listRoots.Count;
-                foreach (string strRoot in listRoots)
-                {
-                    if (m_bCancel)
-                        break;
-                    if (Directory.Exists(strRoot))
-                        searchFolder(new DirectoryInfo(strRoot));
-                    else
-                        addError("Location not found: " + strRoot);
-                    m_nRootsDone++;
-                }
-            }
-            finally
-            {
-                m_bFinished = true;
+                if (m_bCancel)
+                    break;
+                if (Directory.Exists(strRoot))
+                    searchFolder(new DirectoryInfo(strRoot));
+                else
+                    addError("Location not found: " + strRoot);
+                m_nRootsDone++;
             }
         }
 
@@ -159,8 +199,10 @@ namespace Welberix.Search.Core
             {
                 entries = dir.GetFileSystemInfos();
             }
-            catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException || ex is System.Security.SecurityException)
+            catch (Exception ex)
             {
+                if (!(ex is IOException || ex is UnauthorizedAccessException || ex is System.Security.SecurityException))
+                    throw;
                 addError("Cannot read folder " + dir.FullName + ": " + ex.Message);
                 return;
             }
@@ -207,8 +249,10 @@ namespace Welberix.Search.Core
                                 nHits++;
                     }
                 }
-                catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
+                catch (Exception ex)
                 {
+                    if (!(ex is IOException || ex is UnauthorizedAccessException))
+                        throw;
                     addError("Cannot read file " + entry.FullName + ": " + ex.Message);
                     return;
                 }
@@ -274,7 +318,7 @@ namespace Welberix.Search.Core
         {
             foreach (int nLength in new int[] { 32, 40, 64 })
             {
-                if (!m_listHashes.Exists(s => s.Length == nLength))
+                if (!hasHashOfLength(nLength))
                     continue;
                 using (HashAlgorithm hash = nLength == 32 ? (HashAlgorithm)MD5.Create() : nLength == 40 ? (HashAlgorithm)SHA1.Create() : SHA256.Create())
                 using (FileStream stream = File.OpenRead(strPath))
@@ -282,6 +326,16 @@ namespace Welberix.Search.Core
                     if (m_listHashes.Contains(BitConverter.ToString(hash.ComputeHash(stream)).Replace("-", "")))
                         return true;
                 }
+            }
+            return false;
+        }
+
+        private bool hasHashOfLength(int nLength)
+        {
+            foreach (string strHash in m_listHashes)
+            {
+                if (strHash.Length == nLength)
+                    return true;
             }
             return false;
         }

@@ -47,14 +47,16 @@ namespace Welberix.Search.Core
         /// </summary>
         internal string ExpandNames(string strText)
         {
-            return Regex.Replace(strText, "%([A-Za-z]+)%", m =>
-            {
-                SpecialFolderType typeFolder;
-                string strPath = null;
-                if (Enum.TryParse(m.Groups[1].Value, true, out typeFolder))
-                    strPath = GetSpecialFolderPath(typeFolder);
-                return strPath ?? m.Value;
-            });
+            return Regex.Replace(strText, "%([A-Za-z]+)%", new MatchEvaluator(this.expandName));
+        }
+
+        private string expandName(Match m)
+        {
+            SpecialFolderType typeFolder;
+            string strPath = null;
+            if (Enum.TryParse(m.Groups[1].Value, true, out typeFolder))
+                strPath = GetSpecialFolderPath(typeFolder);
+            return strPath ?? m.Value;
         }
 
         private static Environment.SpecialFolder toSystemFolder(SpecialFolderType typeFolder)

@@ -29,19 +29,109 @@ namespace Welberix.Search.Core
     public class SearchCriteria
     {
         private string m_strFileName = "";
+        private ExpressionType m_nFileNameExprType = ExpressionType.DosExpression;
         private string m_strContainingText = "";
+        private ExpressionType m_nContentsExprType = ExpressionType.BooleanExpression;
         private string m_strLookIn = "";
+        private ExpressionType m_nLookInExprType = ExpressionType.ExactMatch;
+        private bool m_bSearchSubDirectory = true;
+        private readonly AttributeCriteria m_attributes = new AttributeCriteria();
 
-        public string FileName { get { return m_strFileName; } set { m_strFileName = value ?? ""; } }
-        public ExpressionType FileNameExprType { get; set; } = ExpressionType.DosExpression;
+        public string FileName
+        {
+            get
+            {
+                return m_strFileName;
+            }
+            set
+            {
+                m_strFileName = value ?? "";
+            }
+        }
+
+        public ExpressionType FileNameExprType
+        {
+            get
+            {
+                return m_nFileNameExprType;
+            }
+            set
+            {
+                m_nFileNameExprType = value;
+            }
+        }
+
         public bool MatchFilenameCase { get; set; }
-        public string ContainingText { get { return m_strContainingText; } set { m_strContainingText = value ?? ""; } }
-        public ExpressionType ContentsExprType { get; set; } = ExpressionType.BooleanExpression;
+
+        public string ContainingText
+        {
+            get
+            {
+                return m_strContainingText;
+            }
+            set
+            {
+                m_strContainingText = value ?? "";
+            }
+        }
+
+        public ExpressionType ContentsExprType
+        {
+            get
+            {
+                return m_nContentsExprType;
+            }
+            set
+            {
+                m_nContentsExprType = value;
+            }
+        }
+
         public bool MatchContentsCase { get; set; }
-        public string LookIn { get { return m_strLookIn; } set { m_strLookIn = value ?? ""; } }
-        public ExpressionType LookInExprType { get; set; } = ExpressionType.ExactMatch;
-        public bool SearchSubDirectory { get; set; } = true;
-        public AttributeCriteria Attributes { get; } = new AttributeCriteria();
+
+        public string LookIn
+        {
+            get
+            {
+                return m_strLookIn;
+            }
+            set
+            {
+                m_strLookIn = value ?? "";
+            }
+        }
+
+        public ExpressionType LookInExprType
+        {
+            get
+            {
+                return m_nLookInExprType;
+            }
+            set
+            {
+                m_nLookInExprType = value;
+            }
+        }
+
+        public bool SearchSubDirectory
+        {
+            get
+            {
+                return m_bSearchSubDirectory;
+            }
+            set
+            {
+                m_bSearchSubDirectory = value;
+            }
+        }
+
+        public AttributeCriteria Attributes
+        {
+            get
+            {
+                return m_attributes;
+            }
+        }
 
         /// <summary>
         /// The bool is accepted for the callers' sake and has no effect.

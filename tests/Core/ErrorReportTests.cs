@@ -46,7 +46,6 @@ namespace Welberix.Tests.Core
             }
             finally
             {
-                service.stop();
                 File.Delete(strLog);
             }
         }

@@ -125,7 +125,7 @@ namespace Welberix.Tests.SearchCore
             FileSearch s = run(c => { c.LookIn = missing + ";" + m_root; c.FileName = "b.log"; });
             Assert.Equal("b.log", names(s));
             Assert.Contains(missing, s.GetErrors(0).Single());
-            Assert.True(s.Finished);
+            Assert.Equal(2, s.RootsDone);
         }
     }
 }

@@ -70,7 +70,7 @@ namespace Welberix.DALNENOR.Data.DSSearchComputerFileTableAdapters
 
         public int Update(DataRow dataRow)
         {
-            return Adapter.Update(new[] { dataRow });
+            return Adapter.Update(new DataRow[] { dataRow });
         }
 
         public int Update(DataRow[] dataRows)

@@ -40,14 +40,29 @@ namespace TSWizards
             m_buttonNext.Location = new Point(340, 6);
             m_buttonCancel.Text = "Cancel";
             m_buttonCancel.Location = new Point(430, 6);
-            m_buttonBack.Click += delegate { MoveBack(); };
-            m_buttonNext.Click += delegate { MoveNext(); };
-            m_buttonCancel.Click += delegate { DialogResult = DialogResult.Cancel; };
+            m_buttonBack.Click += new System.EventHandler(this.buttonBack_Click);
+            m_buttonNext.Click += new System.EventHandler(this.buttonNext_Click);
+            m_buttonCancel.Click += new System.EventHandler(this.buttonCancel_Click);
             panelButtons.Controls.AddRange(new Control[] { m_buttonBack, m_buttonNext, m_buttonCancel });
             Controls.Add(m_panelSteps);
             Controls.Add(m_labelDescription);
             Controls.Add(m_labelTitle);
             Controls.Add(panelButtons);
+        }
+
+        private void buttonBack_Click(object sender, System.EventArgs e)
+        {
+            MoveBack();
+        }
+
+        private void buttonNext_Click(object sender, System.EventArgs e)
+        {
+            MoveNext();
+        }
+
+        private void buttonCancel_Click(object sender, System.EventArgs e)
+        {
+            DialogResult = DialogResult.Cancel;
         }
 
         private string m_strFirstStep;

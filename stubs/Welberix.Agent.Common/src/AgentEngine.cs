@@ -96,6 +96,28 @@ namespace Welberix.Agent.Common
                 m_search.Cancel();
                 m_thread.Join();
             }
+
+            /// <summary>
+            /// Runs the search on the session's own thread.
+            /// </summary>
+            public void run()
+            {
+                try
+                {
+                    m_search.Run();
+                    // Read here: stopping a session after its search has ended does not make it cancelled.
+                    m_bCancelled = m_search.Cancelled;
+                    collectErrors();
+                    if (!m_bCancelled)
+                        addMsg(0, string.Format("Search finished: {0} found, {1} searched", m_search.FileCount, m_search.FilesSearched));
+                }
+                catch (Exception ex)
+                {
+                    m_bFailed = true;
+                    addMsg(E_FAIL, "Search failed: " + ex.Message);
+                }
+                m_bDone = true;
+            }
         }
 
         /// <summary>
@@ -144,8 +166,10 @@ namespace Welberix.Agent.Common
                     bStream = docData.DocumentElement.GetAttribute("streamresults") == "1";
                 }
             }
-            catch (Exception ex) when (!(ex is AgentRequestException))
+            catch (Exception ex)
             {
+                if (ex is AgentRequestException)
+                    throw;
                 throw new AgentRequestException("Invalid request: " + ex.Message);
             }
 
@@ -230,8 +254,10 @@ namespace Welberix.Agent.Common
                 criteria.LoadXML(strCriteria, true);
                 search = new FileSearch(criteria);
             }
-            catch (Exception ex) when (ex is XmlException || ex is ArgumentException || ex is FormatException)
+            catch (Exception ex)
             {
+                if (!(ex is XmlException || ex is ArgumentException || ex is FormatException))
+                    throw;
                 msgFail.m_strText = "Invalid search criteria: " + ex.Message;
                 return buildResponse(strId, "error", null, null, null, new List<LogMsg> { msgFail });
             }
@@ -255,31 +281,12 @@ namespace Welberix.Agent.Common
                     strKey = Convert.ToBase64String(msKey.ToArray());
                 }
             }
-            session.m_thread = new Thread(() => runSearch(session));
+            session.m_thread = new Thread(new ThreadStart(session.run));
             session.m_thread.IsBackground = true;
             lock (m_mapSessions)
                 m_mapSessions[strId] = session;
             session.m_thread.Start();
             return buildResponse(strId, "running", strKey, null, null, session.takeNewMsgs());
-        }
-
-        private static void runSearch(Session session)
-        {
-            try
-            {
-                session.m_search.Run();
-                // Read here: stopping a session after its search has ended does not make it cancelled.
-                session.m_bCancelled = session.m_search.Cancelled;
-                session.collectErrors();
-                if (!session.m_bCancelled)
-                    session.addMsg(0, string.Format("Search finished: {0} found, {1} searched", session.m_search.FileCount, session.m_search.FilesSearched));
-            }
-            catch (Exception ex)
-            {
-                session.m_bFailed = true;
-                session.addMsg(E_FAIL, "Search failed: " + ex.Message);
-            }
-            session.m_bDone = true;
         }
 
         /// <summary>
