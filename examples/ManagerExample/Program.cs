@@ -1,7 +1,6 @@
 // Example host for the Manager library (003), which has no main window: it opens each control,
 // dialog and wizard step on a database and does the host's part (loading and saving around them).
 //   ManagerExample.exe <db file> [job]     a button per job, or the one job named
-//   ManagerExample.exe <new db file> --auto  opens each one in turn, lets it load, closes it, prints what it showed
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -34,50 +33,42 @@ namespace ManagerExample
         /// </summary>
         const int CopyOptionsHistory = 100;
 
-        static bool s_bAuto;
-        static int s_nSearchId;
-        static string s_strWorkDir;
+        static int m_nSearchId;
+        static string m_strWorkDir;
 
         [STAThread]
         static int Main(string[] args)
         {
             if (args.Length == 0)
             {
-                Console.WriteLine("usage: ManagerExample.exe <db file> [criteria|date|targets|clientconfig|pipe|adminshare|files|contentdeleted|targettree|--auto]");
+                Console.WriteLine("usage: ManagerExample.exe <db file> [criteria|date|targets|clientconfig|pipe|adminshare|files|contentdeleted|targettree]");
                 return 2;
             }
             string strDb = Path.GetFullPath(args[0]);
-            s_bAuto = args.Length > 1 && args[1] == "--auto";
-            if (s_bAuto && File.Exists(strDb))
-            {
-                Console.WriteLine("--auto needs a new database file: it copies and deletes the sample files it makes.");
-                return 2;
-            }
-            s_strWorkDir = strDb + ".files";
+            m_strWorkDir = strDb + ".files";
             DB.setDBLocation(strDb);
             ConnectionMgr.init();
-            s_nSearchId = getSearch();
+            m_nSearchId = getSearch();
 
-            var jobs = new Dictionary<string, Action> { { "criteria", editCriteria }, { "date", pickDate }, { "targets", editTargets },
-                { "clientconfig", clientConfig }, { "pipe", () => targetWizard(new TransportPipe(), TransportType.AutoPipeService) },
-                { "adminshare", () => targetWizard(new TransportAdminShare(), TransportType.AdminShare) }, { "files", browseFiles },
-                { "contentdeleted", () => showControl(new ContentDeletedMsg(), "Content deleted") }, { "targettree", targetTree } };
-            if (s_bAuto)
-                foreach (var job in jobs)
-                {
-                    Console.WriteLine("== " + job.Key);
-                    job.Value();
-                }
-            else if (args.Length > 1 && jobs.ContainsKey(args[1]))
+            Dictionary<string, Action> jobs = new Dictionary<string, Action>();
+            jobs.Add("criteria", new Action(editCriteria));
+            jobs.Add("date", new Action(pickDate));
+            jobs.Add("targets", new Action(editTargets));
+            jobs.Add("clientconfig", new Action(clientConfig));
+            jobs.Add("pipe", new Action(transportPipe));
+            jobs.Add("adminshare", new Action(transportAdminShare));
+            jobs.Add("files", new Action(browseFiles));
+            jobs.Add("contentdeleted", new Action(contentDeleted));
+            jobs.Add("targettree", new Action(targetTree));
+            if (args.Length > 1 && jobs.ContainsKey(args[1]))
                 jobs[args[1]]();
             else
             {
                 FlowLayoutPanel panel = new FlowLayoutPanel { Dock = DockStyle.Fill };
-                foreach (var job in jobs)
+                foreach (KeyValuePair<string, Action> job in jobs)
                 {
-                    Button button = new Button { Text = job.Key, Width = 120 };
-                    Action act = job.Value;
-                    button.Click += delegate { act(); };
+                    Button button = new Button { Text = job.Key, Width = 120, Tag = job.Value };
+                    button.Click += new EventHandler(jobButton_Click);
                     panel.Controls.Add(button);
                 }
                 Form menu = new Form { Text = "Manager example: " + strDb, Width = 540, Height = 160 };
@@ -86,6 +77,15 @@ namespace ManagerExample
             }
             ConnectionMgr.closeAllConnections();
             return 0;
+        }
+
+        /// <summary>
+        /// A job button's Click: runs the job the button holds in its Tag.
+        /// </summary>
+        static void jobButton_Click(object sender, EventArgs e)
+        {
+            Action job = (Action)((Button)sender).Tag;
+            job();
         }
 
         /// <summary>
@@ -98,10 +98,10 @@ namespace ManagerExample
             if (tableSearch.Rows.Count > 0)
                 return tableSearch[0].SearchId;
 
-            Directory.CreateDirectory(Path.Combine(s_strWorkDir, "sample", "docs"));
-            foreach (string strName in new[] { "notes.txt", "plan.txt", "docs/report.txt", "docs/todo.txt" })
-                File.WriteAllText(Path.Combine(s_strWorkDir, "sample", strName), "the key word is in " + strName + "\n");
-            SearchCriteriaWrapper criteria = new SearchCriteriaWrapper { FileName = "*.txt", ContainingText = "key", LookIn = Path.Combine(s_strWorkDir, "sample") };
+            Directory.CreateDirectory(Path.Combine(m_strWorkDir, "sample", "docs"));
+            foreach (string strName in new string[] { "notes.txt", "plan.txt", "docs/report.txt", "docs/todo.txt" })
+                File.WriteAllText(Path.Combine(m_strWorkDir, "sample", strName), "the key word is in " + strName + "\n");
+            SearchCriteriaWrapper criteria = new SearchCriteriaWrapper { FileName = "*.txt", ContainingText = "key", LookIn = Path.Combine(m_strWorkDir, "sample") };
             tableSearch.Rows.Add(0, "Example", criteria.SaveXML(), (int)TransportType.ManualSocket, "");
             DSSearchTarget.TargetDataTable tableTarget = new DSSearchTarget.TargetDataTable();
             tableTarget.Rows.Add(0, "localhost", TargetType.HostName, TargetStatus.Active);
@@ -131,7 +131,7 @@ namespace ManagerExample
             {
                 XmlDocument doc = new XmlDocument();
                 doc.LoadXml(strResult);
-                Func<string, string> attr = doc.DocumentElement.GetAttribute;
+                Func<string, string> attr = new Func<string, string>(doc.DocumentElement.GetAttribute);
                 tableFile.Rows.Add(null, attr("name"), attr("path"), attr("type"), attr("folder"), DateTime.Parse(attr("modified")),
                     rowComputer.SearchComputerId, int.Parse(attr("hits")), strResult, long.Parse(attr("size")));
             }
@@ -142,71 +142,27 @@ namespace ManagerExample
         }
 
         /// <summary>
-        /// Shows the dialog; in --auto mode runs auto on it once it is shown, then closes it if still open.
+        /// Shows the dialog and prints how it was closed.
         /// </summary>
-        static DialogResult show(Form form, Action<Form> auto)
+        static DialogResult show(Form form)
         {
-            if (s_bAuto)
-                form.Shown += delegate
-                {
-                    form.BeginInvoke((MethodInvoker)delegate
-                    {
-                        auto(form);
-                        if (form.Visible)
-                            form.Close();
-                    });
-                };
             DialogResult result = form.ShowDialog();
             Console.WriteLine("{0}: {1}", form.Text, result);
             return result;
         }
 
-        static Control find(Control parent, string strName)
-        {
-            return parent.Controls.Find(strName, true)[0];
-        }
-
-        static void click(Control parent, string strName)
-        {
-            ((Button)find(parent, strName)).PerformClick();
-        }
-
-        static void save(Action<UpdateMgr> queue)
-        {
-            UpdateMgr mgrUpd = new UpdateMgr();
-            queue(mgrUpd);
-            mgrUpd.update();
-        }
-
         static void editCriteria()
         {
-            DSSearch.SearchDataTable table = new SearchData().getSearch(s_nSearchId);
+            DSSearch.SearchDataTable table = new SearchData().getSearch(m_nSearchId);
             SearchCriteriaWrapper criteria = new SearchCriteriaWrapper();
             criteria.LoadXML(table[0].SearchCriteriaDs, false);
             SearchCriteria form = new SearchCriteria(criteria, false);
-            if (show(form, f =>
-            {
-                // Main's "Advanced..." opens BuildLocation; a timer closes it with OK.
-                System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 300 };
-                timer.Tick += delegate
-                {
-                    BuildLocation dlg = Application.OpenForms[Application.OpenForms.Count - 1] as BuildLocation;
-                    if (dlg == null)
-                        return;
-                    timer.Stop();
-                    Console.WriteLine("BuildLocation: " + dlg.LookIn);
-                    dlg.DialogResult = DialogResult.OK;
-                };
-                timer.Start();
-                click(f, "buttonBuild");
-                ((TabControl)find(f, "tabCriteria")).SelectedIndex = 1;
-                ((CheckBox)find(f, "checkUseAttributes")).Checked = true;
-                ((ComboBox)find(f, "comboHidden")).SelectedValue = AttributeState.Off;
-                click(f, "buttonOK");
-            }) == DialogResult.OK)
+            if (show(form) == DialogResult.OK)
             {
                 table[0].SearchCriteriaDs = criteria.SaveXML();
-                save(mgr => new SearchData().update(table, mgr));
+                UpdateMgr mgrUpd = new UpdateMgr();
+                new SearchData().update(table, mgrUpd);
+                mgrUpd.update();
                 Console.WriteLine("criteria saved: " + table[0].SearchCriteriaDs);
             }
         }
@@ -214,26 +170,45 @@ namespace ManagerExample
         static void pickDate()
         {
             DateTimeValue value = new DateTimeValue();
-            if (show(new PickDateTime(value), f => click(f, "buttonOK")) == DialogResult.OK)
+            if (show(new PickDateTime(value)) == DialogResult.OK)
                 Console.WriteLine("date: {0:d} relative {1}, time active {2}", value.DatePart.Absolute, value.DatePart.RelativeDate, value.TimePart.Active);
         }
 
         static void editTargets()
         {
-            TargetList list = new TargetList { Dock = DockStyle.Fill, SearchId = s_nSearchId };
+            TargetList list = new TargetList { Dock = DockStyle.Fill, SearchId = m_nSearchId };
             Form form = new Form { Text = "Targets", Width = 520, Height = 300 };
             Button buttonSave = new Button { Name = "buttonSave", Text = "Save", Dock = DockStyle.Bottom };
-            buttonSave.Click += delegate
-            {
-                if (!list.isValid())
-                    return;
-                save(mgr => list.update(mgr, s_nSearchId));
-                form.DialogResult = DialogResult.OK;
-            };
+            buttonSave.Click += new EventHandler(new TargetsSave(list, form).buttonSave_Click);
             form.Controls.Add(list);
             form.Controls.Add(buttonSave);
-            if (show(form, f => click(f, "buttonSave")) == DialogResult.OK)
+            if (show(form) == DialogResult.OK)
                 Console.WriteLine("targets saved: {0}", list.getTargetCount());
+        }
+
+        /// <summary>
+        /// The Targets form's Save button: saves the list, if valid, and closes the form with OK.
+        /// </summary>
+        class TargetsSave
+        {
+            TargetList m_controlTargets;
+            Form m_formTargets;
+
+            public TargetsSave(TargetList controlTargets, Form formTargets)
+            {
+                m_controlTargets = controlTargets;
+                m_formTargets = formTargets;
+            }
+
+            public void buttonSave_Click(object sender, EventArgs e)
+            {
+                if (!m_controlTargets.isValid())
+                    return;
+                UpdateMgr mgrUpd = new UpdateMgr();
+                m_controlTargets.update(mgrUpd, m_nSearchId);
+                mgrUpd.update();
+                m_formTargets.DialogResult = DialogResult.OK;
+            }
         }
 
         static void clientConfig()
@@ -242,7 +217,7 @@ namespace ManagerExample
             config.load();
             BaseWiz wiz = new BaseWiz { Text = "Client configuration", WizConfig = config };
             wiz.AddStep("ServerIP", new ServerIP());
-            if (show(wiz, f => wiz.MoveNext()) == DialogResult.OK)
+            if (show(wiz) == DialogResult.OK)
             {
                 config.save();
                 Console.WriteLine("server IP validation saved: type {0}", config.ServerIP.Type);
@@ -254,15 +229,32 @@ namespace ManagerExample
         /// </summary>
         static void targetWizard(BaseWizInteriorStep step, TransportType type)
         {
-            TargetConfig config = new TargetConfig { SearchId = s_nSearchId };
+            TargetConfig config = new TargetConfig { SearchId = m_nSearchId };
             config.TransportType = type;
             BaseWiz wiz = new BaseWiz { Text = "Target: " + type, WizConfig = config };
             wiz.AddStep(step.GetType().Name, step);
-            if (show(wiz, f => wiz.MoveNext()) == DialogResult.OK)
+            if (show(wiz) == DialogResult.OK)
             {
-                save(mgr => config.save(mgr));
+                UpdateMgr mgrUpd = new UpdateMgr();
+                config.save(mgrUpd);
+                mgrUpd.update();
                 Console.WriteLine("transport saved: {0}, current user {1}", config.TransportType, config.AuthenticateWithCurrentUser);
             }
+        }
+
+        static void transportPipe()
+        {
+            targetWizard(new TransportPipe(), TransportType.AutoPipeService);
+        }
+
+        static void transportAdminShare()
+        {
+            targetWizard(new TransportAdminShare(), TransportType.AdminShare);
+        }
+
+        static void contentDeleted()
+        {
+            showControl(new ContentDeletedMsg(), "Content deleted");
         }
 
         static void showControl(Control control, string strTitle)
@@ -270,13 +262,13 @@ namespace ManagerExample
             Form form = new Form { Text = strTitle, Width = 400, Height = 200 };
             control.Dock = DockStyle.Fill;
             form.Controls.Add(control);
-            show(form, f => { });
+            show(form);
         }
 
         static void targetTree()
         {
             TargetTreeView tree = new TargetTreeView();
-            foreach (DSSearchTarget.TargetRow row in new SearchTargetData().getSearchTarget(s_nSearchId))
+            foreach (DSSearchTarget.TargetRow row in new SearchTargetData().getSearchTarget(m_nSearchId))
                 tree.Nodes.Add(new TreeNode(row.TargetNm) { Tag = row.TargetId });
             showControl(tree, "Target tree");
             Console.WriteLine("target tree: {0} targets", tree.Nodes.Count);
@@ -288,7 +280,7 @@ namespace ManagerExample
         /// </summary>
         static void browseFiles()
         {
-            DSSearchRun.SearchRunHistoryDataTable tableRuns = new SearchRunData().getSearchRunHistory(s_nSearchId);
+            DSSearchRun.SearchRunHistoryDataTable tableRuns = new SearchRunData().getSearchRunHistory(m_nSearchId);
             if (tableRuns.Rows.Count == 0)
             {
                 Console.WriteLine("The search has no run to show.");
@@ -301,23 +293,55 @@ namespace ManagerExample
             Button buttonExport = new Button { Name = "buttonExport", Text = "Export...", Dock = DockStyle.Bottom };
             Form form = new Form { Text = "Found files", Width = 800, Height = 400 };
             form.Controls.AddRange(new Control[] { fileList, new PanelResizer { Dock = DockStyle.Left, Width = 4, ResizeControl = listComputers }, listComputers, buttonExport });
-            Func<int> computerId = () => (int)listComputers.SelectedValue;
-            listComputers.SelectedIndexChanged += delegate { fileList.loadFileList(computerId()); };
+            FoundFiles files = new FoundFiles(nRunId, listComputers, fileList);
+            listComputers.SelectedIndexChanged += new EventHandler(files.listComputers_SelectedIndexChanged);
             listComputers.DataSource = tableComputers;
-            fileList.CopySelectedFilesEvent += delegate { fileAction(new CopyFileActionFactory(), computerId(), fileList.getSelectedComputerFileList()); };
-            fileList.DeleteSelectedFilesEvent += delegate { fileAction(new DeleteFileActionFactory(), computerId(), fileList.getSelectedComputerFileList()); };
-            buttonExport.Click += delegate { export(nRunId, computerId(), fileList.getSelectedComputerFileList()); };
-            show(form, f =>
+            fileList.CopySelectedFilesEvent += new EventHandler(files.fileList_CopySelectedFiles);
+            fileList.DeleteSelectedFilesEvent += new EventHandler(files.fileList_DeleteSelectedFiles);
+            buttonExport.Click += new EventHandler(files.buttonExport_Click);
+            show(form);
+        }
+
+        /// <summary>
+        /// The results window's events: each acts on the computer chosen in the list and the files selected.
+        /// </summary>
+        class FoundFiles
+        {
+            int m_nRunId;
+            ListBox m_listboxComputers;
+            ComputerFileList m_controlFileList;
+
+            public FoundFiles(int nRunId, ListBox listboxComputers, ComputerFileList controlFileList)
             {
-                fileList.loadFileList(computerId());
-                DataGridView grid = (DataGridView)find(fileList, "gridFileList");
-                Console.WriteLine("found files: {0}", grid.Rows.Count);
-                grid.ClearSelection();
-                grid.Rows[0].Selected = true;
-                fileAction(new CopyFileActionFactory(), computerId(), fileList.getSelectedComputerFileList());
-                fileAction(new DeleteFileActionFactory(), computerId(), fileList.getSelectedComputerFileList());
-                click(f, "buttonExport");
-            });
+                m_nRunId = nRunId;
+                m_listboxComputers = listboxComputers;
+                m_controlFileList = controlFileList;
+            }
+
+            int getComputerId()
+            {
+                return (int)m_listboxComputers.SelectedValue;
+            }
+
+            public void listComputers_SelectedIndexChanged(object sender, EventArgs e)
+            {
+                m_controlFileList.loadFileList(getComputerId());
+            }
+
+            public void fileList_CopySelectedFiles(object sender, EventArgs e)
+            {
+                fileAction(new CopyFileActionFactory(), getComputerId(), m_controlFileList.getSelectedComputerFileList());
+            }
+
+            public void fileList_DeleteSelectedFiles(object sender, EventArgs e)
+            {
+                fileAction(new DeleteFileActionFactory(), getComputerId(), m_controlFileList.getSelectedComputerFileList());
+            }
+
+            public void buttonExport_Click(object sender, EventArgs e)
+            {
+                export(m_nRunId, getComputerId(), m_controlFileList.getSelectedComputerFileList());
+            }
         }
 
         /// <summary>
@@ -331,16 +355,7 @@ namespace ManagerExample
             DSSearchComputer.SearchComputerRow rowComputer = new SearchComputerData().getSearchComputer(nComputerId)[0];
             Form dlg = bCopy ? (Form)new CopyFileOptions(parms, rowComputer.SearchComputerNm, listFileIds.Count)
                 : new DeleteFileOptions(parms, rowComputer.SearchComputerNm, listFileIds.Count);
-            string strCopyTo = Path.Combine(s_strWorkDir, "copies");
-            if (show(dlg, f =>
-            {
-                if (bCopy)
-                {
-                    Directory.CreateDirectory(strCopyTo);
-                    find(f, "comboCopyTo").Text = strCopyTo;
-                }
-                click(f, "buttonStart");
-            }) != DialogResult.OK)
+            if (show(dlg) != DialogResult.OK)
                 return;
             if (bCopy)
                 parms.saveToHistory(CopyOptionsHistory);
@@ -355,19 +370,20 @@ namespace ManagerExample
                     action.init(parms, row);
                 else
                     action.init(parms, rowComputer, listFileIds);
-                action.FileActionFinished += (s, e) => Console.WriteLine("{0}: {1}", ((FileAction)s).SearchComputerNm, e.FinalMessage);
-                Thread thread = new Thread(action.startAction);
+                action.FileActionFinished += new FileAction.FileActionFinishedEventHandler(action_FileActionFinished);
+                Thread thread = new Thread(new ThreadStart(action.startAction));
                 thread.Start();
                 thread.Join();
                 listActions.Add(action);
             }
             foreach (FileAction action in listActions)
                 if (action.getFileStatusDS() != null)
-                    show(new FileActionDetail(action), f =>
-                    {
-                        foreach (DSFileAction.FileStatusRow row in action.getFileStatusDS().FileStatus.Rows)
-                            Console.WriteLine("  {0} -> {1} {2}", row.RemoteFileDs, row.IsNull("LocalFileDs") ? "" : row.LocalFileDs, row.IsNull("MessageDs") ? "ok" : row.MessageDs);
-                    });
+                    show(new FileActionDetail(action));
+        }
+
+        static void action_FileActionFinished(object sender, FileActionFinishedEventArgs args)
+        {
+            Console.WriteLine("{0}: {1}", ((FileAction)sender).SearchComputerNm, args.FinalMessage);
         }
 
         /// <summary>
@@ -380,14 +396,7 @@ namespace ManagerExample
             dlg.Format.ComputerSelected = true;
             dlg.Format.FileSelected = listFileIds.Count > 0;
             dlg.Format.ContentSearch = true;
-            string strFile = Path.Combine(s_strWorkDir, "export.csv");
-            if (show(dlg, f =>
-            {
-                ((RadioButton)find(f, "radioFile")).Checked = true;
-                find(f, "comboFile").Text = strFile;
-                ((ComboBox)find(f, "comboFormat")).SelectedValue = ExportFormatType.CSV;
-                click(f, "buttonSave");
-            }) != DialogResult.Yes)
+            if (show(dlg) != DialogResult.Yes)
                 return;
             ExportMgr mgrExport = new ExportMgr();
             MemoryStream streamXml = new MemoryStream();
@@ -406,8 +415,6 @@ namespace ManagerExample
                 using (FileStream file = new FileStream(dlg.Format.ExportFile, dlg.Format.OverwriteFile ? FileMode.Create : FileMode.Append))
                     streamOut.WriteTo(file);
             Console.WriteLine("exported {0} bytes{1}", streamOut.Length, dlg.Format.ExportToClipboard ? " to the clipboard" : " to " + dlg.Format.ExportFile);
-            if (s_bAuto)
-                Console.Write(File.ReadAllText(dlg.Format.ExportFile));
         }
     }
 }
