@@ -9,9 +9,8 @@ namespace Welberix.DALNENOR.Data
     /// <summary>
     /// What the table adapters share: the connection, the data adapter of one table with INSERT, UPDATE and
     /// DELETE built from its columns (the first nKeys columns find the row, or all of them where the adapter
-    /// checks concurrency; a column written "=Name" is not in
-    /// the DataTable and takes the value given by setValue), and queries whose values are passed as @p0, @p1,
-    /// ... A query-only adapter names no table.
+    /// checks concurrency; a column written "=Name" is not in the DataTable and takes the value given by
+    /// setValue), and queries whose values are passed as @p0, @p1, ... A query-only adapter names no table.
     /// </summary>
     [DesignerCategory("code")]
     internal abstract class DbTableAdapter : Component
