@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Text;
 using System.Xml;
 using System.Security.Cryptography;
 
@@ -12,19 +13,25 @@ namespace Welberix.Config
    public class ConfigMgr
    {
       /// <summary>
-      /// The marker is prepended to every item named Password on save, so a value read back carries
-      /// this prefix ahead of the protected text.
+      /// The marker is prepended to every item named Password on save, ahead of its protected text;
+      /// reading strips it and unprotects the rest.
       /// </summary>
       private const string ENCRYPTION_FLAG = "{0CAED350-B7D7-46b8-B362-06591F8C7182}";
 
       private string m_strConfigFilePath;
 
       /// <summary>
-      /// Returns its input unchanged, so a prefixed value stays prefixed after this call.
+      /// Protected for the current user (DPAPI) and kept as base64.
       /// </summary>
-      private string UnProtectData(string strEncrypted) { return strEncrypted; }
+      private string UnProtectData(string strEncrypted)
+      {
+         return Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(strEncrypted), null, DataProtectionScope.CurrentUser));
+      }
 
-      private string ProtectData(string strPlain) { return strPlain; }
+      private string ProtectData(string strPlain)
+      {
+         return Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(strPlain), null, DataProtectionScope.CurrentUser));
+      }
 
       /// <summary>
       /// Constructs a new instance ConfigMgr class using the specified file path
@@ -57,6 +64,13 @@ namespace Welberix.Config
          // Convert it to an XML document
          xmlConfig.LoadXml(strRawConfigFile);
 
+         // Marked password items are given back unprotected, without the marker
+         foreach (XmlNode xmlPassword in xmlConfig.SelectNodes("descendant::item[@name=\"Password\"]"))
+         {
+            if (xmlPassword.InnerText.StartsWith(ENCRYPTION_FLAG, StringComparison.Ordinal))
+               xmlPassword.InnerText = UnProtectData(xmlPassword.InnerText.Substring(ENCRYPTION_FLAG.Length));
+         }
+
          // Always false here, so reading never rewrites the file.
          boolSaveNeeded = false;
 
@@ -81,14 +95,14 @@ namespace Welberix.Config
          // Loop through each one
          foreach (XmlNode xmlPassword in xmlPasswords)
          {
-            // and mark it
-            xmlPassword.InnerText = ENCRYPTION_FLAG + ProtectData(xmlPassword.InnerText);
+            // and mark it, unless it is already marked and protected
+            if (!xmlPassword.InnerText.StartsWith(ENCRYPTION_FLAG, StringComparison.Ordinal))
+               xmlPassword.InnerText = ENCRYPTION_FLAG + ProtectData(xmlPassword.InnerText);
          }
 
          // Create a stream-writer
          StreamWriter sw = new StreamWriter(m_strConfigFilePath, false);
-         // Overwrites the whole file; an item that already holds the marker gains a second copy on
-         // each save.
+         // Overwrites the whole file.
          sw.Write(xmlConfig.OuterXml); // save the file
 
          sw.Close();

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Xml;
 using Welberix.Config;
 using Xunit;
 
@@ -24,6 +25,24 @@ namespace Welberix.Tests.Config
             DSRefData.RefDataRow[] rows = refData.GetSection("ui");
             Assert.Equal(new[] { "y", "z" }, Array.ConvertAll(rows, r => r.Key));
             Assert.Throws<Exception>(() => refData.GetStringValue("db", "Missing"));
+        }
+
+        [Fact]
+        public void PasswordIsSavedProtectedOnceAndReadBackPlain()
+        {
+            string strFile = Path.GetTempFileName();
+            ConfigMgr mgrConfig = new ConfigMgr(strFile);
+            XmlDocument xmlConfig = new XmlDocument();
+            xmlConfig.LoadXml("<config><section name=\"db\"><item name=\"Password\">s3cret</item></section></config>");
+            mgrConfig.SaveConfigFile(xmlConfig);
+            Assert.DoesNotContain("s3cret", File.ReadAllText(strFile));
+            // A document loaded from the saved file is saved again as it is.
+            xmlConfig.LoadXml(File.ReadAllText(strFile));
+            mgrConfig.SaveConfigFile(xmlConfig);
+            RefData refData = new RefData();
+            refData.LoadConfig(mgrConfig);
+            Assert.Equal("s3cret", refData.GetStringValue("db", "Password"));
+            File.Delete(strFile);
         }
     }
 }
