@@ -94,6 +94,10 @@ namespace Welberix.Tests.Manager
             table.Rows.Add(-4, "10.0.0.1 -", TargetType.IPRange, TargetStatus.Active);
             using (Form form = host(list))
             {
+                // A click on the top-left corner cell (row and column -1) selects nothing. The list's handler is
+                // called as the grid calls it: Mono's own grid indexes the corner cell before raising the event.
+                typeof(TargetList).GetMethod("gridTargetList_CellMouseDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(list, new object[] { grid, new DataGridViewCellMouseEventArgs(-1, -1, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)) });
                 Assert.False(list.isValid());
                 Assert.All(new[] { 0, 1, 2 }, i => Assert.NotEqual("", grid.Rows[i].ErrorText));
                 UpdateMgr mgrUpd = new UpdateMgr();
@@ -205,6 +209,16 @@ namespace Welberix.Tests.Manager
                 Assert.All(status.Rows.Cast<DSFileAction.FileStatusRow>(), r => Assert.True(r.FileCopiedIn));
                 Assert.Equal(new[] { "a.txt", "b.txt" }, Directory.GetFiles(strFlat).Select(Path.GetFileName).OrderBy(s => s));
 
+                // A listed id whose row is gone is passed over and the run still ends with its event.
+                string strFinal = null;
+                FileAction action = new CopyFileActionFactory().newFileAction();
+                action.FileActionFinished += (sender, args) => strFinal = args.FinalMessage;
+                DSSearchComputer.SearchComputerRow rowComputer = new SearchComputerData().getSearchComputer(nComputerId)[0];
+                int nFileId = new SearchComputerFileData().getFirstSearchComputerFile(nComputerId).SearchComputerFileId;
+                action.init(parms, rowComputer, new System.Collections.Generic.List<int> { -5, nFileId });
+                action.startAction();
+                Assert.Equal("Copied 1 of 1 files", strFinal);
+
                 parms.CopyTo = strTree;
                 parms.PreserveFolderHierarchy = true;
                 run(new CopyFileActionFactory(), parms, nComputerId);
@@ -225,6 +239,21 @@ namespace Welberix.Tests.Manager
             finally
             {
                 Directory.Delete(strDir, true);
+            }
+        }
+
+        [Fact]
+        public void FileOptionsWithoutSelectedComputerStartOnAllComputers()
+        {
+            foreach (bool bCopy in new[] { false, true })
+            {
+                FileActionParms parms = new FileActionParms { AuthenticateWithCurrentUser = true, CopyTo = Path.GetTempPath() };
+                using (Form dlg = show(bCopy ? (Form)new CopyFileOptions(parms, "", 2) : new DeleteFileOptions(parms, "", 2)))
+                {
+                    find<Button>(dlg, "buttonStart").PerformClick();
+                    Assert.Equal(DialogResult.OK, dlg.DialogResult);
+                }
+                Assert.True(parms.AllComputers);
             }
         }
 

@@ -169,7 +169,8 @@ namespace Welberix.DALNENOR.Manager.common
                 else
                 {
                     // draw the main text (the value in our list entry)
-                    e.Graphics.DrawString(ComboBindingSource[e.Index].Name, e.Font, new SolidBrush(e.ForeColor), e.Bounds);
+                    SolidBrush brushFore = new SolidBrush(e.ForeColor);
+                    e.Graphics.DrawString(ComboBindingSource[e.Index].Name, e.Font, brushFore, e.Bounds);
 
 
                     // but ALSO draw the extra text
@@ -180,8 +181,9 @@ namespace Welberix.DALNENOR.Manager.common
                         int nStartDraw = getExtraTextStartPoint( e.Graphics, e.Font );
                         System.Drawing.Rectangle rect = new System.Drawing.Rectangle(nStartDraw, e.Bounds.Y, e.Bounds.Width - nStartDraw, e.Bounds.Height);
 
-                        e.Graphics.DrawString(ComboBindingSource[e.Index].Extra, e.Font, new SolidBrush(e.ForeColor), rect);
+                        e.Graphics.DrawString(ComboBindingSource[e.Index].Extra, e.Font, brushFore, rect);
                     }
+                    brushFore.Dispose();
                 }
             }
 

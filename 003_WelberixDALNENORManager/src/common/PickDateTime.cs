@@ -340,6 +340,10 @@ namespace Welberix.DALNENOR.Manager.common
 				errorDateTime.SetError(textTimeAbsolute, "Time is not specified in a valid format");
 				e.Cancel = m_bCheckValid;
 			}
+			else
+			{
+				errorDateTime.SetError(textTimeAbsolute, "");
+			}
 		}
 
 		private void textTimeOffset_Validating(object sender, CancelEventArgs e)
@@ -352,6 +356,10 @@ namespace Welberix.DALNENOR.Manager.common
 				errorDateTime.SetError(textTimeOffset, "Time adjustment must be a positive whole number");
 				e.Cancel = m_bCheckValid;
 			}
+			else
+			{
+				errorDateTime.SetError(textTimeOffset, "");
+			}
 		}
 
 		private void textDateOffset_Validating(object sender, CancelEventArgs e)
@@ -361,6 +369,10 @@ namespace Welberix.DALNENOR.Manager.common
 			{
 				errorDateTime.SetError(textDateOffset, "Date adjustment must be a positive whole number");
 				e.Cancel = m_bCheckValid;
+			}
+			else
+			{
+				errorDateTime.SetError(textDateOffset, "");
 			}
 		}
 

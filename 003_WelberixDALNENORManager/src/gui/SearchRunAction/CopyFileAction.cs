@@ -61,12 +61,12 @@ namespace Welberix.DALNENOR.Manager.gui.SearchRunAction
          {
             // The total includes failed rows, so a run with two failures out of ten reads "Copied
             // 8 of 10 files".
-            int nCopied = m_dsAction.FileStatus.Select("FileCopiedIn=1").Length;
+            int nCopied = m_dsAction.FileStatus.Select("FileCopiedIn=true").Length;
             string strStatusFinal = String.Format("Copied {0:n0} of {1:n0} files",
                                                    nCopied, m_dsAction.FileStatus.Rows.Count);
             if (m_parms.DeleteFiles)
             {
-               int nDeleted = m_dsAction.FileStatus.Select("FileDeletedIn=1").Length;
+               int nDeleted = m_dsAction.FileStatus.Select("FileDeletedIn=true").Length;
                strStatusFinal += String.Format(" (Deleted {0:n0})", nDeleted);
             }
             return strStatusFinal;

@@ -95,12 +95,14 @@ namespace Welberix.DALNENOR.Manager.gui.SearchRunAction
                 else {
 
                     radioSelectedFiles.Enabled = false;
+                    radioAllFiles.Checked = true;
                 }
 
             }
             else {
 
                 radioSelectedComputer.Enabled = false;
+                radioAllComputers.Checked = true;
             }
 
             History h = new History();

@@ -59,7 +59,7 @@ namespace Welberix.DALNENOR.Manager.gui.SearchRunAction
          {
             // Counts only the rows flagged as deleted, so files that failed still count in the
             // total, e.g. "Deleted 8 of 10 files".
-            int nDeleted = m_dsAction.FileStatus.Select("FileDeletedIn=1").Length;
+            int nDeleted = m_dsAction.FileStatus.Select("FileDeletedIn=true").Length;
             return String.Format("Deleted {0:n0} of {1:n0} files",
                                                    nDeleted, m_dsAction.FileStatus.Rows.Count);
          }

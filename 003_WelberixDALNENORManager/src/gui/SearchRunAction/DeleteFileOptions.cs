@@ -53,12 +53,14 @@ namespace Welberix.DALNENOR.Manager.gui.SearchRunAction
                 {
                     // With no selected files, only "All files" stays usable.
                     this.radioSelectedFiles.Enabled = false;
+                    this.radioAllFiles.Checked = true;
                 }
             }
             else
             {
                 // Without a selected computer name this option cannot be picked.
                 this.radioSelectedComputer.Enabled = false;
+                this.radioAllComputers.Checked = true;
             }
         }
 

@@ -190,10 +190,11 @@ namespace Welberix.DALNENOR.Manager.gui.SearchRunAction
          for (int i = 0; i < m_listFileIds.Count; i++)
          {
             // Each id is looked up on its own, and only the first row is used; an id with no row
-            // throws here and stops the loop, because this lookup is outside actionFile's try.
+            // any more is skipped.
             DSSearchComputerFile.SearchComputerFileDataTable tblFile = m_dataSearchFile.getSearchComputerFile(m_listFileIds[i]);
             // Progress is 1-based, e.g. the third id of 10 reports 3 of 10.
-            this.actionFile(tblFile[0], i + 1, m_listFileIds.Count);
+            if (tblFile.Rows.Count > 0)
+               this.actionFile(tblFile[0], i + 1, m_listFileIds.Count);
             if (Cancel)
                break;
          }
@@ -233,7 +234,11 @@ namespace Welberix.DALNENOR.Manager.gui.SearchRunAction
                if (m_listFileIds == null)
                   row = m_dataSearchFile.getFirstSearchComputerFile(SearchComputerId);
                else
-                  row = m_dataSearchFile.getSearchComputerFile(m_listFileIds[0])[0];
+               {
+                  DSSearchComputerFile.SearchComputerFileDataTable tblFile = m_dataSearchFile.getSearchComputerFile(m_listFileIds[0]);
+                  if (tblFile.Rows.Count > 0)
+                     row = tblFile[0];
+               }
                if (row != null)
                {
                   // Matches a leading \\computer\share\, e.g. \\pc1\docs\a\b gives share "docs"; a

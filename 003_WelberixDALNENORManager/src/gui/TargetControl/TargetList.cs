@@ -264,8 +264,9 @@ namespace Welberix.DALNENOR.Manager.gui.TargetControl
 
     private void gridTargetList_CellMouseDown( object sender, DataGridViewCellMouseEventArgs e )
     {
-      // Column -1 is the row header, so the click selects the whole row.
-      if( e.ColumnIndex == -1 )
+      // Column -1 is the row header, so the click selects the whole row; the corner cell (row -1
+      // too) selects nothing.
+      if( e.ColumnIndex == -1 && e.RowIndex >= 0 )
       {
         gridTargetList.ClearSelection();
         gridTargetList.Rows[e.RowIndex].Selected = true;
