@@ -135,9 +135,9 @@ namespace Welberix.DALNENOR.Core
             //make sure the file data is valid XML (it isn't if it has bogus chars).
             using (Stream ms = new MemoryStream())
             {
-                // Writing into a throwaway writer first makes malformed data throw before anything
-                // reaches the real document, so one bad file is reported and skipped instead of
-                // corrupting the export.
+                // Writing into a throwaway writer first makes characters not allowed in XML throw
+                // before anything reaches the real document, so one bad file is reported and skipped
+                // instead of corrupting the export.
                 using (XmlWriter xw = XmlWriter.Create(ms))
                 {
                     try

@@ -202,6 +202,11 @@ namespace Welberix.Tests.Monitor
             Assert.Equal(new[] { "127.0.0.1", "127.0.0.2", "127.0.0.3", "hostA", "HOSTC", "hostD" }, tableQueued.Cast<DSSearchComputer.ComputerSummaryRow>().Select(r => r.SearchComputerNm));
             Assert.All(tableQueued.Cast<DSSearchComputer.ComputerSummaryRow>(), r => Assert.Equal(SearchComputerStatus.Queueing, r.SearchComputerStatusCd));
             Assert.Equal("/lookA", Encoding.UTF8.GetString(new SearchComputerData().getComputerData(tableQueued[3].SearchComputerId, SearchComputerDataType.LookIn)));
+
+            // A look-in entry made only of backslashes still lets the run be queued and started.
+            int nRootRunId = startRun(3, new SearchCriteria { LookIn = "/tmp;\\" }, "localhost");
+            Assert.Equal(4, new SearchRunData().getSearchRun(nRootRunId)[0].SearchRunStatusCd);
+            Assert.Single(new SearchComputerData().getSearchComputerSummary(nRootRunId).Rows.Cast<object>());
         }
     }
 }

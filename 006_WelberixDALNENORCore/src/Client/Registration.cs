@@ -66,7 +66,15 @@ namespace Welberix.DALNENOR.Core.Client {
         // close channel
         public void Dispose() {
             if (m_mutexUnique != null) {
-                m_mutexUnique.ReleaseMutex();
+                try {
+                    m_mutexUnique.ReleaseMutex();
+                }
+                catch (ApplicationException) {
+                    // Only the thread that ran init owns the mutex; from any other thread (the
+                    // finalizer's among them) the handle is only closed, and the mutex is
+                    // abandoned when the owning thread ends.
+                }
+                m_mutexUnique.Close();
                 m_mutexUnique = null;
             }
             if (m_channel != null) {

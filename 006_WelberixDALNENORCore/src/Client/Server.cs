@@ -42,6 +42,7 @@ namespace Welberix.DALNENOR.Core.Client
                     }
                     
                 }
+                eventServerRunning.Close();
 
                 if (bServerRunning)
                 {
@@ -59,6 +60,7 @@ namespace Welberix.DALNENOR.Core.Client
             {
                 // Always released, even when registration fails, so other clients are not blocked.
                 m_mutexRegClient.ReleaseMutex();
+                m_mutexRegClient.Close();
             }
 
             return client;

@@ -151,8 +151,8 @@ namespace Welberix.DALNENOR.Core.Client
                     // A trailing backslash is removed from each location. An entry starting with
                     // "=" names a file whose lines become further locations separated by ";".
                     string strLocation = lstLookIn[ i ].TrimEnd( new char[] { '\\' } ); //Can't end in a slash or it messes up regex
-                    // An empty entry throws here, which aborts the whole list.
-                    if( strLocation[0] == '=' )
+                    // An entry made only of backslashes is left empty here.
+                    if( strLocation.StartsWith( "=" ) )
                     {
                         //This is a file!
                         using( StreamReader sr = File.OpenText( strLocation.Substring( 1 ) ) )
@@ -197,7 +197,7 @@ namespace Welberix.DALNENOR.Core.Client
             string strRet = strExpr;
             // Only an "=" followed by an absolute drive or UNC path is treated as a file
             // reference; any other text, or a file that does not exist, is returned unchanged.
-            if( Regex.IsMatch( strExpr, @"^=([a-z]:\\)|(\\\\.+\\.+\\)", RegexOptions.IgnoreCase ) )
+            if( Regex.IsMatch( strExpr, @"^=(([a-z]:\\)|(\\\\.+\\.+\\))", RegexOptions.IgnoreCase ) )
             {
                 //Start with a = followed by an absolute windows location
                 string strFile = strExpr.Substring( 1 );
@@ -342,6 +342,11 @@ namespace Welberix.DALNENOR.Core.Client
             // the host keeps its look-in override.
             if( arrFound.Length == 0 )
             {
+                // The look-in list is expanded before the row is added, so a list file that cannot
+                // be read fails this target instead of queueing the host without its look-in.
+                string strLookIn = "";
+                if( strOverrideLookIn.Length > 0 )
+                    strLookIn = prepareLocationList( strOverrideLookIn, m_criteria.LookInExprType );
                 SearchComputerRow rowComputer = m_tableSearchComputer.addNewSearchComputer( nSearchRunId );
                 // Each new computer starts at status 10 with an empty address and a queueing
                 // message.
@@ -358,10 +363,9 @@ namespace Welberix.DALNENOR.Core.Client
                 m_dataComputer.update( m_tableSearchComputer );
                 if( strOverrideLookIn.Length > 0 )
                 {
-                    strOverrideLookIn = prepareLocationList( strOverrideLookIn, m_criteria.LookInExprType );
                     // Data slot 3 holds the per-computer look-in list as UTF-8 bytes, after the
                     // same "=" file expansion as the run's list.
-                    m_dataComputer.setComputerData( rowComputer.SearchComputerId, 3, Encoding.UTF8.GetBytes( strOverrideLookIn ), update );
+                    m_dataComputer.setComputerData( rowComputer.SearchComputerId, 3, Encoding.UTF8.GetBytes( strLookIn ), update );
                 }
                 update.update();
             }

@@ -29,6 +29,7 @@ namespace Welberix.DALNENOR.Core.Crypto
             // 256 random bytes from the system's cryptographic generator.
             byte[] byteChallenge = new byte[256];
             random.GetBytes( byteChallenge );
+            random.Dispose();
             return byteChallenge;
         }
 
@@ -41,6 +42,7 @@ namespace Welberix.DALNENOR.Core.Crypto
             RNGCryptoServiceProvider random = new RNGCryptoServiceProvider();
             byteChallenge = new byte[256];
             random.GetBytes( byteChallenge );
+            random.Dispose();
 
             byteSig = signData( byteChallenge, bytePrivKey );
         }

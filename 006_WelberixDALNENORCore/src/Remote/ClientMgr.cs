@@ -32,9 +32,13 @@ namespace Welberix.DALNENOR.Core.Remote
                 EventWaitHandle eventNewClient = getNewClientEvent();
                 // Auto-reset event: one waiting server thread wakes per Set.
                 eventNewClient.Set();
+                eventNewClient.Close();
             }
             else
+            {
+                mutexClient.Close();
                 throw new Exception("Client mutex does not already exist");
+            }
         }
 
         [MethodImplAttribute(MethodImplOptions.Synchronized)]
