@@ -44,7 +44,8 @@ namespace Welberix.DALNENOR.Data
         {
             if (DB.isSqlCE() && !File.Exists(DB.getDBLocation()))
             {
-                new SqlCeEngine(DB.getConnString()).CreateDatabase();
+                using (SqlCeEngine engCreate = new SqlCeEngine(DB.getConnString()))
+                    engCreate.CreateDatabase();
                 string strSchema;
                 using (StreamReader reader = new StreamReader(typeof(ConnectionMgr).Assembly.GetManifestResourceStream("Welberix.DALNENOR.Data.Schema.sql")))
                     strSchema = reader.ReadToEnd();

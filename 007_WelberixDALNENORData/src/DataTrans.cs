@@ -193,19 +193,29 @@ namespace Welberix.DALNENOR.Data
             // another connection would fail when it is enlisted in this transaction.
             sqlAdapt.DeleteCommand.Connection  = sqlConnection;
             sqlAdapt.UpdateCommand.Connection  = sqlConnection;
-            // The Transaction properties are not put back below, so the adapter keeps pointing at
-            // this transaction after it finishes.
             sqlAdapt.InsertCommand.Transaction = sqlTrans;
             sqlAdapt.UpdateCommand.Transaction = sqlTrans;
             sqlAdapt.DeleteCommand.Transaction = sqlTrans;
+            // The rows keep their changes until UpdateMgr accepts them after the commit.
+            sqlAdapt.AcceptChangesDuringUpdate = false;
 
-            // Update the data in this transaction.
-            sqlAdapt.Update(tableUpdate);
-
-            // Restore the connections.
-            sqlAdapt.InsertCommand.Connection = sqlInsert;
-            sqlAdapt.DeleteCommand.Connection = sqlDelete;
-            sqlAdapt.UpdateCommand.Connection = sqlUpdate;
+            try
+            {
+                // Update the data in this transaction.
+                sqlAdapt.Update(tableUpdate);
+            }
+            finally
+            {
+                // Restore the connections and take the commands off this transaction, also when
+                // the update throws.
+                sqlAdapt.AcceptChangesDuringUpdate = true;
+                sqlAdapt.InsertCommand.Connection = sqlInsert;
+                sqlAdapt.DeleteCommand.Connection = sqlDelete;
+                sqlAdapt.UpdateCommand.Connection = sqlUpdate;
+                sqlAdapt.InsertCommand.Transaction = null;
+                sqlAdapt.UpdateCommand.Transaction = null;
+                sqlAdapt.DeleteCommand.Transaction = null;
+            }
         }
 
         /*
@@ -236,8 +246,16 @@ namespace Welberix.DALNENOR.Data
         {
             if (sqlTrans != null)
             {
-                sqlTrans.Commit();
-                closeTrans();
+                try
+                {
+                    sqlTrans.Commit();
+                }
+                finally
+                {
+                    // Cleared also when the commit throws, so Dispose does not roll back a failed
+                    // transaction and hide the commit's error.
+                    closeTrans();
+                }
             }
         }
 

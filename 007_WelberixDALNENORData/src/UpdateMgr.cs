@@ -79,20 +79,23 @@ namespace Welberix.DALNENOR.Data
             {
                 // Add each of the updates one at a time in this transaction.
                 List<DataTable> listTablesDone = new List<DataTable>();
-                UpdateEntry updItem;
                 try
                 {
                     listTablesDone.Capacity = queueUpdates.Count;
-                    // Dequeuing as it goes means a failure discards the failed entry and those
-                    // before it; later entries stay queued.
-                    while (queueUpdates.Count > 0)
+                    // The entries stay queued, and their rows keep their changes, until the
+                    // transaction commits, so a failed batch is kept whole for another update.
+                    foreach (UpdateEntry updItem in queueUpdates)
                     {
-                        updItem = (UpdateEntry)queueUpdates.Dequeue();
                         updItem.doUpdate(trans);
                         listTablesDone.Add(updItem.getTable());
                     }
                     // If we are here everything worked.
                     trans.commitTrans();
+                    queueUpdates.Clear();
+                    foreach (DataTable tableDone in listTablesDone)
+                    {
+                        tableDone.AcceptChanges();
+                    }
                 }
                 catch (Exception e)
                 {

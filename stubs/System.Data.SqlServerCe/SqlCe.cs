@@ -378,7 +378,7 @@ namespace System.Data.SqlServerCe
     {
     }
 
-    public sealed class SqlCeEngine
+    public sealed class SqlCeEngine : IDisposable
     {
         private readonly string m_strConn;
 
@@ -412,6 +412,11 @@ namespace System.Data.SqlServerCe
                 using (SqliteCommand cmd = new SqliteCommand("VACUUM", conn.Inner))
                     cmd.ExecuteNonQuery();
             }
+        }
+
+        // Holds no open resources between calls; each call opens and closes its own connection.
+        public void Dispose()
+        {
         }
     }
 }

@@ -49,6 +49,13 @@ namespace Welberix.Tests.Data
             Assert.Equal(4, tableNewRun[0].SearchRunId);
             Assert.Empty(dataRun.getSearchRun(4).Rows.Cast<object>());
             Assert.Single(dataRun.getSearchRun(3).Rows.Cast<object>());
+
+            // The failed batch stays queued whole: with the key mended, the next update saves both.
+            tableDuplicate[0].SearchComputerId = 9;
+            mgrUpd.update();
+            Assert.Single(dataRun.getSearchRun(4).Rows.Cast<object>());
+            Assert.Single(new SearchComputerData().getSearchComputerByRunId(4).Rows.Cast<object>());
+            Assert.Equal(DataRowState.Unchanged, tableNewRun[0].RowState);
         }
 
         [Fact]

@@ -49,10 +49,12 @@ namespace Welberix.DALNENOR.Data.Manage
         public static void compactDatabase()
         {
             // First try and compact the DB.
-            SqlCeEngine engComp = new SqlCeEngine(DB.getConnString());
-            // Compact with an empty string compacts in place. The database file must not be open
-            // elsewhere while this runs.
-            engComp.Compact("");
+            using (SqlCeEngine engComp = new SqlCeEngine(DB.getConnString()))
+            {
+                // Compact with an empty string compacts in place. The database file must not be
+                // open elsewhere while this runs.
+                engComp.Compact("");
+            }
         }
 
         public void getSearchRunUsage(int nSearchRunId, DSDatabaseUsage dsetRunUsage)
