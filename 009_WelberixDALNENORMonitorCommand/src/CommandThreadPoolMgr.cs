@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 namespace Welberix.DALNENOR.Monitor.Command
@@ -26,8 +27,9 @@ namespace Welberix.DALNENOR.Monitor.Command
             // Calculate the reserve allocation.
             int nReserved = 1 + (nSplitCount / 3);
 
-            // Calculate the odd number of threads left over from the nSplitCount.
-            int nSpare = nTotalAvailable % listPool.Count;
+            // Calculate the odd number of threads left over from the nSplitCount; none when each
+            // pool's one thread already takes more than are available.
+            int nSpare = Math.Max(0, nTotalAvailable - nSplitCount * listPool.Count);
 
             int nRequestCount = 0;
             foreach (CommandThreadPool pool in listPool)

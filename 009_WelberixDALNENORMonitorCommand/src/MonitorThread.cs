@@ -109,6 +109,7 @@ namespace Welberix.DALNENOR.Monitor.Command
         /// </summary>
         public void monitorSearchRun(object objSearchRunId)
         {
+            bool bSlotTaken = false;
             try
             {
                 // Keys match rowSend.TransportTypeCd in createTransport: 3 admin share (throttled
@@ -118,9 +119,9 @@ namespace Welberix.DALNENOR.Monitor.Command
                 m_mapTransportMgrs.Add( 2, new TransportMgr());
                 m_mapTransportMgrs.Add( 1, new TransportMgr());
             
-                // Takes one slot of the shared semaphore for the life of the run; this method
-                // itself never releases it.
-                m_semaphoreSearchService.WaitOne();
+                // Takes one slot of the shared semaphore for the life of the run; it is given
+                // back when the run ends.
+                bSlotTaken = m_semaphoreSearchService.WaitOne();
                    
                 int nSearchRunId = (int)objSearchRunId;
                 m_eventCancelPending = EventMgr.getCancelRunEvent(nSearchRunId);
@@ -221,6 +222,8 @@ namespace Welberix.DALNENOR.Monitor.Command
                         m.Dispose();
                 }
                 catch {}
+                if (bSlotTaken)
+                    m_semaphoreSearchService.Release();
                 setRunning(false);
                 m_eventFinished.Set();
 
