@@ -169,6 +169,8 @@ namespace Welberix.Network
             {
                 Module1.delete((void*)ptr);
             }
+            // Nulling the field makes a second call skip the delete.
+            m_phContainer = (void**)null;
         }
         private unsafe void DestroyUnmanaged()
         {
@@ -178,6 +180,8 @@ namespace Welberix.Network
             {
                 Module1.delete((void*)ptr);
             }
+            // Nulling the field makes a second call skip the delete.
+            m_phContainer = (void**)null;
         }
         private unsafe void* getHandle()
         {
@@ -195,6 +199,8 @@ namespace Welberix.Network
                 {
                     Module1.delete((void*)ptr);
                 }
+                // Nulling the field lets a later Dispose skip the already freed slot.
+                m_phContainer = (void**)null;
             }
             else
             {

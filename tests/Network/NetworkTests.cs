@@ -93,6 +93,8 @@ namespace Welberix.Tests.Network
                 Assert.Equal(new[] { "f", "g" }, c.EnumNext(5));
                 Assert.Empty(c.EnumNext(5));
                 c.Close();
+                // Disposing twice is allowed; the second time frees nothing again.
+                c.Dispose();
             }
         }
 
