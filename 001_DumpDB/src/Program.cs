@@ -326,45 +326,50 @@ namespace DumpDB
                             sw.WriteLine("** Run {0:g} **\n", searchRunHistoryRow.SearchRunStartDt);
                         }
 
-                        Console.WriteLine("Run {0:g} exporting: {1}",
-                           searchRunHistoryRow.SearchRunStartDt, exportFileName);
-
-                        // Dump to in-memory stream (TEXT) transform to text, which tends to 
-                        //  be the richest in terms of data retrieved from SQL
-
-                        textStream.Seek(0, SeekOrigin.Begin);
-                        // Seeking alone is not enough: a shorter run would leave the tail of the
-                        // previous run's output after it, so the length is reset to zero before
-                        // each export.
-                        textStream.SetLength(0);
-
-                        exportMgr.exportSearchRun(searchRunHistoryRow.SearchRunId, textStream, "");
-                        // FLUSH! Required as file will be under a lock and we cannot transform sw to the
-                        //  stream it is locking.
-                        if (sw != null)
+                        try
                         {
-                            // The separator written through sw is still in its buffer; it must
-                            // reach exportStream before formatExportXml writes to that stream
-                            // directly, or the separator would land after the run's output.
-                            sw.Flush();
+                            Console.WriteLine("Run {0:g} exporting: {1}",
+                               searchRunHistoryRow.SearchRunStartDt, exportFileName);
+
+                            // Dump to in-memory stream (TEXT) transform to text, which tends to 
+                            //  be the richest in terms of data retrieved from SQL
+
+                            textStream.Seek(0, SeekOrigin.Begin);
+                            // Seeking alone is not enough: a shorter run would leave the tail of the
+                            // previous run's output after it, so the length is reset to zero before
+                            // each export.
+                            textStream.SetLength(0);
+
+                            exportMgr.exportSearchRun(searchRunHistoryRow.SearchRunId, textStream, "");
+                            // FLUSH! Required as file will be under a lock and we cannot transform sw to the
+                            //  stream it is locking.
+                            if (sw != null)
+                            {
+                                // The separator written through sw is still in its buffer; it must
+                                // reach exportStream before formatExportXml writes to that stream
+                                // directly, or the separator would land after the run's output.
+                                sw.Flush();
+                            }
+
+                            // exportSearchRun leaves the position at the end of what it wrote, so the
+                            // stream is rewound before it is read back for formatting.
+                            textStream.Seek(0, SeekOrigin.Begin);
+                            // In single-file mode every run is appended to the same exportStream,
+                            // which stays open until the loop ends; in folder mode each run gets its
+                            // own stream.
+                            exportMgr.formatExportXml(textStream, exportStream, exportFormat);
                         }
-
-                        // exportSearchRun leaves the position at the end of what it wrote, so the
-                        // stream is rewound before it is read back for formatting.
-                        textStream.Seek(0, SeekOrigin.Begin);
-                        // In single-file mode every run is appended to the same exportStream,
-                        // which stays open until the loop ends; in folder mode each run gets its
-                        // own stream.
-                        exportMgr.formatExportXml(textStream, exportStream, exportFormat);
-
-                        // Close the stream if we are using a stream for output
-                        // per row (searchId)
-                        if (cmdLine.isFlagged("exportfolder"))
+                        finally
                         {
-                            // Closed per run because a new stream is created on the next
-                            // iteration; the last one is closed again after the loop, which has no
-                            // further effect.
-                            exportStream.Close();
+                            // Close the stream if we are using a stream for output
+                            // per row (searchId)
+                            if (cmdLine.isFlagged("exportfolder"))
+                            {
+                                // Closed per run, also when the export fails, because a new stream
+                                // is created on the next iteration; the last one is closed again
+                                // after the loop, which has no further effect.
+                                exportStream.Close();
+                            }
                         }
                     }
 
