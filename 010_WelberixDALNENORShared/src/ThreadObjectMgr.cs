@@ -115,7 +115,8 @@ namespace Welberix.DALNENOR.Shared
         {
             if (m_listThread == null)
             {
-                m_listThread = new Dictionary<int, Dictionary<string, object>>();
+                // Set only while still null, so threads arriving together all lock the same dictionary.
+                Interlocked.CompareExchange(ref m_listThread, new Dictionary<int, Dictionary<string, object>>(), null);
             }
 
             Dictionary<string, object> thds;
