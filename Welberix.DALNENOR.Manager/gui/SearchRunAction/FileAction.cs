@@ -43,7 +43,7 @@ namespace Welberix.DALNENOR.Manager.gui.SearchRunAction
       /// Stays NoId until init runs; getShareName then falls to its default case and actionFile
       /// throws for every file.
       /// </summary>
-      private int m_nTransportType = (int)Constant.NoId;
+      private int m_nTransportType = Constant.NoId;
       /// <summary>
       /// Volatile because Cancel is set from the UI thread while startAction runs on a worker
       /// thread.
@@ -221,8 +221,7 @@ namespace Welberix.DALNENOR.Manager.gui.SearchRunAction
          DSSearchComputerFile.SearchComputerFileRow row;
          Regex regex;
          Match m;
-         TransportType tt = (TransportType)m_nTransportType;
-         switch (tt)
+         switch ((TransportType)m_nTransportType)
          {
             case TransportType.ManualSocket:
             case TransportType.AutoPipeService:

@@ -9,6 +9,7 @@ namespace Welberix.DALNENOR.Manager.gui.TargetControl
   using Welberix.DALNENOR.Core.Client;
   using Welberix.DALNENOR.Data;
   using Welberix.DALNENOR.Data.Manage;
+  using Welberix.DALNENOR.Data.Types;
   using Welberix.DALNENOR.Shared;
 
   public partial class TargetList : UserControl
@@ -114,7 +115,6 @@ namespace Welberix.DALNENOR.Manager.gui.TargetControl
 
     public bool isValid()
     {
-      bool bValid;
       // Blank rows are removed first so they are never judged.
       endEdit();
 
@@ -129,8 +129,7 @@ namespace Welberix.DALNENOR.Manager.gui.TargetControl
       {
         if (row.ErrorText.Length > 0)
         {
-          bValid = false;
-          return bValid;
+          return false;
         }
       }
 
@@ -153,7 +152,7 @@ namespace Welberix.DALNENOR.Manager.gui.TargetControl
       // Pre-decrement from -1 gives -2, -3, … so unsaved rows never share an id.
       e.Row.Cells["ColumnTargetId"].Value = --m_nDefaultId;
       e.Row.Cells["ColumnTargetNm"].Value = "";
-      e.Row.Cells["ColumnTargetStatusCd"].Value = 1;
+      e.Row.Cells["ColumnTargetStatusCd"].Value = TargetStatus.Active;
     }
 
     private void gridTargetList_RowValidating( object sender, DataGridViewCellCancelEventArgs e )
