@@ -48,11 +48,11 @@ namespace Welberix.DALNENOR.Manager.common
                     {
                         // Screen coordinates are used because the splitter itself may move as the
                         // neighbour resizes, which would shift client coordinates.
-                        Point nNow = Control.MousePosition;
+                        Point pointNow = Control.MousePosition;
                         // Only the change since the last move is applied, e.g. 100 then 112 widens
                         // the control by 12.
-                        m_controlResize.Width += nNow.X - m_point.X;
-                        m_point = nNow;
+                        m_controlResize.Width += pointNow.X - m_point.X;
+                        m_point = pointNow;
                     }
                 }
             }

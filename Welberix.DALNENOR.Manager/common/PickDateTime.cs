@@ -230,8 +230,8 @@ namespace Welberix.DALNENOR.Manager.common
 					{
 						// new DateTime() carries the minimum date, so only the time of day in the
 						// parsed result carries meaning.
-						DateTime dtToday = new DateTime();
-						m_dtValue.TimePart.Absolute = DateTime.Parse(dtToday.ToShortDateString() +
+						DateTime dtMinDate = new DateTime();
+						m_dtValue.TimePart.Absolute = DateTime.Parse(dtMinDate.ToShortDateString() +
 							" " + textTimeAbsolute.Text);
 						m_dtValue.TimePart.RelativeTime = RelativeTimeType.None;
 					}

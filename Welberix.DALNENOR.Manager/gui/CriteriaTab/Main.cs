@@ -35,7 +35,7 @@ namespace Welberix.DALNENOR.Manager.gui.CriteriaTab
 
         private void Main_Load(object sender, EventArgs e)
         {
-            SearchCriteriaWrapper tmp = getCriteria();
+            SearchCriteriaWrapper searchCriteria = getCriteria();
 
             loadSpecialFolders();
             toolTipMain.SetToolTip(comboLocation, "Location to search on remote computers. Click Advanced... button for more information");
@@ -44,18 +44,18 @@ namespace Welberix.DALNENOR.Manager.gui.CriteriaTab
             comboContaining.HistoryId = Constant.ContainingHistory;
             comboLocation.HistoryId = Constant.LocationHistory;
 
-            comboFilename.Text = tmp.FileName;
-            comboContaining.Text = tmp.ContainingText;
-            comboLocation.Text = tmp.LookIn;
+            comboFilename.Text = searchCriteria.FileName;
+            comboContaining.Text = searchCriteria.ContainingText;
+            comboLocation.Text = searchCriteria.LookIn;
 
-            checkSubfolders.Checked = tmp.SearchSubDirectory;
-            checkFilenameMatchCase.Checked = tmp.MatchFilenameCase;
-            checkContainingMatchCase.Checked = tmp.MatchContentsCase;
+            checkSubfolders.Checked = searchCriteria.SearchSubDirectory;
+            checkFilenameMatchCase.Checked = searchCriteria.MatchFilenameCase;
+            checkContainingMatchCase.Checked = searchCriteria.MatchContentsCase;
 
-            loadFileNameExprType(tmp.FileNameExprType);
-            loadContentsExprType(tmp.ContentsExprType);
+            loadFileNameExprType(searchCriteria.FileNameExprType);
+            loadContentsExprType(searchCriteria.ContentsExprType);
             // Each list is filled here so it can preselect the type stored in the criteria.
-            loadLookInExprType(tmp.LookInExprType);
+            loadLookInExprType(searchCriteria.LookInExprType);
 
             //m_bLoaded must be set true otherwise applyChanges and validate functions are not called.
             m_bLoaded = true;

@@ -135,21 +135,21 @@ namespace Welberix.DALNENOR.Manager.gui.SearchRunAction
                 loadXml(strHistory);
             }
 
-            bool bUseCurrentToLogon = false;
+            bool bUseLogin = false;
             string strLogonUser = "";
             string strLogonPassword = "";
 
             // With no remembered login, a non-empty default user name means explicit logon with
             // that user and an empty password; an empty one means the current user.
-            if (!InMemoryData.getLastSearchLogin(out bUseCurrentToLogon, out strLogonUser, out strLogonPassword))
+            if (!InMemoryData.getLastSearchLogin(out bUseLogin, out strLogonUser, out strLogonPassword))
             {
                 strLogonUser = strDefaultUserNm;
-                bUseCurrentToLogon = (strLogonUser.Length > 0);
+                bUseLogin = (strLogonUser.Length > 0);
             }
 
             // The stored flag and this property have opposite senses: a true stored flag means
             // logging on with explicit credentials, so it is negated here and again when saving.
-            AuthenticateWithCurrentUser = !bUseCurrentToLogon;
+            AuthenticateWithCurrentUser = !bUseLogin;
             LogonUser = strLogonUser;
             LogonPassword = strLogonPassword;
         }

@@ -172,9 +172,9 @@ namespace Welberix.DALNENOR.Manager.gui.TargetControl
         // An empty value or type skips every check, which clears any earlier error.
         if( strTarget.Length > 0 && strTypeCd.Length > 0 )
         {
-          int nTarget = int.Parse( strTypeCd );
+          int nTypeCd = int.Parse( strTypeCd );
 
-          switch( ( Constant.TargetType )nTarget )
+          switch( ( Constant.TargetType )nTypeCd )
           {
             case Constant.TargetType.HostName:
               if( !m_mgrIP.isValidHostName( strTarget ) )
