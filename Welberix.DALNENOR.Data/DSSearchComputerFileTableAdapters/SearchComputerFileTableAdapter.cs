@@ -116,7 +116,7 @@ namespace Welberix.DALNENOR.Data.DSSearchComputerFileTableAdapters
                 {
                     // This is set after bCE so later calls dispatch to the adapter that now holds
                     // this connection.
-                    this.getCEAdapter().Connection=(SqlCeConnection)value;
+                    this.getCEAdapter().Connection=value;
                 }
                 else
                 {

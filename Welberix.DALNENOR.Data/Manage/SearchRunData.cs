@@ -92,9 +92,9 @@ namespace Welberix.DALNENOR.Data.Manage
             // With the All delete type the run row is kept and only marked Deleted, so it
             // drops out of active use but its record survives. Any other type removes just the
             // per-computer data and leaves the run status unchanged.
-            if (nDeleteHistoryType == (int)DeleteHistoryType.All)
+            if (nDeleteHistoryType == DeleteHistoryType.All)
                 listCmds.Add(string.Format("UPDATE SearchRun SET SearchRunStatusCd={0} WHERE SearchRunId={1}",
-                    (int)SearchRunStatus.Deleted, nSearchRunId));
+                    SearchRunStatus.Deleted, nSearchRunId));
 
             return listCmds;
         }
@@ -115,7 +115,7 @@ namespace Welberix.DALNENOR.Data.Manage
             rowSearchRun.SearchId = nSearchId;
             rowSearchRun.SearchRunStartDt = DateTime.Now;
             rowSearchRun.SearchRunCriteriaDs = strSearchCriteria;
-            rowSearchRun.SearchRunStatusCd = (int)SearchRunStatus.Starting;
+            rowSearchRun.SearchRunStatusCd = SearchRunStatus.Starting;
             rowSearchRun.SearchRunTypeCd = nSearchRunType;
 
             tableRun.AddSearchRunRow(rowSearchRun);
@@ -203,8 +203,8 @@ namespace Welberix.DALNENOR.Data.Manage
             string strCmd = "UPDATE SearchRun SET SearchRunStatusCd={0},  SearchRunEndDt = '{1:yyyy-MM-dd HH:mm:ss}'" +
                 "  WHERE SearchRun.SearchRunStatusCd IN ({2}, {3} )" +
                 "  AND SearchRun.SearchRunTypeCd = {4}";
-            strCmd = string.Format(strCmd, (int)SearchRunStatus.Abandoned,
-                DateTime.Now, (int)SearchRunStatus.Starting, (int)SearchRunStatus.Running, (int)SearchRunType.Auto);
+            strCmd = string.Format(strCmd, SearchRunStatus.Abandoned,
+                DateTime.Now, SearchRunStatus.Starting, SearchRunStatus.Running, SearchRunType.Auto);
 
             Private.Util.execUpdate(strCmd);
         }
