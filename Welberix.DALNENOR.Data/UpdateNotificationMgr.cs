@@ -41,34 +41,34 @@ namespace Welberix.DALNENOR.Data
             /// Set when a matching change arrives and cleared once the entry is sent or triggered.
             /// </summary>
             public bool m_bSendChanged = false;
-            private DataChanged ct;           // the actual delegate
+            private DataChanged m_delgDataChange;           // the actual delegate
             public event DataChanged DataChangeEvent    // public event
             {
                 add
                 {
                     // Lock-free add: combine with the delegate last seen and retry if another
-                    // thread swapped ct in between.
-                    DataChanged tryct = ct, newct;
+                    // thread swapped m_delgDataChange in between.
+                    DataChanged delgSeen = m_delgDataChange, delgExpected;
                     do
                     {
-                        newct = tryct;
-                        DataChanged change = (DataChanged)Delegate.Combine(newct, value);
-                        tryct = Interlocked.CompareExchange<DataChanged>(ref ct, change, newct);
+                        delgExpected = delgSeen;
+                        DataChanged change = (DataChanged)Delegate.Combine(delgExpected, value);
+                        delgSeen = Interlocked.CompareExchange<DataChanged>(ref m_delgDataChange, change, delgExpected);
                     }
-                    while (tryct != newct);
+                    while (delgSeen != delgExpected);
                 }
                 remove
                 {
                     // Same compare-and-swap loop as add. Removing a delegate that was never added
-                    // leaves ct unchanged.
-                    DataChanged tryct = ct, newct;
+                    // leaves m_delgDataChange unchanged.
+                    DataChanged delgSeen = m_delgDataChange, delgExpected;
                     do
                     {
-                        newct = tryct;
-                        DataChanged change = (DataChanged)Delegate.Remove(newct, value);
-                        tryct = Interlocked.CompareExchange<DataChanged>(ref ct, change, newct);
+                        delgExpected = delgSeen;
+                        DataChanged change = (DataChanged)Delegate.Remove(delgExpected, value);
+                        delgSeen = Interlocked.CompareExchange<DataChanged>(ref m_delgDataChange, change, delgExpected);
                     }
-                    while (tryct != newct);
+                    while (delgSeen != delgExpected);
                 }
             }
             /// <summary>
@@ -80,8 +80,8 @@ namespace Welberix.DALNENOR.Data
             {
                 m_bSendChanged = false;
                 m_dtLastSent = DateTime.Now;
-                if (ct != null)      // if no end-users are subscribing, no need to send
-                    listSend.Add(ct);
+                if (m_delgDataChange != null)      // if no end-users are subscribing, no need to send
+                    listSend.Add(m_delgDataChange);
             }
 
             /// <summary>
@@ -104,12 +104,12 @@ namespace Welberix.DALNENOR.Data
             {
                 m_bSendChanged = false;
                 m_dtLastSent = DateTime.Now;
-                if (ct == null)
+                if (m_delgDataChange == null)
                     return;
 
                 // Each handler is called separately so that one throwing does not stop the rest. A
                 // handler that throws is unsubscribed.
-                Delegate[] eventHandlers = ct.GetInvocationList();
+                Delegate[] eventHandlers = m_delgDataChange.GetInvocationList();
                 foreach (Delegate handler in eventHandlers)
                 {
                     try
