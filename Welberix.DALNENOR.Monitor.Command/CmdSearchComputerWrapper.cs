@@ -19,12 +19,12 @@ namespace Welberix.DALNENOR.Monitor.Command
         /// <summary>
         /// Status code of a search computer that failed processing.
         /// </summary>
-        private const int ProcessError = 7;
+        private const int ProcessError = SearchComputerStatus.Error;
 
         /// <summary>
         /// Computer data type holding the public key.
         /// </summary>
-        private const int ComputerDataPubKey = 1;
+        private const int ComputerDataPubKey = SearchComputerDataType.CryptoKey;
 
         /// <summary>
         /// Table of search and status for this computer.

@@ -25,22 +25,22 @@ namespace Welberix.DALNENOR.Monitor.Command
         /// <summary>
         /// Status code of a request that is being sent.
         /// </summary>
-        private const int PendingSent = 1;
+        private const int PendingSent = SearchComputerStatus.Starting;
 
         /// <summary>
         /// Status code of a search computer that failed processing.
         /// </summary>
-        private const int ProcessError = 7;
+        private const int ProcessError = SearchComputerStatus.Error;
 
         /// <summary>
         /// Computer data type holding the public key.
         /// </summary>
-        private const int ComputerDataPubKey = 1;
+        private const int ComputerDataPubKey = SearchComputerDataType.CryptoKey;
 
         /// <summary>
         /// Computer data type holding the root directory.
         /// </summary>
-        private const int ComputerDataRootDir = 3;
+        private const int ComputerDataRootDir = SearchComputerDataType.LookIn;
 
         /// <summary>
         /// Search run whose criteria XML is sent to each computer.

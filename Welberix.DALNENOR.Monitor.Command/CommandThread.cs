@@ -15,7 +15,7 @@ namespace Welberix.DALNENOR.Monitor.Command
     /// <summary>
     /// Prototype for sending search command to a connected host.
     /// </summary>
-    delegate void SendCommand(int nSearchRunId, DataView viewSearchComputer, CommandThreadList m_listdCmdThread);
+    delegate void SendCommand(int nSearchRunId, DataView viewSearchComputer, CommandThreadList listThreads);
 
     /// <summary>
     /// Wrapper for managing a command sent to a remote computer.

@@ -115,9 +115,9 @@ namespace Welberix.DALNENOR.Monitor.Command
                 // Keys match rowSend.TransportTypeCd in createTransport: 3 admin share (throttled
                 // by MaxAdminShareSearches), 2 named pipe, 1 socket. Add throws on a duplicate
                 // key, so this method can run only once per instance.
-                m_mapTransportMgrs.Add( 3, new TransportMgr(m_configSearch.MaxAdminShareSearches));
-                m_mapTransportMgrs.Add( 2, new TransportMgr());
-                m_mapTransportMgrs.Add( 1, new TransportMgr());
+                m_mapTransportMgrs.Add( (int)TransportType.AdminShare, new TransportMgr(m_configSearch.MaxAdminShareSearches));
+                m_mapTransportMgrs.Add( (int)TransportType.AutoPipeService, new TransportMgr());
+                m_mapTransportMgrs.Add( (int)TransportType.ManualSocket, new TransportMgr());
             
                 // Takes one slot of the shared semaphore for the life of the run; it is given
                 // back when the run ends.
@@ -174,12 +174,12 @@ namespace Welberix.DALNENOR.Monitor.Command
                             // otherwise the loop comes back after the wait and checks again.
                             if (keepRunning() && allThreadsFree())
                             {
-                                // Code 5 when every active search reached an in-progress state,
-                                // otherwise 2; the loop ends after this single update.
+                                // Abandoned when every active search reached an in-progress state,
+                                // otherwise Finished; the loop ends after this single update.
                                 if (bAllSearched)
-                                    dtSearchRun[0].SearchRunStatusCd = 5;
+                                    dtSearchRun[0].SearchRunStatusCd = SearchRunStatus.Abandoned;
                                 else
-                                    dtSearchRun[0].SearchRunStatusCd = 2;
+                                    dtSearchRun[0].SearchRunStatusCd = SearchRunStatus.Finished;
  
                                 dtSearchRun[0].SearchRunEndDt = DateTime.Now;
                                                                
@@ -252,7 +252,7 @@ namespace Welberix.DALNENOR.Monitor.Command
         private int getActiveSearchCount(DSSearchComputer.ComputerSummaryDataTable tableResult)
         {
             // Computers in any of these status codes count as active.
-            string strFilter = string.Format("SearchComputerStatusCd IN ({0})", Util.getFilterString( new int[]{ 1, 3, 14, 2, 9, 10, 13 }));
+            string strFilter = string.Format("SearchComputerStatusCd IN ({0})", Util.getFilterString( new int[]{ SearchComputerStatus.Starting, SearchComputerStatus.Running, SearchComputerStatus.Running_RetrievingResults, SearchComputerStatus.WaitingForProgress, SearchComputerStatus.ResultsReady, SearchComputerStatus.Queueing, SearchComputerStatus.CancelRequest }));
             DataRow[] listRows = tableResult.Select(strFilter);
 
             return listRows.Length;
@@ -261,7 +261,7 @@ namespace Welberix.DALNENOR.Monitor.Command
         private int getInProgressSearchCount(DSSearchComputer.ComputerSummaryDataTable tableResult)
         {
             // Only the first two arguments fill the format, so the filter is IN (1, 2).
-            string strFilter = string.Format("SearchComputerStatusCd IN ({0}, {1})", 1, 2, 11);
+            string strFilter = string.Format("SearchComputerStatusCd IN ({0}, {1})", SearchComputerStatus.Starting, SearchComputerStatus.WaitingForProgress, SearchComputerStatus.WaitingForResults);
             DataRow[] listRows = tableResult.Select(strFilter);
 
             return listRows.Length;
@@ -273,10 +273,10 @@ namespace Welberix.DALNENOR.Monitor.Command
         /// </summary>
         private void setupThreadPools()
         {
-            m_listThreadPools.Add(new CommandThreadPool(13, new SendCommand(cancelSearch)));   
-            m_listThreadPools.Add(new CommandThreadPool(10, new SendCommand(startSearch)));
-            m_listThreadPools.Add(new CommandThreadPool(new int[]{ 3, 14 }, new SendCommand(getProgress)));
-            m_listThreadPools.Add(new CommandThreadPool(9, new SendCommand(getFinalResult)));
+            m_listThreadPools.Add(new CommandThreadPool(SearchComputerStatus.CancelRequest, new SendCommand(cancelSearch)));   
+            m_listThreadPools.Add(new CommandThreadPool(SearchComputerStatus.Queueing, new SendCommand(startSearch)));
+            m_listThreadPools.Add(new CommandThreadPool(new int[]{ SearchComputerStatus.Running, SearchComputerStatus.Running_RetrievingResults }, new SendCommand(getProgress)));
+            m_listThreadPools.Add(new CommandThreadPool(SearchComputerStatus.ResultsReady, new SendCommand(getFinalResult)));
         }
 
         private void sendPendingRequests(int nSearchRunId, DSSearchComputer.ComputerSummaryDataTable tableResult)
@@ -327,13 +327,13 @@ namespace Welberix.DALNENOR.Monitor.Command
             ITransportFactory factory = null;
             switch (rowSend.TransportTypeCd)
             {
-                case 2:
+                case (int)TransportType.AutoPipeService:
                     factory = new NamedPipeTransportFactory(infoConnect, strServiceName, m_strPubKeyBase64);
                     break;
-                case 3:
+                case (int)TransportType.AdminShare:
                     factory = new AdminShareTransportFactory(infoConnect);
                     break;
-                case 1:
+                case (int)TransportType.ManualSocket:
                     factory = new SocketTransportFactory(rowSend.SearchComputerNm, m_nPort);
                     break;
                 default:
@@ -341,7 +341,7 @@ namespace Welberix.DALNENOR.Monitor.Command
             }
             // Unknown transport codes have already thrown in the switch above, so the key exists
             // here.
-            TransportMgr mgr = (TransportMgr)m_mapTransportMgrs[rowSend.TransportTypeCd];
+            TransportMgr mgr = m_mapTransportMgrs[rowSend.TransportTypeCd];
             return mgr.getTransport(factory, strServiceName, cmd);
         }
 
