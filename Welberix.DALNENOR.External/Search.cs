@@ -90,15 +90,15 @@ namespace Welberix.DALNENOR.External {
 			string strCriteria=Criteria.SaveXML();
 			// The run id is kept so the export methods know which run to read.
 			m_nSearchRunId=mgr.startManualSearch(m_rowSearch.SearchId,strCriteria,m_rowSearch.TransportTypeCd,tableTargets,bCredentialsRequired,Authentication.UserName, Authentication.Password);
-            using (EventWaitHandle hStartEvent = new EventWaitHandle(false, EventResetMode.AutoReset))
+            using (EventWaitHandle hFinishedEvent = new EventWaitHandle(false, EventResetMode.AutoReset))
             using (EventWaitHandle hStopEvent = new EventWaitHandle(false, EventResetMode.ManualReset))
             {
-                BkGnd.Command.MonitorThread objMonitorThread = new BkGnd.Command.MonitorThread(hStopEvent, hStartEvent);
+                BkGnd.Command.MonitorThread objMonitorThread = new BkGnd.Command.MonitorThread(hStopEvent, hFinishedEvent);
                 Thread objThread = new Thread(new ParameterizedThreadStart(objMonitorThread.monitorSearchRun));
                 objThread.Start(m_nSearchRunId);
                 // The monitor is given this event as its finished event, so this blocks until the
                 // run's monitoring has ended and neither event is used any more.
-                hStartEvent.WaitOne();
+                hFinishedEvent.WaitOne();
             }
 		}
 		private int m_nSearchRunId=Constant.NoId;

@@ -45,12 +45,12 @@ namespace Welberix.DALNENOR.External {
             // provided rows are never removed.
             targetRow.TargetId = -999 - target.Rows.Count;
             targetRow.TargetNm = strAdd;
-            targetRow.TargetStatusCd = 1;
+            targetRow.TargetStatusCd = TargetStatus.Active;
             targetRow.TargetTypeCd = nTargetType;
             // Set by column name, and new targets are always attached to the top-level group
             // returned when the table was loaded.
             targetRow["TargetGroupId"] = m_nTopLevelGroup;
-            targetRow.TargetGroupStatusCd = 2;
+            targetRow.TargetGroupStatusCd = TargetGroupStatus.Private;
             target.AddTargetRow(targetRow);
         }
         /// <summary>
@@ -58,16 +58,16 @@ namespace Welberix.DALNENOR.External {
         /// manager expects for each target kind.
         /// </summary>
         public void AddFileList(string strFile) {
-            addTarget(6, strFile);
+            addTarget(TargetType.FileList, strFile);
         }
         public void AddNetGroup(string strGroup) {
-            addTarget(5, strGroup);
+            addTarget(TargetType.NetContainer, strGroup);
         }
         public void Add(string strTarget) {
-            addTarget(1, strTarget);
+            addTarget(TargetType.HostName, strTarget);
         }
         public void AddIPRange(string strIPRange) {
-            addTarget(3, strIPRange);
+            addTarget(TargetType.IPRange, strIPRange);
         }
     }
 }
