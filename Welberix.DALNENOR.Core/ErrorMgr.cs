@@ -98,7 +98,7 @@ namespace Welberix.DALNENOR.Core
                 // count before the add, so ids run 0, 1, 2 until clearLog, which starts them again
                 // at 0.
                 LogRow rowLog = m_tableGlobal.NewLogRow();
-                rowLog.LogId = -1;
+                rowLog.LogId = Constant.NoId;
                 rowLog.LogDt = DateTime.Now;
                 rowLog.OriginalLogMsg = excp.Message + "\r\n" + excp.StackTrace;
                 if( strExtraData.Length > 0 )

@@ -180,12 +180,10 @@ namespace Welberix.DALNENOR.Core
             XmlDocument xmlXslt = new XmlDocument();
 
             // Text, CSV and tab output share one separator stylesheet and differ only in the
-            // parameters from getArgList. FLEXML has no stylesheet here and throws;
-            // formatExportXml copies FLEXML without transforming it.
+            // parameters from getArgList. XML has no stylesheet here and throws;
+            // formatExportXml copies XML without transforming it.
             if (StandardFormat == true)
             {
-                System.Resources.ResourceManager rm = Transforms.ResourceManager;
-
                 string stylesheet = "";
 
                 switch (FormatType)
@@ -221,7 +219,7 @@ namespace Welberix.DALNENOR.Core
         }
 
         /// <summary>
-        /// The stylesheet receives flags as "1"/"0" strings. HTML and FLEXML get no separator or
+        /// The stylesheet receives flags as "1"/"0" strings. HTML and XML get no separator or
         /// separatepath parameter.
         /// </summary>
         public XsltArgumentList getArgList()

@@ -3,6 +3,7 @@ using System.Text;
 using System.Xml;
 using Welberix.DALNENOR.Data;
 using Welberix.DALNENOR.Data.Manage;
+using Welberix.DALNENOR.Data.Types;
 
 namespace Welberix.DALNENOR.Core
 {
@@ -111,7 +112,7 @@ namespace Welberix.DALNENOR.Core
                 bool bErrors = false;
 
                 // Slot 2 holds the stored master log for the computer.
-                byte[] buffOldLog = dataComputer.getComputerData(rowResult.SearchComputerId, 2);
+                byte[] buffOldLog = dataComputer.getComputerData(rowResult.SearchComputerId, SearchComputerDataType.ClientLog);
 
                 if (buffOldLog != null)
                 {
@@ -136,7 +137,7 @@ namespace Welberix.DALNENOR.Core
                 if (rowResult.SearchComputerLogHasErrorsIn == "0")
                     rowResult.SearchComputerLogHasErrorsIn = bErrors ? "1" : "0";
 
-                dataComputer.setComputerData(rowResult.SearchComputerId, 2, Encoding.UTF8.GetBytes(strTotalLog), mgrUpd);
+                dataComputer.setComputerData(rowResult.SearchComputerId, SearchComputerDataType.ClientLog, Encoding.UTF8.GetBytes(strTotalLog), mgrUpd);
             }
 
             if (rowResult.SearchComputerLogHasErrorsIn == "1")

@@ -14,7 +14,7 @@ namespace Welberix.DALNENOR.Core.Client
         public int startSearchThread(int nSearchId, bool bUseLogin, string strUser, string strPassword)
         {
             StartSearchThread startSearch = new StartSearchThread();
-            int nSearchRunId = startSearch.init(nSearchId, 1, bUseLogin, strUser, strPassword);
+            int nSearchRunId = startSearch.init(nSearchId, SearchRunType.Auto, bUseLogin, strUser, strPassword);
             Thread thread = new Thread(startSearch.startSearch);
             thread.Start();
 
@@ -25,7 +25,7 @@ namespace Welberix.DALNENOR.Core.Client
         {
             StartSearchThread startSearch = new StartSearchThread();
             // Runs synchronously on the caller's thread, unlike startSearchThread.
-            int nSearchRunId = startSearch.init(nSearchId, strCriteria, nTransportTypeCd, 2, tableTarget, bUseLogin, strUser, strPassword);
+            int nSearchRunId = startSearch.init(nSearchId, strCriteria, nTransportTypeCd, SearchRunType.Manual, tableTarget, bUseLogin, strUser, strPassword);
             startSearch.startSearch();
 
             return nSearchRunId;

@@ -18,8 +18,8 @@ namespace Welberix.DALNENOR.Core.Client
 
             // Machine-wide named mutex serialises registration so two clients cannot both start
             // the server.
-            Mutex m_mutexRegClient = new Mutex(false, "6F2888D1-6EAA-4a5e-905B-D9CE08BB63D6");
-            m_mutexRegClient.WaitOne();
+            Mutex mutexRegClient = new Mutex(false, "6F2888D1-6EAA-4a5e-905B-D9CE08BB63D6");
+            mutexRegClient.WaitOne();
 
             try
             {
@@ -59,8 +59,8 @@ namespace Welberix.DALNENOR.Core.Client
             finally
             {
                 // Always released, even when registration fails, so other clients are not blocked.
-                m_mutexRegClient.ReleaseMutex();
-                m_mutexRegClient.Close();
+                mutexRegClient.ReleaseMutex();
+                mutexRegClient.Close();
             }
 
             return client;

@@ -36,7 +36,7 @@ namespace Welberix.DALNENOR.Core.Client
         private SearchRunData m_dataRun = new SearchRunData();
         private SearchComputerData m_dataComputer = new SearchComputerData();
         private IPMgr m_mgrIP = new IPMgr();
-        private int m_nTransportTypeCd = 2;
+        private int m_nTransportTypeCd = (int)TransportType.AutoPipeService;
 
         public StartSearchThread()
         {
@@ -50,8 +50,8 @@ namespace Welberix.DALNENOR.Core.Client
             DSSearch.SearchRow rowSearch = tableSearch[0];
 
             SearchTargetData dataTarget = new SearchTargetData();
-            int nActiveCount = 0;
-            ResolvedTargetDataTable tableTargets = dataTarget.getActiveTargetsForSearch( rowSearch.SearchId, out nActiveCount );
+            int nTopLevelGroup = 0;
+            ResolvedTargetDataTable tableTargets = dataTarget.getActiveTargetsForSearch( rowSearch.SearchId, out nTopLevelGroup );
 
             return init( nSearchId, rowSearch.SearchCriteriaDs, rowSearch.TransportTypeCd, nSearchRunTypeCd, tableTargets, bUseLogin, strUser, strPassword );
         }
@@ -89,12 +89,12 @@ namespace Welberix.DALNENOR.Core.Client
                 try
                 {
                     // Only status 1 targets are searched; any other status is skipped.
-                    if( rowTarget.TargetStatusCd != 1 )
+                    if( rowTarget.TargetStatusCd != TargetStatus.Active )
                         continue;
                     string strOverrideLookIn = (string)rowTarget[ m_tableTarget.columnResolvedTargetLookInDs ];
                     switch( rowTarget.TargetTypeCd )
                     {
-                        case 1:
+                        case TargetType.HostName:
                         {
                             //We don't need to look for child groups - we already resolved them into ignored types, except for external groups
                             int nParentTargetId = (int)rowTarget[ "TargetGroupId" ];
@@ -106,16 +106,16 @@ namespace Welberix.DALNENOR.Core.Client
                             if( !TargetType.isTypeExternalGroup( rowParent.TargetTypeCd ) )
                                 prepareSearchOnHost( rowTarget.TargetNm, m_rowRun.SearchRunId, m_nTransportTypeCd, strOverrideLookIn );
                         } break;
-                        case 2:
+                        case TargetType.IPAddress:
                             prepareSearchOnHost( rowTarget.TargetNm, m_rowRun.SearchRunId, m_nTransportTypeCd, strOverrideLookIn );
                             break;
-                        case 3:
+                        case TargetType.IPRange:
                             prepareSearchOnRange( rowTarget.TargetNm, m_rowRun.SearchRunId, m_nTransportTypeCd, strOverrideLookIn );
                             break;
-                        case 5:
+                        case TargetType.NetContainer:
                             prepareSearchOnNetContainer( rowTarget, m_rowRun.SearchRunId, m_nTransportTypeCd, strOverrideLookIn );
                             break;
-                        case 6:
+                        case TargetType.FileList:
                             prepareSearchOnFileList( rowTarget, m_rowRun.SearchRunId, m_nTransportTypeCd, strOverrideLookIn );
                             break;
                     }
@@ -131,7 +131,7 @@ namespace Welberix.DALNENOR.Core.Client
             m_tableSearchComputer = null;
             // Status 4 is set only after every computer row is saved, then the event tells waiting
             // workers to look for the new run.
-            m_rowRun.SearchRunStatusCd = 4;
+            m_rowRun.SearchRunStatusCd = SearchRunStatus.Running;
             m_dataRun.update( m_tableRun );
 
             using( EventWaitHandle ev = EventMgr.getNewSearchStartedEvent() )
@@ -283,7 +283,7 @@ namespace Welberix.DALNENOR.Core.Client
             if( dataPopRows.Length > 0 )
             {
                 TargetRow rowRes = (TargetRow)dataPopRows[0];
-                bNotIgnored = rowRes.TargetStatusCd == 1;
+                bNotIgnored = rowRes.TargetStatusCd == TargetStatus.Active;
                 strOverrideLookIn = (string)rowRes[ m_tableTarget.columnResolvedTargetLookInDs ];
             }
             if( bNotIgnored )
@@ -350,7 +350,7 @@ namespace Welberix.DALNENOR.Core.Client
                 SearchComputerRow rowComputer = m_tableSearchComputer.addNewSearchComputer( nSearchRunId );
                 // Each new computer starts at status 10 with an empty address and a queueing
                 // message.
-                rowComputer.SearchComputerStatusCd = 10;
+                rowComputer.SearchComputerStatusCd = SearchComputerStatus.Queueing;
                 rowComputer.SearchComputerProgressDt = DateTime.Now;
                 rowComputer.SearchComputerNm = strHostName;
                 rowComputer.SearchComputerIPAddressDs = "";
@@ -365,7 +365,7 @@ namespace Welberix.DALNENOR.Core.Client
                 {
                     // Data slot 3 holds the per-computer look-in list as UTF-8 bytes, after the
                     // same "=" file expansion as the run's list.
-                    m_dataComputer.setComputerData( rowComputer.SearchComputerId, 3, Encoding.UTF8.GetBytes( strLookIn ), update );
+                    m_dataComputer.setComputerData( rowComputer.SearchComputerId, SearchComputerDataType.LookIn, Encoding.UTF8.GetBytes( strLookIn ), update );
                 }
                 update.update();
             }
