@@ -173,7 +173,7 @@ namespace DumpDB
 
                     case "cvs":
 
-                        // Export as CVS
+                        // Export as CSV
                         exportFormat.FormatType = ExportFormatType.CSV;
                         break;
 
@@ -230,13 +230,11 @@ namespace DumpDB
                 return;
             }
             
-            SearchData searchData = new SearchData();
-
             SearchDataTable searchDataTable = getSearch(cmdLine);
             ExportFormat exportFormat = getFormat(cmdLine);
 
             ExportMgr exportMgr = new ExportMgr();
-            SearchRunData sr = new SearchRunData();
+            SearchRunData searchRunData = new SearchRunData();
 
             // Use wide default dates if no values supplied
             String afterDate = cmdLine.isFlagged("after") ? cmdLine.getFlaggedArg("after") : "1/1/1900";
@@ -287,7 +285,7 @@ namespace DumpDB
                     Console.WriteLine("Checking Search: {0}", searchDataRow.SearchNm);
 
                     // and Run DataRows that relaue to it
-                    SearchRunHistoryDataTable searchRunHistoryTbl = sr.getSearchRunHistory
+                    SearchRunHistoryDataTable searchRunHistoryTbl = searchRunData.getSearchRunHistory
                         (searchDataRow.SearchId, afterDt, beforeDt);
                     Console.WriteLine("Found {0} search runs", searchRunHistoryTbl.Rows.Count);
 
