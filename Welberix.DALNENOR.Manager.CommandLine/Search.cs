@@ -55,7 +55,7 @@ namespace Welberix.DALNENOR.Manager.CommandLine
                 strUser = cmdLine.getFlaggedArg("user");
                 strPassword = cmdLine.getFlaggedArg("password");
             }
-            int nSearchId = searchMgr.startManualSearch(
+            int nSearchRunId = searchMgr.startManualSearch(
                 rowSearch.SearchId,
                 rowSearch.SearchCriteriaDs,
                 rowSearch.TransportTypeCd,
@@ -66,7 +66,7 @@ namespace Welberix.DALNENOR.Manager.CommandLine
             );
 
             // Auto-reset: the main thread waits on it once, until the monitor thread signals it.
-            EventWaitHandle eventMonitorStarted = new EventWaitHandle(
+            EventWaitHandle eventMonitorFinished = new EventWaitHandle(
                 false,
                 EventResetMode.AutoReset
             );
@@ -78,7 +78,7 @@ namespace Welberix.DALNENOR.Manager.CommandLine
 
             MonitorThread monitorRun = new MonitorThread(
                 eventMonitorCancel,
-                eventMonitorStarted
+                eventMonitorFinished
             );
             // Handlers must be attached before the thread starts, or early events would be missed.
             setupEvents(monitorRun, cmdLine);
@@ -87,17 +87,17 @@ namespace Welberix.DALNENOR.Manager.CommandLine
                     monitorRun.monitorSearchRun
                 )
             );
-            threadMonitor.Start(nSearchId);
+            threadMonitor.Start(nSearchRunId);
             writeConsole("** Search monitor STARTED **");
 
-            // Blocks until the monitor signals the started event; the summary below assumes the
+            // Blocks until the monitor signals the finished event; the summary below assumes the
             // search has ended by then.
-            eventMonitorStarted.WaitOne();
+            eventMonitorFinished.WaitOne();
             writeConsole("** Search monitor FINISHED **");
             writeConsole("Summary:");
             SearchComputerData searchComputerMgr = new SearchComputerData();
             DSSearchComputer.ComputerSummaryDataTable tableSearchResult = searchComputerMgr.getSearchComputerSummary(
-                nSearchId
+                nSearchRunId
             );
             if (tableSearchResult.Rows.Count > 0)
             {
@@ -347,24 +347,20 @@ namespace Welberix.DALNENOR.Manager.CommandLine
         {
             foreach (string strAdd in listAdd)
             {
-                // The resolved target table is cast to the base target table to create and add
-                // rows, so the resolved table must derive from it.
-                DSSearchTarget.TargetRow rowTarget = (
-                    (DSSearchTarget.TargetDataTable)tableTarget               
-                ).NewTargetRow();
+                DSSearchTarget.TargetRow rowTarget = tableTarget.NewTargetRow();
 
                 rowTarget.TargetId = (
                     -999 - tableTarget.Rows.Count
                 );
                 rowTarget.TargetNm = strAdd;
-                rowTarget.TargetStatusCd = (int)TargetStatus.Active;
+                rowTarget.TargetStatusCd = TargetStatus.Active;
                 rowTarget.TargetTypeCd = nTargetType;
                 // Set through the indexer, likely so the column can be set without the typed
                 // setter's own checks.
                 rowTarget["TargetGroupId"] = nTopLevelGroup;
-                rowTarget.TargetGroupStatusCd = (int)TargetGroupStatus.Private;
+                rowTarget.TargetGroupStatusCd = TargetGroupStatus.Private;
 
-                ( (DSSearchTarget.TargetDataTable)tableTarget ).AddTargetRow(
+                tableTarget.AddTargetRow(
                     rowTarget
                 );
             }
@@ -404,10 +400,10 @@ namespace Welberix.DALNENOR.Manager.CommandLine
                 out nTopLevelGroup
             );
 
-            addTarget(cmdLine, "addtarget", tableTarget, (int)TargetType.HostName, nTopLevelGroup);
-            addTarget(cmdLine, "addtargetiprange", tableTarget, (int)TargetType.IPRange, nTopLevelGroup);
-            addTarget(cmdLine, "addtargetfile", tableTarget, (int)TargetType.FileList, nTopLevelGroup);
-            addTarget(cmdLine, "addtargetnetgroup", tableTarget, (int)TargetType.NetContainer, nTopLevelGroup);
+            addTarget(cmdLine, "addtarget", tableTarget, TargetType.HostName, nTopLevelGroup);
+            addTarget(cmdLine, "addtargetiprange", tableTarget, TargetType.IPRange, nTopLevelGroup);
+            addTarget(cmdLine, "addtargetfile", tableTarget, TargetType.FileList, nTopLevelGroup);
+            addTarget(cmdLine, "addtargetnetgroup", tableTarget, TargetType.NetContainer, nTopLevelGroup);
 
             return tableTarget;
         }
