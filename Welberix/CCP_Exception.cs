@@ -16,11 +16,11 @@ internal struct CCP_Exception
     private long data;
 
     /// <summary>
-    /// The whole assignment is handed to Module1.sl; both pointers must address 64-byte
+    /// The whole assignment is handed to Module1.copyException; both pointers must address 64-byte
     /// CCP_Exception blocks.
     /// </summary>
     public static unsafe void Assign(CCP_Exception* left, CCP_Exception* right)
     {
-        Module1.sl(left, right);
+        Module1.copyException(left, right);
     }
 }

@@ -15,17 +15,17 @@ internal static unsafe class Module1
         return p;
     }
 
-    internal static INTERNAL_IFC.ICompressionAlgorithm* abw()
+    internal static INTERNAL_IFC.ICompressionAlgorithm* createCompressionAlgorithm()
     {
         return (INTERNAL_IFC.ICompressionAlgorithm*)alloc(sizeof(INTERNAL_IFC.ICompressionAlgorithm));
     }
 
-    internal static INTERNAL_IFC.ISigningAlgorithm* aby()
+    internal static INTERNAL_IFC.ISigningAlgorithm* createSigningAlgorithm()
     {
         return (INTERNAL_IFC.ISigningAlgorithm*)alloc(sizeof(INTERNAL_IFC.ISigningAlgorithm));
     }
 
-    internal static void sl(CCP_Exception* left, CCP_Exception* right)
+    internal static void copyException(CCP_Exception* left, CCP_Exception* right)
     {
         Buffer.MemoryCopy(right, left, sizeof(CCP_Exception), sizeof(CCP_Exception));
     }

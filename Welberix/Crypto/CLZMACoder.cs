@@ -7,11 +7,12 @@ namespace Welberix.Crypto
         private unsafe INTERNAL_IFC.ICompressionAlgorithm* m_pComp;
 
         /// <summary>
-        /// m_pComp receives the pointer returned by Module1.abw; no other shown member assigns it.
+        /// m_pComp receives the pointer returned by Module1.createCompressionAlgorithm; no other shown
+        /// member assigns it.
         /// </summary>
         public unsafe CLZMACoder()
         {
-            this.m_pComp = Module1.abw();
+            this.m_pComp = Module1.createCompressionAlgorithm();
         }
 
         protected virtual void Dispose(bool disposing)

@@ -7,7 +7,7 @@ namespace Welberix.Crypto
     public partial class CRSACryptography
     {
         private const byte PUBLICKEYBLOB = 0x06;
-        private const byte PRIVATEKEYBLOB = 0x07;
+        internal const byte PRIVATEKEYBLOB = 0x07;
 
         // CryptoAPI key blob last accepted by SetPublicKey/SetPrivateKey.
         private byte[] m_byteKey;

@@ -18,7 +18,7 @@ namespace Welberix.Crypto
         public bool SignData(byte[] privKey, Stream data, int len, out byte[] signature)
         {
             signature = null;
-            if (privKey == null || privKey.Length == 0 || privKey[0] != 0x07)
+            if (privKey == null || privKey.Length == 0 || privKey[0] != CRSACryptography.PRIVATEKEYBLOB)
                 return false;
             try
             {

@@ -7,12 +7,12 @@ namespace Welberix.Crypto
         private unsafe INTERNAL_IFC.ISigningAlgorithm* m_pSigner;
 
         /// <summary>
-        /// m_pSigner receives the pointer returned by Module1.aby; the constructor sets nothing
-        /// else.
+        /// m_pSigner receives the pointer returned by Module1.createSigningAlgorithm; the constructor
+        /// sets nothing else.
         /// </summary>
         public unsafe CRSASigningCrypto()
         {
-            this.m_pSigner = Module1.aby();
+            this.m_pSigner = Module1.createSigningAlgorithm();
         }
 
         public void Dispose()

@@ -16,7 +16,7 @@ internal struct type_info
     private long data;
 }
 
-namespace b
+namespace CrtImplementationDetails
 {
     /// <summary>
     /// Exactly 8 bytes, filled completely by the long field.
