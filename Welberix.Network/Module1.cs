@@ -21,13 +21,13 @@ internal static class Module1
     /// <summary>
     /// Event destructor: clears the handle it holds (the memory is freed by delete).
     /// </summary>
-    public static unsafe void ccz(CDVEvent* pEvent)
+    public static unsafe void destroyEvent(CDVEvent* pEvent)
     {
         *(long*)pEvent = 0L;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    public static unsafe bool cub(CWNet* pNet)
+    public static unsafe bool is64BitWindows(CWNet* pNet)
     {
         return Environment.OSVersion.Platform == PlatformID.Win32NT && Environment.Is64BitOperatingSystem;
     }

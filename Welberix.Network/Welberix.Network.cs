@@ -7,29 +7,23 @@ namespace Welberix.Network.Pipes
         private unsafe CDVEvent* m_peventPipe;
         private unsafe void DestroyManaged()
         {
-            CDVEvent* par;
-            CDVEvent* ptr = m_peventPipe;
-            if (ptr != null)
+            if (m_peventPipe != null)
             {
-                par = ptr;
-                // Module1.ccz gets the event while it is still allocated; delete comes after.
-                Module1.ccz(par);
-                Module1.delete((void*)par);
+                // Module1.destroyEvent gets the event while it is still allocated; delete comes after.
+                Module1.destroyEvent(m_peventPipe);
+                Module1.delete(m_peventPipe);
             }
             // Nulling the field makes a second call skip the delete.
-            m_peventPipe = (CDVEvent*)null;
+            m_peventPipe = null;
         }
         private unsafe void DestroyUnmanaged()
         {
-            CDVEvent* par;
-            CDVEvent* ptr = m_peventPipe;
-            if (ptr != null)
+            if (m_peventPipe != null)
             {
-                par = ptr;
-                Module1.ccz(par);
-                Module1.delete((void*)par);
+                Module1.destroyEvent(m_peventPipe);
+                Module1.delete(m_peventPipe);
             }
-            m_peventPipe = (CDVEvent*)null;
+            m_peventPipe = null;
         }
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
         protected virtual unsafe void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
@@ -37,16 +31,13 @@ namespace Welberix.Network.Pipes
             // Both branches release the same event; only the path to it differs.
             if (disposing)
             {
-                CDVEvent* par;
-                CDVEvent* ptr = m_peventPipe;
-                if (ptr != null)
+                if (m_peventPipe != null)
                 {
-                    par = ptr;
-                    Module1.ccz(par);
-                    Module1.delete((void*)par);
+                    Module1.destroyEvent(m_peventPipe);
+                    Module1.delete(m_peventPipe);
                 }
                 // Nulling the field lets a later Dispose skip the already freed event.
-                m_peventPipe = (CDVEvent*)null;
+                m_peventPipe = null;
             }
             else
             {
@@ -57,7 +48,7 @@ namespace Welberix.Network.Pipes
         {
             Dispose(true);
             // Suppresses finalization only after Dispose(true) returns.
-            System.GC.SuppressFinalize((object)this);
+            System.GC.SuppressFinalize(this);
         }
     }
 }
@@ -77,7 +68,7 @@ namespace Welberix.Network
         public void Dispose()
         {
             Dispose(true);
-            System.GC.SuppressFinalize((object)this);
+            System.GC.SuppressFinalize(this);
         }
     }
 
@@ -88,7 +79,7 @@ namespace Welberix.Network
             : base()
         {
             // Starts unconnected; Is64BitWindows throws until m_pwnet is set.
-            m_pwnet = (CWNet*)null;
+            m_pwnet = null;
         }
         private void DestroyManaged()
         {
@@ -101,14 +92,13 @@ namespace Welberix.Network
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         public unsafe bool Is64BitWindows()
         {
-            CWNet* ptr = m_pwnet;
             // The constructor leaves m_pwnet null, so this throws instead of passing null to
-            // Module1.cub.
-            if (ptr == null)
+            // Module1.is64BitWindows.
+            if (m_pwnet == null)
             {
                 throw new System.Exception("Unable to check Windows version. No connection found.");
             }
-            return Module1.cub(ptr);
+            return Module1.is64BitWindows(m_pwnet);
         }
         public void Disconnect()
         {
@@ -130,7 +120,7 @@ namespace Welberix.Network
         public void Dispose()
         {
             Dispose(true);
-            System.GC.SuppressFinalize((object)this);
+            System.GC.SuppressFinalize(this);
         }
     }
 
@@ -153,35 +143,31 @@ namespace Welberix.Network
         public WNetContainer()
             : base()
         {
-            m_phContainer = (void**)null;
             // Allocates one 8-byte slot for the container handle and zeroes it, so getHandle
             // returns null until a handle is written into it.
-            void* ptr = Module1.@new(8uL);
-            m_phContainer = (void**)ptr;
-            *(long*)ptr = 0L;
+            m_phContainer = (void**)Module1.@new(8uL);
+            *(long*)m_phContainer = 0L;
         }
         private unsafe void DestroyManaged()
         {
             // Close runs before the slot is freed, so the slot still exists while Close runs.
             Close();
-            void** ptr;
-            if ((ptr = m_phContainer) != null)
+            if (m_phContainer != null)
             {
-                Module1.delete((void*)ptr);
+                Module1.delete(m_phContainer);
             }
             // Nulling the field makes a second call skip the delete.
-            m_phContainer = (void**)null;
+            m_phContainer = null;
         }
         private unsafe void DestroyUnmanaged()
         {
             Close();
-            void** ptr;
-            if ((ptr = m_phContainer) != null)
+            if (m_phContainer != null)
             {
-                Module1.delete((void*)ptr);
+                Module1.delete(m_phContainer);
             }
             // Nulling the field makes a second call skip the delete.
-            m_phContainer = (void**)null;
+            m_phContainer = null;
         }
         private unsafe void* getHandle()
         {
@@ -194,13 +180,12 @@ namespace Welberix.Network
             if (disposing)
             {
                 Close();
-                void** ptr;
-                if ((ptr = m_phContainer) != null)
+                if (m_phContainer != null)
                 {
-                    Module1.delete((void*)ptr);
+                    Module1.delete(m_phContainer);
                 }
                 // Nulling the field lets a later Dispose skip the already freed slot.
-                m_phContainer = (void**)null;
+                m_phContainer = null;
             }
             else
             {
@@ -210,7 +195,7 @@ namespace Welberix.Network
         public void Dispose()
         {
             Dispose(true);
-            System.GC.SuppressFinalize((object)this);
+            System.GC.SuppressFinalize(this);
         }
     }
 }
