@@ -31,11 +31,11 @@ namespace Welberix.DALNENOR.Shared
                     if (m_listThread.ContainsKey(nThreadId))
                     {
                         Dictionary<string, object> threadObjects = m_listThread[nThreadId];
-                        foreach (var obj_loop in threadObjects.Values)
+                        foreach (object threadObject in threadObjects.Values)
                         {
-                            if (obj_loop is IDisposable)
+                            if (threadObject is IDisposable)
                             {
-                                ((IDisposable)obj_loop).Dispose();
+                                ((IDisposable)threadObject).Dispose();
                             }
                         }
 
@@ -56,9 +56,9 @@ namespace Welberix.DALNENOR.Shared
                 {
                     // The keys are copied first because clearCache removes entries, and removing
                     // while enumerating Keys would throw InvalidOperationException.
-                    int[] objArray1 = new int[m_listThread.Count];
-                    m_listThread.Keys.CopyTo(objArray1, 0);
-                    foreach (int nThreadId in objArray1)
+                    int[] listThreadIds = new int[m_listThread.Count];
+                    m_listThread.Keys.CopyTo(listThreadIds, 0);
+                    foreach (int nThreadId in listThreadIds)
                     {
                         clearCache(nThreadId);
                     }
@@ -92,17 +92,17 @@ namespace Welberix.DALNENOR.Shared
             {
                 lock (m_listThread)
                 {
-                    foreach (Dictionary<string, object> thds in m_listThread.Values)
+                    foreach (Dictionary<string, object> threadObjects in m_listThread.Values)
                     {
-                        if (thds.ContainsKey(nameKey))
+                        if (threadObjects.ContainsKey(nameKey))
                         {
-                            if (thds[nameKey] is IDisposable)
+                            if (threadObjects[nameKey] is IDisposable)
                             {
-                                ((IDisposable)thds[nameKey]).Dispose();
+                                ((IDisposable)threadObjects[nameKey]).Dispose();
                             }
                             // Removing the entry after disposing means a later getThreadObject<T>
                             // builds a fresh T instead of returning the disposed one.
-                            thds.Remove(nameKey);
+                            threadObjects.Remove(nameKey);
                         }
                     }
                 }
@@ -119,7 +119,7 @@ namespace Welberix.DALNENOR.Shared
                 Interlocked.CompareExchange(ref m_listThread, new Dictionary<int, Dictionary<string, object>>(), null);
             }
 
-            Dictionary<string, object> thds;
+            Dictionary<string, object> threadObjects;
             string nameKey;
             lock (m_listThread)
             {
@@ -128,20 +128,19 @@ namespace Welberix.DALNENOR.Shared
                 {
                     m_listThread.Add(nThreadId, new Dictionary<string, object>());
                 }
-                thds = m_listThread[nThreadId];
+                threadObjects = m_listThread[nThreadId];
 
                 // This must match the key used in clearCache<T>, or that method would never find
                 // these entries.
                 nameKey = typeof(T).ToString();
-                if (!thds.ContainsKey(nameKey))
+                if (!threadObjects.ContainsKey(nameKey))
                 {
                     // T's constructor runs while the shared lock is held, so a slow constructor
                     // stalls every thread.
-                    object ret2 = new T();
-                    thds.Add(nameKey, ret2);
+                    threadObjects.Add(nameKey, new T());
                 }
 
-                return (T)thds[nameKey];
+                return (T)threadObjects[nameKey];
             }
 
         }
