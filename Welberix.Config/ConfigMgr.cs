@@ -39,8 +39,6 @@ namespace Welberix.Config
       /// <param name="strConfigFilePath">The path to the XML file that will be loaded</param>
       public ConfigMgr(string strConfigFilePath)
       {
-         m_strConfigFilePath = "";
-
          m_strConfigFilePath = strConfigFilePath;
       }
 

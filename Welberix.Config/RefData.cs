@@ -51,13 +51,13 @@ namespace Welberix.Config
             if (xrConfig.NodeType == XmlNodeType.Element)
             {
                // Element names are compared case-sensitively, so "Section" or "Item" is ignored.
-               var index = xrConfig.Name;
-               if (Operators.CompareString(index, "section", false) == 0)
+               string strElement = xrConfig.Name;
+               if (Operators.CompareString(strElement, "section", false) == 0)
                {
                   strSection = xrConfig.GetAttribute("name");
                }
 
-               else if (Operators.CompareString(index, "item", false) == 0)
+               else if (Operators.CompareString(strElement, "item", false) == 0)
                {
                   // A later item or multivalueitem replaces the current key; a value element
                   // always uses the most recent one.
@@ -75,11 +75,11 @@ namespace Welberix.Config
                   m_dsRefData.RefData.AddRefDataRow(strSection, strItem, xrConfig.Value, intOrder);
                }
 
-               else if (Operators.CompareString(index, "multivalueitem", false) == 0)
+               else if (Operators.CompareString(strElement, "multivalueitem", false) == 0)
                {
                   strItem = xrConfig.GetAttribute("name");
                }
-               else if (Operators.CompareString(index, "value", false) == 0)
+               else if (Operators.CompareString(strElement, "value", false) == 0)
                {
                   // Get the order attribute
                   int intOrder = 0;
@@ -141,7 +141,7 @@ namespace Welberix.Config
          DataRowView[] resultRows = m_viewRefData.FindRows(new object[] { strSection, strKey });
          if (resultRows.Length > 0)
          {
-            string[] strResult = new string[(resultRows.Length - 1) + 1];
+            string[] strResult = new string[resultRows.Length];
 
             for (int i = 0; i <= (resultRows.Length - 1); i++)
                strResult[i] = resultRows[i]["Value"].ToString();
